@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Horizontally scrolling grid using the scrolling selection wrap mode.
+/// </summary>
+public class DortaviaGridHScroll : DortaviaScrollContainerBaseH
+{
+    public DortaviaGridHScroll() : base()
+    {
+    }
+
+    protected override void createSelectWarpMode()
+    {
+        selectWrap = new DortaviaSelectWarpScroll(this);
+    }
+}

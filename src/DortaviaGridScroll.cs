@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Vertically scrolling grid using the scrolling selection wrap mode.
+/// </summary>
+public class DortaviaGridScroll : DortaviaScrollContainerBaseV
+{
+    public DortaviaGridScroll() : base()
+    {
+    }
+
+    protected override void createSelectWarpMode()
+    {
+        selectWrap = new DortaviaSelectWarpScroll(this);
+    }
+}

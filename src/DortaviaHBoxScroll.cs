@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class DortaviaHBoxScroll : DortaviaScrollContainerBaseH
+{
+    public DortaviaHBoxScroll() : base()
+    {
+    }
+
+    protected override void createSelectWarpMode()
+    {
+        selectWrap = new DortaviaSelectWarpScroll(this);
+    }
+
+    protected override void initView()
+    {
+        // Forced to one row before base.initView lays out the view.
+        viewportRow = 1;
+        base.initView();
+    }
+}

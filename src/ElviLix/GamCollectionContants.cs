@@ -1,0 +1,12 @@
+using LuaInterface;
+
+
+namespace ElviLix
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    class GamCollectionContants
+    {
+    }
+}

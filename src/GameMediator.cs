@@ -1,0 +1,8 @@
+using UnityEngine;
+using ElviLix;
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class GameMediator : MonoBehaviour {
+}

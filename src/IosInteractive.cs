@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+
+public class IosInteractive : MonoBehaviour
+{
+
+    public IosInteractive()
+    {
+    }
+
+}

@@ -1,0 +1,43 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class SandyDOTweenRotation : SandyDOTweenBase
+{
+    // ---------------------------fields-------------------------------
+    public Vector3 cacheCompPos = Vector3.zero;
+    public bool worldSpace;
+    public RotateMode optionalRotationMode = RotateMode.Fast;
+
+
+    // ---------------------------constructor-------------------------------
+    public SandyDOTweenRotation(GameObject go, float endVal) : base(go, endVal) {}
+    
+
+    // ---------------------------public-------------------------------
+
+    public void setUnscaledTime()
+    {
+        // Only sets the inherited flag; it takes effect only if the base class reads it when
+        // playing.
+        unscaledTime = true;
+    }
+
+    public void play()
+    {
+        // SetAs(tween) copies settings from the previously stored tween, before tween is replaced
+        // below.
+        var rotationTween = go.transform.DORotate(endPosVector3, duration, optionalRotationMode).SetAs(tween).SetEase(optionalEase).SetLink(go, linkBehaviour).SetRelative(relative);
+        // SetOptions is only called for local rotation, passing false.
+        if (worldSpace == false)
+            rotationTween.SetOptions(worldSpace);
+        // Stored so GetTween can hand this tween to a queue.
+        tween = rotationTween;
+        base.play();
+    }
+
+    public Tween GetTween()
+    {
+      return tween;
+    }
+
+}

@@ -1,0 +1,8 @@
+public class SandyLocale
+{
+	public SandyLocale ()
+	{
+	}
+
+	public static string locale = "ch";
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Contains no members.
+/// </summary>
+public class SandyRoleLoadQueue
+{
+}

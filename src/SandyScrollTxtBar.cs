@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; shows no behavior of its own.
+/// </summary>
+public class SandyScrollTxtBar : SandyComponent
+{
+}

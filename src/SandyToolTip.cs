@@ -1,0 +1,10 @@
+using DG.Tweening;
+
+/// <summary>
+/// Adds nothing to SandyComponent.
+/// </summary>
+public class SandyToolTip : SandyComponent {
+	public SandyToolTip()
+	{
+	}
+}
