@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Grid without scrolling, using the non-scrolling selection wrap mode.
 /// </summary>
-public class DortaviaGrid : DortaviaContainerComponent
+public class DortaviaGrid : SandyContainerComponent
 {
     public DortaviaGrid()
         : base()
@@ -13,6 +13,6 @@ public class DortaviaGrid : DortaviaContainerComponent
 
     protected override void createSelectWarpMode()
     {
-        selectWrap = new DortaviaSelectWarpNoScoll(this);
+        selectWrap = new SandySelectWarpNoScoll(this);
     }
 }

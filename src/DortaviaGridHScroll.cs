@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Horizontally scrolling grid using the scrolling selection wrap mode.
 /// </summary>
-public class DortaviaGridHScroll : DortaviaScrollContainerBaseH
+public class DortaviaGridHScroll : SandyScrollContainerBaseH
 {
     public DortaviaGridHScroll() : base()
     {
@@ -11,6 +11,6 @@ public class DortaviaGridHScroll : DortaviaScrollContainerBaseH
 
     protected override void createSelectWarpMode()
     {
-        selectWrap = new DortaviaSelectWarpScroll(this);
+        selectWrap = new SandySelectWarpScroll(this);
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Vertically scrolling grid using the scrolling selection wrap mode.
 /// </summary>
-public class DortaviaGridScroll : DortaviaScrollContainerBaseV
+public class DortaviaGridScroll : SandyScrollContainerBaseV
 {
     public DortaviaGridScroll() : base()
     {
@@ -11,6 +11,6 @@ public class DortaviaGridScroll : DortaviaScrollContainerBaseV
 
     protected override void createSelectWarpMode()
     {
-        selectWrap = new DortaviaSelectWarpScroll(this);
+        selectWrap = new SandySelectWarpScroll(this);
     }
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// Single-row horizontal scroll that enlarges items near the container's centre: scaleVuale at the
 /// centre, shrinking to 1 further out.
 /// </summary>
-public class DortaviaHBoxScaleScroll : DortaviaScrollContainerBaseH
+public class DortaviaHBoxScaleScroll : SandyScrollContainerBaseH
 {
     private List<RectTransform> itemRect = new List<RectTransform>();
     public float scaleVuale = 1.5f;
@@ -16,7 +16,7 @@ public class DortaviaHBoxScaleScroll : DortaviaScrollContainerBaseH
 
     protected override void createSelectWarpMode()
     {
-        selectWrap = new DortaviaSelectWarpScroll(this);
+        selectWrap = new SandySelectWarpScroll(this);
     }
 
     protected override void initView()
@@ -32,7 +32,7 @@ public class DortaviaHBoxScaleScroll : DortaviaScrollContainerBaseH
         itemRect.Clear();
         for (int i = 0; i < _activeChildren.Count; ++i)
         {
-            DortaviaItemRender render = _activeChildren[i];
+            SandyItemRender render = _activeChildren[i];
             RectTransform rect = render.GetComponent<RectTransform>();
             itemRect.Add(rect);
             rect.anchorMin = new Vector2(0f, 1f);
@@ -50,7 +50,7 @@ public class DortaviaHBoxScaleScroll : DortaviaScrollContainerBaseH
         changeScale();
     }
 
-    public override void setItemPos(DortaviaItemRender item, int row, int col)
+    public override void setItemPos(SandyItemRender item, int row, int col)
     {
         Vector3 pos = item.transform.localPosition;
         pos.y = -row * itemHeight - item.rectTransform.pivot.y * itemHeight;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DortaviaHBoxScroll : DortaviaScrollContainerBaseH
+public class DortaviaHBoxScroll : SandyScrollContainerBaseH
 {
     public DortaviaHBoxScroll() : base()
     {
@@ -8,7 +8,7 @@ public class DortaviaHBoxScroll : DortaviaScrollContainerBaseH
 
     protected override void createSelectWarpMode()
     {
-        selectWrap = new DortaviaSelectWarpScroll(this);
+        selectWrap = new SandySelectWarpScroll(this);
     }
 
     protected override void initView()

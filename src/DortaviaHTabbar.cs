@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Horizontal tab bar. Colours set here are pushed to every child of the active content, and each
 /// child must carry DortaviaTabbarBtn.
 /// </summary>
-public class DortaviaHTabbar : DortaviaHBox
+public class DortaviaHTabbar : SandyHBox
 {
     private Color32 _selectColor;
     private Color32 _normalColor;

@@ -12,7 +12,7 @@ public class DortaviaMenu : DortaviaVBox
     protected override string itemRendererClass { get { return "DortaviaMenuItem"; } }
 }
 
-public class DortaviaMenuItem : DortaviaItemRender
+public class DortaviaMenuItem : SandyItemRender
 {
     private UnityEngine.UI.Text _labelComp;
     private string _label;

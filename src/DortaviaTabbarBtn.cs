@@ -1,11 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
+using LuaInterface;
 
 /// <summary>
 /// Tab button. Selecting it disables the Button so it can't be clicked again, shows the pressed
 /// look and recolours the label.
 /// </summary>
-public class DortaviaTabbarBtn : DortaviaItemRender
+public class DortaviaTabbarBtn : SandyItemRender
 {
     private Button _button;
     private UnityEngine.UI.Text _labelComp;
@@ -70,7 +71,7 @@ public class DortaviaTabbarBtn : DortaviaItemRender
             this.saveMaterial = _btnImg.material;
         }
         checkMaterialKeyword();
-        addEventListener(DortaviaEventEnum.onMouseDownEvent, onMouseHandle);
+        addEventListener(SandyEventEnum.onMouseDownEvent, onMouseHandle);
     }
 
     public override void OnDestroy()
@@ -87,14 +88,14 @@ public class DortaviaTabbarBtn : DortaviaItemRender
     /// An empty or null bindSoundId calls the tab-click Lua function; otherwise the id goes to the
     /// button-click one.
     /// </summary>
-    void onMouseHandle(DortaviaEvent e)
+    void onMouseHandle(SandyEvent e)
     {
         if (string.IsNullOrEmpty(this.bindSoundId))
         {
-            LuaScriptMgr.Instance.CallLuaFunction("DortaviaCStoLua.tabButtonClick");
+            LuaScriptMgr.Instance.CallLuaFunction("SandyCStoLua.tabButtonClick");
         } else
         {
-            DortaviaCallLuaTool.callLua("DortaviaCStoLua.buttonClick", bindSoundId, SceneEnum.scene0);
+            SandyCallLuaTool.callLua("SandyCStoLua.buttonClick", bindSoundId, SceneEnum.scene0);
         }
     }
 

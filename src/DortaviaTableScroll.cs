@@ -82,8 +82,8 @@ public class DortaviaTableScroll : DortaviaGridScroll
         childContent = getGridContent().gameObject;
         childRectTransform = childContent.GetComponent<RectTransform>();
         // Item renders already under the content become the pool; none are created here.
-        var items = childContent.GetComponentsInChildren<DortaviaItemRender>();
-        _activeChildren = new List<DortaviaItemRender>(items);
+        var items = childContent.GetComponentsInChildren<SandyItemRender>();
+        _activeChildren = new List<SandyItemRender>(items);
         base.myAwake();
         initView();
         setContentBackSize();
@@ -116,7 +116,7 @@ public class DortaviaTableScroll : DortaviaGridScroll
         childRectTransform.sizeDelta = new Vector2(viewportCol * itemWidth, totalScrollHeight + addHeight);
     }
 
-    protected override void initItemRender(DortaviaItemRender item, int activeID, int dataID, bool active)
+    protected override void initItemRender(SandyItemRender item, int activeID, int dataID, bool active)
     {
         this.set_dataPro_total = 10;
         base.initItemRender(item, activeID, dataID, active);
@@ -132,7 +132,7 @@ public class DortaviaTableScroll : DortaviaGridScroll
 
         for (int i = 0; i < _activeChildren.Count; ++i)
         {
-            DortaviaItemRender render = _activeChildren[i];
+            SandyItemRender render = _activeChildren[i];
             render.isSelect = false;
             addHeight = 0;
             selectRow = -1;
@@ -153,7 +153,7 @@ public class DortaviaTableScroll : DortaviaGridScroll
     /// 80, addHeight 120, selectRow 2 puts row 3 at y = -360. A negative selectRow is stored back
     /// as 0.
     /// </summary>
-    public void setItemPos(DortaviaItemRender item, int row, int col, bool isClear = false)
+    public void setItemPos(SandyItemRender item, int row, int col, bool isClear = false)
     {
         selectRow = selectRow < 0 ? 0 : selectRow;
         Vector3 pos = item.transform.localPosition;
@@ -369,7 +369,7 @@ public class DortaviaTableScroll : DortaviaGridScroll
     /// <summary>
     /// Orders renders by ascending dataID.
     /// </summary>
-    private int _Comparison(DortaviaItemRender a, DortaviaItemRender b)
+    private int _Comparison(SandyItemRender a, SandyItemRender b)
     {
         return a.dataID - b.dataID;
     }
@@ -377,9 +377,9 @@ public class DortaviaTableScroll : DortaviaGridScroll
     /// <summary>
     /// Renders now below endLine, reused for rows appearing at the top.
     /// </summary>
-    private List<DortaviaItemRender> getUpRowData(int row, int endLine)
+    private List<SandyItemRender> getUpRowData(int row, int endLine)
     {
-        List<DortaviaItemRender> rowArr = new List<DortaviaItemRender>();
+        List<SandyItemRender> rowArr = new List<SandyItemRender>();
         for (int i = 0; i < _activeChildren.Count; ++i)
         {
             int itemDataID = row * viewportCol + i;
@@ -396,9 +396,9 @@ public class DortaviaTableScroll : DortaviaGridScroll
     /// <summary>
     /// Renders now above startLine, reused for rows appearing at the bottom.
     /// </summary>
-    private List<DortaviaItemRender> getDownRowData(int row, int startLine)
+    private List<SandyItemRender> getDownRowData(int row, int startLine)
     {
-        List<DortaviaItemRender> rowArr = new List<DortaviaItemRender>();
+        List<SandyItemRender> rowArr = new List<SandyItemRender>();
         for (int i = 0; i < _activeChildren.Count; ++i)
         {
             if (startLine > _activeChildren[i].row)
@@ -410,9 +410,9 @@ public class DortaviaTableScroll : DortaviaGridScroll
         return rowArr;
     }
 
-    private List<DortaviaItemRender> getActiveChildRowData(int row)
+    private List<SandyItemRender> getActiveChildRowData(int row)
     {
-        List<DortaviaItemRender> rowArr = new List<DortaviaItemRender>();
+        List<SandyItemRender> rowArr = new List<SandyItemRender>();
         for (int i = 0; i < viewportCol; ++i)
         {
             int index = row * viewportCol + i;
@@ -472,7 +472,7 @@ public class DortaviaTableScroll : DortaviaGridScroll
         {
             int index = idx + i;
             List<int> datas = getNewRowData(index, newDataIDs);
-            DortaviaDebug.Assert(datas != null, "updateDown onScroll getNewRowData failed !!!");
+            SandyDebug.Assert(datas != null, "updateDown onScroll getNewRowData failed !!!");
             var items = getDownRowData(i, startLine);
             updateRow(endLine - moveRows + 1 + i, datas, items);
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-public class DortaviaVBox : DortaviaContainerComponent
+public class DortaviaVBox : SandyContainerComponent
 {
     public DortaviaVBox()
         : base()
@@ -12,7 +12,7 @@ public class DortaviaVBox : DortaviaContainerComponent
     protected override void setLayout()
     {
         var grid = getActiveContent().GetComponent<GridLayoutGroup>();
-        DortaviaDebug.Assert(grid != null, "DortaviaVBox GridLayoutGroup is null");
+        SandyDebug.Assert(grid != null, "DortaviaVBox GridLayoutGroup is null");
         if (grid != null)
         {
             // One fixed column turns the GridLayoutGroup into a vertical stack.
@@ -23,7 +23,7 @@ public class DortaviaVBox : DortaviaContainerComponent
 
     protected override void createSelectWarpMode()
     {
-        selectWrap = new DortaviaSelectWarpNoScoll(this);
+        selectWrap = new SandySelectWarpNoScoll(this);
     }
 
     /// <summary>

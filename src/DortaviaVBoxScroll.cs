@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DortaviaVBoxScroll : DortaviaScrollContainerBaseV
+public class DortaviaVBoxScroll : SandyScrollContainerBaseV
 {
     public DortaviaVBoxScroll() : base()
     {
@@ -8,7 +8,7 @@ public class DortaviaVBoxScroll : DortaviaScrollContainerBaseV
 
     protected override void createSelectWarpMode()
     {
-        selectWrap = new DortaviaSelectWarpScroll(this);
+        selectWrap = new SandySelectWarpScroll(this);
     }
 
     protected override void initView()

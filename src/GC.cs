@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using LuaInterface;
     
 /// <summary>
 /// The counters advance once per startCheck call. At one call per frame and 30 fps, Lua GC runs

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using UnityEngine.UI;
-using SandyLib;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -66,6 +65,7 @@ public class GameLoading : MonoBehaviour
 		// This runs before Start so the download popup exists, hidden, before any progress
 		// callback can arrive.
 		showObbDownUI ();
+		ElviLix.SDKProxyManager.Initialize();
 		var go = new GameObject ();
 		go.name = "sdk";
 		GameLoading.sdk = go.gameObject.AddComponent<SDK>();

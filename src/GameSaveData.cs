@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using SimpleJson;
 
 /// <summary>
 /// Saved as one '@' joined string: uid@haveRoled@reportVersion@report_time1@report_time2.

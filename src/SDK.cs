@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using LuaFramework;
+using LuaInterface;
 using System.Security.Cryptography;
 using System.IO;
 using System.Text;
@@ -354,7 +354,7 @@ public class SDK : SandyComponent , ISDK {
         SandyEvent _event = new SandyEvent("OnInitSucceed", null, null);
         sendAppEvent(_event);
 
-        ElviLix.Loading.Instance().ld1.init();
+        Loading.Instance().ld1.init();
     }
 
     /// <summary>
@@ -374,7 +374,7 @@ public class SDK : SandyComponent , ISDK {
 
     public void onBackBtnPressed(string s)
     {
-        SandyEvent sandyEvent = new SandyEvent(ElviLix.SandyEventEnum.onBackBtnClickEvent);
+        SandyEvent sandyEvent = new SandyEvent(SandyEventEnum.onBackBtnClickEvent);
         sendAppEvent(sandyEvent);
     }
 

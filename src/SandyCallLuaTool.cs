@@ -189,6 +189,14 @@ public class SandyCallLuaTool
         return re;
     }
 
+    /// <summary>
+    /// The same call without a scene key, for callers that have none (PrintProfile).
+    /// </summary>
+    public static string callLuaReStr(string funName)
+    {
+        return callLuaReStr(funName, string.Empty);
+    }
+
     public static string callLuaReStr(string funName, string s1, string scene)
     {
         LuaFunction fun = cacheFun(funName, scene);
@@ -1251,6 +1259,34 @@ public class SandyCallLuaTool
         fun.BeginPCall();
         fun.Push(n);
         fun.Push(obj);
+        fun.PCall();
+        fun.EndPCall();
+
+        afterCall();
+    }
+
+    /// <summary>
+    /// For argument lists no typed overload fits. As in every wrapper the last argument is the
+    /// scene key and is not passed on; the others are pushed in order through Push(object), so
+    /// each reaches Lua as its runtime type.
+    /// </summary>
+    public static void callLua(string funName, params object[] args)
+    {
+        int n = args == null ? 0 : args.Length;
+        string scene = n > 0 ? args[n - 1] as string : null;
+        LuaFunction fun = cacheFun(funName, scene);
+        if (fun == null)
+        {
+            return;
+        }
+
+        beforeCall(fun);
+
+        fun.BeginPCall();
+        for (int i = 0; i < n - 1; i++)
+        {
+            fun.Push(args[i]);
+        }
         fun.PCall();
         fun.EndPCall();
 

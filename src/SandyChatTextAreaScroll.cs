@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using LuaInterface;
 
 /// <summary>
 /// Chat list that scrolls both ways; each data ID (1-based) keeps a measured height, 0 meaning not

@@ -1,4 +1,5 @@
 using UnityEngine;
+using LuaInterface;
 
 /// <summary>
 /// Text item whose message comes from Lua by table and data ID; a request made before Start is

@@ -1,4 +1,5 @@
 using UnityEngine;
+using LuaInterface;
 
 public class SandyChatTextItemScroll : SandyChatTextItemBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SandyLuaFrame;
 
 /// <summary>
 /// Static lists and counters are kept for deferred component setup, but initComp does nothing.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Env;
 
 /// <summary>
 /// This holds global static state: cameras, sockets, flags and settings. Only popupwin and

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
-using SandyLuaFrame;
 
 /// <summary>
 /// Wraps a DOTweenAnimation added to the target; the wrapper handles play, stop, repeat and a
@@ -36,6 +35,15 @@ public class SandyDOTweenBase : RalreLinMonoBehaviour
     public bool autoPlay = true;
     public string fromPoss;
     public string toPoss;
+    // A tween that the subclass builds itself (a Sequence, DORotate) instead of doTween's.
+    public Tween tween;
+    public LinkBehaviour linkBehaviour = LinkBehaviour.KillOnDestroy;
+    public bool relative;
+    public GameObject go { get { return target; } set { target = value; } }
+    protected Vector3 endPosVector3 { get { return toPos; } }
+    protected Ease optionalEase { get { return easeType; } }
+
+    public SandyDOTweenBase(float _duration) : this(null, _duration) { }
 
     public SandyDOTweenBase(GameObject ob, float _duration)
     {
@@ -185,8 +193,26 @@ public class SandyDOTweenBase : RalreLinMonoBehaviour
         stop();
         isRunningBool = true;
         reverseBool = false;
+        if (tween != null)
+        {
+            tween.Play();
+            return;
+        }
         this.InitDOTween();
         doTween.DOPlay();
+    }
+
+    public virtual void playForward()
+    {
+        isRunningBool = true;
+        if (tween != null)
+        {
+            tween.PlayForward();
+        }
+        else if (doTween != null)
+        {
+            doTween.DOPlayForward();
+        }
     }
 
     public virtual void stop()
@@ -196,6 +222,10 @@ public class SandyDOTweenBase : RalreLinMonoBehaviour
         {
             doTween.DOKill();
         }           
+        if (tween != null)
+        {
+            tween.Pause();
+        }
             removeDOTween(doTween);
         
     }

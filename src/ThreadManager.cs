@@ -1,4 +1,3 @@
-using DiskReadLib;
 using System;
 
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
+using LuaInterface;
 
 public class UnZipThread
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Xml;
-using SandyLuaFrame;
 using SimpleJSON;
 using UnityEngine.UI;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Game.UI;
 using ElviLix;
 
 public class WriteLog

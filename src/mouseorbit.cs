@@ -2,7 +2,7 @@ using System;
 using DG.Tweening;
 using UnityEngine;
 
-public class MouseOrbit : DortaviaMonoBehaviour
+public class MouseOrbit : SandyMonoBehaviour
 {
 
     public float xSpeed = 8f;
@@ -112,7 +112,7 @@ public class MouseOrbit : DortaviaMonoBehaviour
         {
             return;
         }
-        if (DortaviaPopupwinManager.Instance().getTextureVisbile())
+        if (SandyPopupwinManager.Instance().getTextureVisbile())
         {
             return;
         }
@@ -179,7 +179,7 @@ public class MouseOrbit : DortaviaMonoBehaviour
             }
             else
             {
-                if (DortaviaInputManager.GetLeftMouseDowning())
+                if (SandyInputManager.GetLeftMouseDowning())
                 {
                     xx = Input.GetAxis("Mouse X");
                     yy = Input.GetAxis("Mouse Y");
@@ -312,13 +312,13 @@ public class MouseOrbit : DortaviaMonoBehaviour
                 //滚轮滚动放大缩小
 
 
-                if (DortaviaInputManager.getScrollWheel() != 0f)
+                if (SandyInputManager.getScrollWheel() != 0f)
                 {
                     // Re-measures the real camera-to-target gap so the wheel step starts from
                     // where the camera is. Example: 8 − 0.1 × 20 = 6, then clamped to [zoomMin,
                     // zoomMax].
                     distance = Vector3.Distance(transform.position, targetPos);
-                    distance = ScrollLimit(distance - DortaviaInputManager.getScrollWheel() * this.scrollSpeed, zoomMin, zoomMax);
+                    distance = ScrollLimit(distance - SandyInputManager.getScrollWheel() * this.scrollSpeed, zoomMin, zoomMax);
 
                 }
             }
@@ -341,7 +341,7 @@ public class MouseOrbit : DortaviaMonoBehaviour
         }
         else
         {
-            if (!DortaviaMathUtils.EqualsVector3(camAngle))
+            if (!SandyMathUtils.EqualsVector3(camAngle))
             {
                 //--为false的时候设置相机固定角度不变
                 transform.rotation = Quaternion.Euler(camAngle);
@@ -423,7 +423,7 @@ public class MouseOrbit : DortaviaMonoBehaviour
             }
 
 
-            if (!DortaviaMathUtils.EqualsVector3(tempV))
+            if (!SandyMathUtils.EqualsVector3(tempV))
             {
                 setCamPosition(tempV);
                 return;

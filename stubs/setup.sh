@@ -1,8 +1,8 @@
 #!/usr/bin/env bash
-# Installs the Debian packages that the build needs (libcurl for the xcurl shim). Idempotent.
+# Installs the Debian packages that the build needs (libcurl and a C compiler for the xcurl shim). Idempotent.
 set -u
 need=""
-for p in libcurl4-openssl-dev; do
+for p in libcurl4-openssl-dev gcc libc6-dev; do
   dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then

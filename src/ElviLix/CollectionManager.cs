@@ -1,6 +1,5 @@
 using System;
 
-using ExchangeliteScript;
 
 
 namespace ElviLix

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Root component of a popup prefab. Its flags tell SandyPopupwinManager how to show it: modal
+/// with a dim layer of modelContainerAlpha, fullscreen, with a 3D scene, hiding the main UI or
+/// scene. While enabled_hide is set, hide() closes the popup through the manager, which clears
+/// it before it hides and disposes the popup itself.
+/// </summary>
+public class SandyPopupwin : SandyComponent
+{
+    [HideInInspector]
+    public SandyPopupwinData popData;
+    public bool isConfirm = false;
+    //模态, 下面显示遮罩
+    public bool isModel = true;
+    public bool hideUI = false;
+    public bool have3DScene = false;
+    public bool commHave3DScene = false;
+    public bool hideScene = false;
+    public bool isFullscreen = false;
+    //遮罩透明度
+    public float modelContainerAlpha = 0.8f;
+    //由管理器创建时为true
+    [HideInInspector]
+    public bool _forceShow = false;
+    [HideInInspector]
+    public bool enabled_hide = true;
+
+    public override void hide()
+    {
+        if (this.enabled_hide && this.popData != null)
+        {
+            SandyPopupwinManager.Instance().closePopupwin(this.popData.popSignTot);
+            return;
+        }
+        base.hide();
+    }
+
+    private bool popwin_dispose = false;
+    public override void Dispose()
+    {
+        if (this.popwin_dispose)
+        {
+            return;
+        }
+        this.popwin_dispose = true;
+        base.Dispose();
+        this.popData = null;
+        if (this != null && this.gameObject != null)
+        {
+            GameObject.Destroy(this.gameObject);
+        }
+    }
+}

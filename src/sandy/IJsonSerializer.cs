@@ -1,0 +1,10 @@
+namespace sandy
+{
+    /// <summary>
+    /// Turns an object into JSON text.
+    /// </summary>
+    public interface IJsonSerializer
+    {
+        string Serialize(object obj);
+    }
+}

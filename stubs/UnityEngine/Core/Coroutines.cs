@@ -1,0 +1,102 @@
+// Stand-in of Unity's yield instructions: YieldInstruction, WaitForSeconds(+Realtime), WaitForEndOfFrame,
+// WaitForFixedUpdate, WaitUntil/WaitWhile, CustomYieldInstruction, Coroutine and AsyncOperation.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal float m_Seconds;
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() => keepWaiting;
+        public virtual void Reset() { }
+    }
+
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        float m_WaitUntilTime = -1;
+        public float waitTime { get; set; }
+        public WaitForSecondsRealtime(float time) { waitTime = time; }
+        public override bool keepWaiting
+        {
+            get
+            {
+                if (m_WaitUntilTime < 0) m_WaitUntilTime = Time.realtimeSinceStartup + waitTime;
+                bool wait = Time.realtimeSinceStartup < m_WaitUntilTime;
+                if (!wait) m_WaitUntilTime = -1;
+                return wait;
+            }
+        }
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        readonly Func<bool> m_Predicate;
+        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting => !m_Predicate();
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        readonly Func<bool> m_Predicate;
+        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting => m_Predicate();
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour m_Owner;
+        internal IEnumerator m_Routine;
+        internal string m_MethodName;
+        internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
+        internal object m_Wait;
+        internal float m_WaitUntil;
+        internal int m_YieldFrame;
+        internal long m_YieldStep;
+        internal bool m_Done;
+        internal bool m_Running;
+        internal Coroutine() { }
+    }
+
+    // Base of the engine's asynchronous requests: subclasses complete it by calling SetDone / SetProgress.
+    public class AsyncOperation : YieldInstruction
+    {
+        internal bool m_IsDone;
+        internal float m_Progress;
+        Action<AsyncOperation> m_Completed;
+
+        public bool isDone => m_IsDone;
+        public float progress => m_IsDone ? 1f : m_Progress;
+        public int priority { get; set; }
+        public bool allowSceneActivation { get; set; } = true;
+
+        public event Action<AsyncOperation> completed
+        {
+            add { if (m_IsDone) value?.Invoke(this); else m_Completed += value; }
+            remove { m_Completed -= value; }
+        }
+
+        internal void SetProgress(float p) { if (!m_IsDone) m_Progress = p; }
+        internal void SetDone()
+        {
+            if (m_IsDone) return;
+            m_Progress = 1f;
+            m_IsDone = true;
+            var c = m_Completed; m_Completed = null;
+            try { c?.Invoke(this); } catch (Exception e) { Debug.LogException(e); }
+        }
+    }
+}

@@ -1,0 +1,253 @@
+// Stand-in of Unity's Input (+ Touch, TouchPhase, KeyCode): mouse button 0, mouse position, one touch and
+// keys, set by the Host pointer and key calls.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
+    public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, FaceUp = 5, FaceDown = 6 }
+    public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 rawPosition { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+        public float pressure { get; set; }
+        public float maximumPossiblePressure { get; set; }
+        public TouchType type { get; set; }
+        public float radius { get; set; }
+        public float radiusVariance { get; set; }
+        public float altitudeAngle { get; set; }
+        public float azimuthAngle { get; set; }
+    }
+
+    public class Input
+    {
+        static Vector3 s_MousePos, s_LastFramePos;
+        static bool s_Held, s_DownPending, s_UpPending, s_DownFrame, s_UpFrame;
+        static float s_ScrollPending, s_ScrollFrame;
+        static Vector2 s_MoveFrame;
+        static Touch s_Touch;
+        static bool s_TouchValid;
+        static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_KeyDownPending = new HashSet<KeyCode>(), s_KeyUpPending = new HashSet<KeyCode>(),
+            s_KeyDownFrame = new HashSet<KeyCode>(), s_KeyUpFrame = new HashSet<KeyCode>();
+
+        internal static void Reset()
+        {
+            s_MousePos = s_LastFramePos = Vector3.zero;
+            s_Held = s_DownPending = s_UpPending = s_DownFrame = s_UpFrame = false;
+            s_ScrollPending = s_ScrollFrame = 0; s_MoveFrame = Vector2.zero; s_TouchValid = false; s_Touch = default(Touch);
+            s_Keys.Clear(); s_KeyDownPending.Clear(); s_KeyUpPending.Clear(); s_KeyDownFrame.Clear(); s_KeyUpFrame.Clear();
+            multiTouchEnabled = true; imeCompositionMode = IMECompositionMode.Auto; compositionString = "";
+        }
+
+        internal static void OnPointer(int kind, Vector2 p)
+        {
+            s_MousePos = new Vector3(p.x, p.y, 0f);
+            if (kind == 0) { s_Held = true; s_DownPending = true; }
+            else if (kind == 2) { s_Held = false; s_UpPending = true; }
+            UpdateTouch(kind == 0 ? TouchPhase.Began : kind == 2 ? TouchPhase.Ended : TouchPhase.Moved);
+        }
+        internal static void OnScroll(float d) { s_ScrollPending += d; }
+        internal static void OnKey(KeyCode k, bool down)
+        {
+            if (down) { if (s_Keys.Add(k)) s_KeyDownPending.Add(k); }
+            else if (s_Keys.Remove(k)) s_KeyUpPending.Add(k);
+        }
+
+        static void UpdateTouch(TouchPhase phase)
+        {
+            if (!s_Held && phase != TouchPhase.Ended) { s_TouchValid = false; return; }
+            var t = s_Touch;
+            if (phase == TouchPhase.Began) { t = new Touch { fingerId = 0, tapCount = 1, pressure = 1f, maximumPossiblePressure = 1f }; }
+            t.deltaPosition = (Vector2)s_MousePos - t.position;
+            if (phase == TouchPhase.Began) t.deltaPosition = Vector2.zero;
+            t.position = s_MousePos;
+            t.rawPosition = s_MousePos;
+            t.phase = phase;
+            s_Touch = t;
+            s_TouchValid = true;
+        }
+
+        internal static void BeginFrame()
+        {
+            if (s_TouchValid && s_Touch.phase == TouchPhase.Ended && !s_Held && !s_DownPending && !s_UpPending) s_TouchValid = false;
+            s_DownFrame = s_DownPending; s_UpFrame = s_UpPending; s_DownPending = s_UpPending = false;
+            s_ScrollFrame = s_ScrollPending; s_ScrollPending = 0f;
+            s_MoveFrame = (Vector2)(s_MousePos - s_LastFramePos);
+            s_LastFramePos = s_MousePos;
+            s_KeyDownFrame.Clear(); s_KeyDownFrame.UnionWith(s_KeyDownPending); s_KeyDownPending.Clear();
+            s_KeyUpFrame.Clear(); s_KeyUpFrame.UnionWith(s_KeyUpPending); s_KeyUpPending.Clear();
+            if (s_TouchValid)
+            {
+                var t = s_Touch;
+                t.deltaTime = Time.unscaledDeltaTime;
+                if (s_DownFrame) t.phase = TouchPhase.Began;
+                else if (s_UpFrame) t.phase = TouchPhase.Ended;
+                else t.phase = s_MoveFrame.sqrMagnitude > 0f ? TouchPhase.Moved : TouchPhase.Stationary;
+                if (!s_DownFrame) t.deltaPosition = s_MoveFrame;
+                s_Touch = t;
+            }
+        }
+        // the state of a frame stays readable until the next frame begins
+        internal static void EndFrame() { }
+
+        public static Vector3 mousePosition => s_MousePos;
+        public static Vector2 mouseScrollDelta => new Vector2(0f, s_ScrollFrame + s_ScrollPending);
+        public static bool mousePresent => true;
+        public static bool touchSupported => true;
+        public static bool multiTouchEnabled { get; set; } = true;
+        public static bool simulateMouseWithTouches { get; set; } = true;
+        public static bool stylusTouchSupported => false;
+        public static bool touchPressureSupported => false;
+        public static bool anyKey => s_Held || s_Keys.Count > 0;
+        public static bool anyKeyDown => s_DownFrame || s_DownPending || s_KeyDownFrame.Count > 0 || s_KeyDownPending.Count > 0;
+        public static string inputString => "";
+        public static Vector3 acceleration => new Vector3(0f, 0f, -1f);
+        public static int accelerationEventCount => 0;
+        public static DeviceOrientation deviceOrientation => DeviceOrientation.Portrait;
+        public static IMECompositionMode imeCompositionMode { get; set; }
+        public static string compositionString { get; internal set; } = "";
+        public static bool imeIsSelected => false;
+        public static Vector2 compositionCursorPos { get; set; }
+        public static bool backButtonLeavesApp { get; set; }
+        public static Compass compass { get; } = new Compass();
+        public static Gyroscope gyro { get; } = new Gyroscope();
+        public static LocationService location { get; } = new LocationService();
+
+        public static bool GetMouseButton(int button) => button == 0 && s_Held;
+        public static bool GetMouseButtonDown(int button) => button == 0 && (s_DownFrame || s_DownPending);
+        public static bool GetMouseButtonUp(int button) => button == 0 && (s_UpFrame || s_UpPending);
+
+        public static int touchCount => s_TouchValid ? 1 : 0;
+        public static Touch GetTouch(int index)
+        {
+            if (!s_TouchValid || index != 0) throw new ArgumentException("Index out of bounds.");
+            return s_Touch;
+        }
+        public static Touch[] touches => s_TouchValid ? new[] { s_Touch } : new Touch[0];
+
+        public static bool GetKey(KeyCode key) => s_Keys.Contains(key) || (key == KeyCode.Mouse0 && s_Held);
+        public static bool GetKeyDown(KeyCode key) => s_KeyDownFrame.Contains(key) || s_KeyDownPending.Contains(key) || (key == KeyCode.Mouse0 && GetMouseButtonDown(0));
+        public static bool GetKeyUp(KeyCode key) => s_KeyUpFrame.Contains(key) || s_KeyUpPending.Contains(key) || (key == KeyCode.Mouse0 && GetMouseButtonUp(0));
+        public static bool GetKey(string name) => GetKey(KeyOf(name));
+        public static bool GetKeyDown(string name) => GetKeyDown(KeyOf(name));
+        public static bool GetKeyUp(string name) => GetKeyUp(KeyOf(name));
+        static KeyCode KeyOf(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return KeyCode.None;
+            switch (name.ToLowerInvariant())
+            {
+                case "escape": return KeyCode.Escape;
+                case "space": return KeyCode.Space;
+                case "return": case "enter": return KeyCode.Return;
+                case "backspace": return KeyCode.Backspace;
+                case "tab": return KeyCode.Tab;
+                case "up": return KeyCode.UpArrow;
+                case "down": return KeyCode.DownArrow;
+                case "left": return KeyCode.LeftArrow;
+                case "right": return KeyCode.RightArrow;
+            }
+            return Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
+        }
+
+        public static bool GetButton(string buttonName) => buttonName == "Fire1" ? GetMouseButton(0) : false;
+        public static bool GetButtonDown(string buttonName) => buttonName == "Fire1" ? GetMouseButtonDown(0) : buttonName == "Cancel" && GetKeyDown(KeyCode.Escape);
+        public static bool GetButtonUp(string buttonName) => buttonName == "Fire1" ? GetMouseButtonUp(0) : false;
+        public static float GetAxis(string axisName)
+        {
+            switch (axisName)
+            {
+                case "Mouse ScrollWheel": return s_ScrollFrame + s_ScrollPending;
+                case "Mouse X": return s_MoveFrame.x * 0.1f;
+                case "Mouse Y": return s_MoveFrame.y * 0.1f;
+                case "Horizontal": return (GetKey(KeyCode.RightArrow) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) ? 1f : 0f);
+                case "Vertical": return (GetKey(KeyCode.UpArrow) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) ? 1f : 0f);
+                default: return 0f;
+            }
+        }
+        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
+        public static void ResetInputAxes() { s_ScrollFrame = s_ScrollPending = 0f; s_MoveFrame = Vector2.zero; }
+        public static AccelerationEvent GetAccelerationEvent(int index) => new AccelerationEvent();
+        public static string[] GetJoystickNames() => new string[0];
+    }
+
+    public struct AccelerationEvent
+    {
+        public Vector3 acceleration => new Vector3(0f, 0f, -1f);
+        public float deltaTime => 0f;
+    }
+    public class Compass
+    {
+        public bool enabled { get; set; }
+        public float magneticHeading => 0f;
+        public float trueHeading => 0f;
+        public float headingAccuracy => 0f;
+        public Vector3 rawVector => Vector3.zero;
+        public double timestamp => 0;
+    }
+    public class Gyroscope
+    {
+        public bool enabled { get; set; }
+        public Vector3 rotationRate => Vector3.zero;
+        public Vector3 rotationRateUnbiased => Vector3.zero;
+        public Vector3 gravity => new Vector3(0f, 0f, -1f);
+        public Vector3 userAcceleration => Vector3.zero;
+        public Quaternion attitude => Quaternion.identity;
+        public float updateInterval { get; set; }
+    }
+    public enum LocationServiceStatus { Stopped = 0, Initializing = 1, Running = 2, Failed = 3 }
+    public struct LocationInfo
+    {
+        public float latitude => 0f;
+        public float longitude => 0f;
+        public float altitude => 0f;
+        public float horizontalAccuracy => 0f;
+        public float verticalAccuracy => 0f;
+        public double timestamp => 0;
+    }
+    public class LocationService
+    {
+        public bool isEnabledByUser => false;
+        public LocationServiceStatus status => LocationServiceStatus.Stopped;
+        public LocationInfo lastData => new LocationInfo();
+        public void Start() { }
+        public void Start(float desiredAccuracyInMeters) { }
+        public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { }
+        public void Stop() { }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Delete = 127, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262,
+        Keypad7 = 263, Keypad8 = 264, Keypad9 = 265, KeypadPeriod = 266, KeypadDivide = 267, KeypadMultiply = 268,
+        KeypadMinus = 269, KeypadPlus = 270, KeypadEnter = 271, KeypadEquals = 272,
+        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Insert = 277, Home = 278, End = 279,
+        PageUp = 280, PageDown = 281,
+        F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291,
+        F11 = 292, F12 = 293, F13 = 294, F14 = 295, F15 = 296,
+        Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55,
+        Alpha8 = 56, Alpha9 = 57,
+        Exclaim = 33, DoubleQuote = 34, Hash = 35, Dollar = 36, Ampersand = 38, Quote = 39, LeftParen = 40,
+        RightParen = 41, Asterisk = 42, Plus = 43, Comma = 44, Minus = 45, Period = 46, Slash = 47, Colon = 58,
+        Semicolon = 59, Less = 60, Equals = 61, Greater = 62, Question = 63, At = 64, LeftBracket = 91,
+        Backslash = 92, RightBracket = 93, Caret = 94, Underscore = 95, BackQuote = 96,
+        A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108,
+        M = 109, N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120,
+        Y = 121, Z = 122,
+        Numlock = 300, CapsLock = 301, ScrollLock = 302, RightShift = 303, LeftShift = 304, RightControl = 305,
+        LeftControl = 306, RightAlt = 307, LeftAlt = 308, RightCommand = 309, RightApple = 309, LeftCommand = 310,
+        LeftApple = 310, LeftWindows = 311, RightWindows = 312, AltGr = 313, Help = 315, Print = 316, SysReq = 317,
+        Break = 318, Menu = 319,
+        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Mouse3 = 326, Mouse4 = 327, Mouse5 = 328, Mouse6 = 329,
+        JoystickButton0 = 330, JoystickButton1 = 331, JoystickButton2 = 332, JoystickButton3 = 333
+    }
+}

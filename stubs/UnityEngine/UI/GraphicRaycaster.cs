@@ -1,0 +1,51 @@
+// Stand-in of Unity's UnityEngine.UI.GraphicRaycaster: the raycaster of one canvas; Raycast adds the UI
+// objects under the pointer that lie below this canvas, topmost first (the hit test of the pointer
+// input, see EventSystems/PointerInput.cs).
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(Canvas))]
+    public class GraphicRaycaster : BaseRaycaster
+    {
+        public enum BlockingObjects { None = 0, TwoD = 1, ThreeD = 2, All = 3 }
+
+        [SerializeField] private bool m_IgnoreReversedGraphics = true;
+        [SerializeField] private BlockingObjects m_BlockingObjects = BlockingObjects.None;
+
+        protected GraphicRaycaster() { }
+
+        public bool ignoreReversedGraphics { get { return m_IgnoreReversedGraphics; } set { m_IgnoreReversedGraphics = value; } }
+        public BlockingObjects blockingObjects { get { return m_BlockingObjects; } set { m_BlockingObjects = value; } }
+
+        private Canvas canvas { get { return GetComponent<Canvas>(); } }
+
+        public override int sortOrderPriority
+        {
+            get { Canvas c = canvas; return c != null && c.renderMode == RenderMode.ScreenSpaceOverlay ? c.sortingOrder : base.sortOrderPriority; }
+        }
+
+        public override int renderOrderPriority
+        {
+            get { Canvas c = canvas; return c != null && c.renderMode == RenderMode.ScreenSpaceOverlay ? c.rootCanvas.renderOrder : base.renderOrderPriority; }
+        }
+
+        public override Camera eventCamera
+        {
+            get
+            {
+                Canvas c = canvas;
+                if (c == null || c.renderMode == RenderMode.ScreenSpaceOverlay) return null;
+                return c.worldCamera;
+            }
+        }
+
+        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
+        {
+            Canvas c = canvas;
+            if (c == null) return;
+            PointerInput.Raycast(eventData.position, c, resultAppendList);
+        }
+    }
+}
