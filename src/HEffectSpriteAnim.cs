@@ -31,7 +31,7 @@ public class HEffectSpriteAnim : HEffectBase
 		// A 4×2 sheet gives 8 frames, and each tile covers 0.25 × 0.5 of the texture.
 		this._frameCount = this.tilingX * this.tilingY;
 		this._tileSize = new Vector2(1f/this.tilingX,1f/this.tilingY);
-		this._lastIndex = 0;
+		this._lastIndex = -1;
 		this._render = (Renderer)this.gameObject.GetComponent(typeof(Renderer));
 		this._meshFileter = (MeshFilter)this.gameObject.GetComponent(typeof(MeshFilter));
 		this._materialTiling = this._render.material.mainTextureScale;
@@ -49,7 +49,7 @@ public class HEffectSpriteAnim : HEffectBase
 			i = index%this._frameCount;
 			break;
 		case PLAYMODE.INVERSE:
-			i = this._frameCount - (index%this._frameCount);
+			i = this._frameCount - 1 - (index%this._frameCount);
 			break;
 		case PLAYMODE.PINGPONG:
 			i = index % (this._frameCount*2);
@@ -58,8 +58,8 @@ public class HEffectSpriteAnim : HEffectBase
 			}
 			break;
 		}
-		// The UV is written only when the frame changes. Because _lastIndex starts at 0, the
-		// material is first touched when the frame moves away from 0.
+		// The UV is written only when the frame changes; _lastIndex starts at -1, so the first
+		// frame writes tile 0.
 		if (i == this._lastIndex)
 			return;
 		this._lastIndex = i;
@@ -93,7 +93,7 @@ public class HEffectSpriteAnim : HEffectBase
 	public override void Restore ()
 	{
 		base.Restore();
-		this._lastIndex = 0;
+		this._lastIndex = -1;
 	}
 
 }

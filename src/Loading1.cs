@@ -6,6 +6,7 @@ public class Loading1 : RalreLinMonoBehaviour {
 	public Loading loading;
 
 	private SandyLoader loader;
+	private SandyComm sandyComm = SandyComm.Instance ();
 
 	private SandyLoadPKGManager loaderPKG;
 

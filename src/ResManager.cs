@@ -67,7 +67,7 @@ public class ResManager
     /// Routes a load to the per-scene group, creating the group on first use. A load with no scene
     /// is logged and dropped, so no loader starts for it.
     /// </summary>
-    public static void loader(ResTempData dat, bool isAsset)
+    public static void loader(ResTempData dat, bool isAsset = false)
     {
         if (string.IsNullOrEmpty(dat.scene))
         {
@@ -254,7 +254,7 @@ public class ResManager
     /// Notifies the entry and then always removes it immediately, so a retry starts a fresh load
     /// instead of joining a failed one.
     /// </summary>
-    public static void loaderError(ResTempData dat, bool isAsset)
+    public static void loaderError(ResTempData dat, bool isAsset = false)
     {
         ResLoadAssetBundle tResLoad = getResLoad(dat);
         if (tResLoad != null)
@@ -298,7 +298,7 @@ public class ResManager
     /// Asset loaders read isCompleted and other loaders read isCompleted2. An unknown resource
     /// reports not loaded.
     /// </summary>
-    public static bool checkLoadComplete(ResTempData dat,bool isAsset)
+    public static bool checkLoadComplete(ResTempData dat,bool isAsset = false)
     {
         ResLoadAssetBundle tResLoad = getResLoad(dat);
         if(tResLoad!=null)

@@ -195,6 +195,7 @@ public class SandyDOTweenBase : RalreLinMonoBehaviour
         reverseBool = false;
         if (tween != null)
         {
+            tween.SetLoops(loopNum).OnComplete(OnCompleteHandler);
             tween.Play();
             return;
         }
@@ -238,6 +239,10 @@ public class SandyDOTweenBase : RalreLinMonoBehaviour
         if (doTween != null)
         {
             doTween.DOPause();
+        }
+        if (tween != null)
+        {
+            tween.Pause();
         }
     }
 
@@ -317,6 +322,12 @@ public class SandyDOTweenBase : RalreLinMonoBehaviour
     /// </summary>
     public virtual void resume()
     {
+        // A tween of the subclass's own goes on from where it was paused.
+        if (tween != null)
+        {
+            tween.Play();
+            return;
+        }
         if (doTween != null)
         {
             doTween.DORestart(false);

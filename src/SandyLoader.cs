@@ -592,7 +592,7 @@ public class SandyLoader : RalreLinComponent, IResManage, ISandyLoader{
         {
             return false;
         }
-        ResLoadScene result = ResLoadScene.getResLoad(this.resData);
+        ResLoadAssetBundle result = ResLoadScene.getResLoad(this.resData);
         if (result == null)
         {
             return false;

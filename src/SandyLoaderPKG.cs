@@ -36,7 +36,7 @@ public class SandyLoaderPKG : RalreLinComponent, ElviLix.IUpdateListener
 		UpdateManager.instan.LocalPath = resData.clientURL;
 		UpdateManager.instan.FileName = fileName;
 		UpdateManager.instan.UpdateListener = this;
-		UpdateManager.instan.Crc = (int)resData.crc;
+		UpdateManager.instan.Crc = resData.crc;
 		UpdateManager.instan.StartDownload ();
 	}
 	public void stop()

@@ -59,7 +59,7 @@ public class SandyLoaderPKGCURL : RalreLinComponent, XCurlDownloader.IListener
 		{
 			List<string> headers = new List<string>();
 			headers.Add("Accept-Encoding;");
-			downloader.Crc = (int)resData.crc; 
+			downloader.Crc = resData.crc; 
 			// Returned task id is kept so stop can cancel it and callbacks can reset it.
 			m_TaskId = downloader.StartDownload(resData.url,string.Empty,10, headers,resData.clientURL);
 		}

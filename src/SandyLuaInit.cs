@@ -252,14 +252,13 @@ public class SandyLuaInit
 		}
 
         if (scriptAry != null) {
-            // The chunk runs with the module name as its single argument.
-            scriptAry.BeginPCall();
-            scriptAry.PCall(1);
+            // The chunk runs on the requiring thread (a coroutine too), as the old loader's does.
+            LuaDLL.lua_getref(L, scriptAry.GetReference());
+            LuaDLL.lua_call(L, 0, 1);
 
 			if (!LuaDLL.lua_isnil (L, -1)) {
 				LuaDLL.lua_setfield (L, 2, fileName);
 			}
-            scriptAry.EndPCall();
         }
 
 		if (luacacheNew.ContainsKey (scriptName)) {

@@ -10,7 +10,8 @@ public class SandyPopupwin : SandyComponent
 {
     [HideInInspector]
     public SandyPopupwinData popData;
-    public bool isConfirm = false;
+    [SerializeField]
+    private bool _isConfirm = false;
     //模态, 下面显示遮罩
     public bool isModel = true;
     public bool hideUI = false;
@@ -25,6 +26,21 @@ public class SandyPopupwin : SandyComponent
     public bool _forceShow = false;
     [HideInInspector]
     public bool enabled_hide = true;
+
+    /// <summary>
+    /// A confirm dialog: set on the prefab, or by the data it was opened with.
+    /// </summary>
+    public bool isConfirm
+    {
+        get
+        {
+            return _isConfirm || (popData != null && popData.isConfirm);
+        }
+        set
+        {
+            _isConfirm = value;
+        }
+    }
 
     public override void hide()
     {

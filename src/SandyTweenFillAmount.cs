@@ -54,9 +54,8 @@ public class SandyTweenFillAmount : SandyTweenBase {
 			return;
 		}
 		if(text != null){
-			// Step is the range per second, not divided by duration: range 1 over 2 s reaches
-			// about 1 at half time, then keeps going until the frame count runs out.
-			text.fillAmount = text.fillAmount + (toPos.x - fromPos.x)/SandyEngConfig.targetFrameRate;
+			// Step is the range over the frames of duration: range 1 over 2 s at 30 fps adds 1/60.
+			text.fillAmount = text.fillAmount + (toPos.x - fromPos.x)/(this.get_duration()*SandyEngConfig.targetFrameRate);
 		}
 	}
 	public void setPassTime(int f){

@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -86,6 +87,78 @@ public class SmoothFollow : MonoBehaviour
             _height = value;
             tween_enabled_height = false;
         }
+    }
+
+    private Tweener camPosTween;
+    private Tweener camRotTween;
+    private Tweener camFovTween;
+
+    /// <summary>
+    /// The SandyEngConfig camera hooks this class calls are set by nothing else in the client, so the
+    /// follow camera joins them to itself: they move and turn this transform and set the field of
+    /// view of its Camera, eased over time when tween is set (force is not used). There is no
+    /// first-run state here, so getIsFirst is false.
+    /// </summary>
+    void Awake()
+    {
+        SandyEngConfig.setCamPos = this.setCamPos;
+        SandyEngConfig.setCamRot = this.setCamRot;
+        SandyEngConfig.setCamFov = this.setCamFov;
+        SandyEngConfig.getIsFirst = this.getIsFirst;
+    }
+
+    void OnDestroy()
+    {
+        if (SandyEngConfig.getIsFirst != null && SandyEngConfig.getIsFirst.Target == (object)this)
+        {
+            SandyEngConfig.setCamPos = null;
+            SandyEngConfig.setCamRot = null;
+            SandyEngConfig.setCamFov = null;
+            SandyEngConfig.getIsFirst = null;
+        }
+    }
+
+    private void setCamPos(Vector3 v, bool tween = true, float time = 1, bool force = false)
+    {
+        this.camPosTween.Kill();
+        if (tween && time > 0f)
+        {
+            this.camPosTween = this.transform.DOMove(v, time);
+            return;
+        }
+        this.transform.position = v;
+    }
+
+    private void setCamRot(Vector3 v, bool tween = true, float time = 1, bool force = false)
+    {
+        this.camRotTween.Kill();
+        if (tween && time > 0f)
+        {
+            this.camRotTween = this.transform.DORotate(v, time);
+            return;
+        }
+        this.transform.eulerAngles = v;
+    }
+
+    private void setCamFov(float f, bool tween = true, float time = 1, bool force = false)
+    {
+        this.camFovTween.Kill();
+        Camera cam = this.GetComponent<Camera>();
+        if (cam == null)
+        {
+            return;
+        }
+        if (tween && time > 0f)
+        {
+            this.camFovTween = cam.DOFieldOfView(f, time);
+            return;
+        }
+        cam.fieldOfView = f;
+    }
+
+    private bool getIsFirst()
+    {
+        return false;
     }
 
     public void setModeType(int n)

@@ -33,7 +33,7 @@ public class UnzipToCache : ThreadBase
     public void unzip()
     {
         this.trace(new object[] { "unzip start 1",streamBytes.Length});
-        ZipConstants.DefaultCodePage = 0;
+        ZipStrings.CodePage = 0;
         fs = new MemoryStream(streamBytes);
         try
         {

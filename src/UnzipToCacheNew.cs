@@ -33,7 +33,7 @@ public class UnzipToCacheNew : ThreadBase
     public void unzip()
     {
         this.trace(new object[] { "unzip start 1", streamBytes.Length });
-        ZipConstants.DefaultCodePage = 0;
+        ZipStrings.CodePage = 0;
         fs = new MemoryStream(streamBytes);
         byte[] data = new byte[1024 * 1024 * 8];
         try

@@ -364,10 +364,10 @@ namespace LuaInterface
             throw new LuaException(msg, e);
         }
 
-        /// <summary>The getter/setter form: a nil object gives msg, anything else the exception's own message.</summary>
-        public static int toluaL_exception(IntPtr L, Exception e, object o, string msg)
+        /// <summary>The getter/setter form: a nil object gives msg, anything else (or no msg) the exception's own message.</summary>
+        public static int toluaL_exception(IntPtr L, Exception e, object o, string msg = null)
         {
-            if (o == null || (o is UnityEngine.Object uo && uo == null)) throw new LuaException(msg, e);
+            if (msg != null && (o == null || (o is UnityEngine.Object uo && uo == null))) throw new LuaException(msg, e);
             return toluaL_exception(L, e);
         }
 

@@ -37,7 +37,6 @@ namespace UnityEngine
         public static void Reset()
         {
             s_MainThread = Thread.CurrentThread;
-            bool echo = EchoLog;
             Engine.Clear();
             SceneManager.Reset();
             Time.Reset();

@@ -25,7 +25,7 @@ namespace Game.Tests.Engine
             var listener = new HttpListener();
             listener.Prefixes.Add(url);
             listener.Start();
-            Task.Run(() =>
+            System.Threading.Tasks.Task.Run(() =>
             {
                 while (listener.IsListening)
                 {

@@ -1,0 +1,2 @@
+-- Lua module brought by the expansion package exp.pkg.
+return { expansion = true }

@@ -1,0 +1,242 @@
+// Stand-in of the Unity player for this game: it does the host's part of a start and no more. It
+// starts the game server stand-in (stubs/GameServer) on free loopback ports, lays out what ships with
+// the game (game/: Resources with the AppConfig filled in for that server, StreamingAssets with the
+// bundles and lua.zip), points Application's paths at it and at a writable cache folder, trusts the
+// server's certificate, creates the boot scene objects that GameLoading finds by name, registers the
+// builder of scene "main", and runs frames until Application.Quit or a frame limit. The log goes to
+// the console as it is written; the server's requests and reports follow at the end.
+//
+//   dotnet run --project stubs/Player [-- --frames N] [--cache DIR] [--screen WxH]
+//     --frames N    frame limit (default 900, 30 s of game time at 30 frames a second)
+//     --cache DIR   keep the cache (persistent data) in DIR across starts; by default every start
+//                   is a first install in a new temporary folder
+//     --screen WxH  screen size in pixels (default 1080x2160), which decides the letterbox bars
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using LoopbackServer;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    static readonly List<RectTransform> roots = new List<RectTransform>();
+
+    public static int Main(string[] args)
+    {
+        int frames = 900;
+        string cache = null;
+        int screenW = 1080, screenH = 2160;
+        for (int i = 0; i < args.Length; i++)
+        {
+            string a = args[i];
+            string v = i + 1 < args.Length ? args[i + 1] : null;
+            if (a == "--frames" && v != null) { frames = int.Parse(v); i++; }
+            else if (a == "--cache" && v != null) { cache = Path.GetFullPath(v); i++; }
+            else if (a == "--screen" && v != null)
+            {
+                string[] wh = v.Split('x');
+                screenW = int.Parse(wh[0]);
+                screenH = int.Parse(wh[1]);
+                i++;
+            }
+            else
+            {
+                Console.Error.WriteLine("usage: Player [--frames N] [--cache DIR] [--screen WxH]");
+                return 2;
+            }
+        }
+
+        string repo = FindRepo();
+        string game = Path.Combine(repo, "game");
+        string www = Path.Combine(repo, "stubs", "GameServer", "www");
+        bool tempCache = cache == null;
+        if (tempCache) cache = Path.Combine(Path.GetTempPath(), "game-player-" + Guid.NewGuid().ToString("N"));
+
+        GameServer server = GameServer.Start(www);
+        Console.WriteLine("[Player] game server on " + server.HttpsUrl + " (http and https), game socket " + server.GamePort + ", chat socket " + server.ChatPort);
+        try
+        {
+            Host.Reset();
+            Host.SetScreenSize(screenW, screenH);
+            Host.SetPaths(game, Path.Combine(game, "StreamingAssets"), Path.Combine(cache, "persistent"), Path.Combine(cache, "temp"));
+            Host.ResourcesPath = PackResources(Path.Combine(game, "Resources"), Path.Combine(cache, "Resources"), server);
+            Host.TrustedCertificate = server.Certificate;
+            Settings(server);
+
+            BuildBootScene();
+            Host.RegisterScene("main", BuildMainScene);
+
+            int n = 0;
+            while (n < frames && !Host.QuitRequested)
+            {
+                Layout();
+                Host.Frame();
+                Thread.Sleep(2);
+                n++;
+            }
+            Console.WriteLine("[Player] stopped after " + n + " frames" + (Host.QuitRequested ? " (Application.Quit)" : " (frame limit)"));
+            foreach (string u in Host.OpenedUrls) Console.WriteLine("[Player] opened URL: " + u);
+            Console.WriteLine("[Player] server requests:");
+            foreach (string r in server.Requests) Console.WriteLine("  " + r);
+            Console.WriteLine("[Player] reports received: " + server.Reports.Count);
+            foreach (Report r in server.Reports) Console.WriteLine("  " + r);
+            foreach (SocketMessage m in server.Messages) Console.WriteLine("[Player] socket: " + m);
+            return 0;
+        }
+        finally
+        {
+            server.Stop();
+            if (tempCache)
+            {
+                try { Directory.Delete(cache, true); } catch (Exception) { }
+            }
+        }
+    }
+
+    /// <summary>The checkout: the first folder up from here or from the program that holds game/.</summary>
+    static string FindRepo()
+    {
+        foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+        {
+            for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+            {
+                if (File.Exists(Path.Combine(d.FullName, "game", "Resources", "config", "AppConfig.xml"))) return d.FullName;
+            }
+        }
+        throw new DirectoryNotFoundException("game/ not found above " + Directory.GetCurrentDirectory());
+    }
+
+    /// <summary>
+    /// Copies the packaged Resources to dest, filling the server's placeholders ({HOST}, {CRC:...},
+    /// ...) into the AppConfig, as a build of the app for that server would have them.
+    /// </summary>
+    public static string PackResources(string src, string dest, GameServer server)
+    {
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(dest, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            if (Path.GetFileName(f) == "AppConfig.xml") File.WriteAllText(to, server.Files.Fill(File.ReadAllText(f)));
+            else File.Copy(f, to, true);
+        }
+        return dest;
+    }
+
+    /// <summary>
+    /// The code's own settings that a start on this machine needs: the release path (the stand-in
+    /// engine is a Linux player, which the code counts neither as a phone nor as a PC), and the
+    /// built-in report, log and voice addresses pointed at the loopback server, so that nothing
+    /// leaves the machine before clientConf.json names its own.
+    /// </summary>
+    public static void Settings(GameServer server)
+    {
+        SandyCore.forcePC = true;
+        SandyVer.report_url = server.HttpUrl + "/collect/game/mobileConfig.do";
+        SandyVer.updatelog_url = server.HttpUrl + "/log/upload";
+        SandyVer.soundPKG_url = server.HostPort + "/voicepkg";
+    }
+
+    static GameObject Make(string name, Transform parent, params Type[] comps)
+    {
+        GameObject go = new GameObject(name, typeof(RectTransform));
+        if (parent != null) go.transform.SetParent(parent, false);
+        foreach (Type t in comps) go.AddComponent(t);
+        return go;
+    }
+
+    static void Bar(Transform parent, string name)
+    {
+        GameObject b = Make(name, parent, typeof(Image), typeof(Canvas));
+        if (name == "topBlock" || name == "bottomBlock") Make("img", b.transform, typeof(RawImage), typeof(Canvas));
+    }
+
+    static void ProgressBar(Transform parent, string name)
+    {
+        GameObject p = Make(name, parent, typeof(Slider));
+        Transform area = Make("Fill Area", p.transform).transform;
+        Make("Fill", area, typeof(Image));
+        p.AddComponent<SandyProgressBar>();
+    }
+
+    static void Button(Transform parent, string name)
+    {
+        GameObject b = Make(name, parent, typeof(Image), typeof(UnityEngine.UI.Button));
+        Make("Label", b.transform, typeof(Text));
+        b.AddComponent<SandyButton>();
+    }
+
+    static RectTransform Root(string name)
+    {
+        GameObject go = Make(name, null, typeof(Canvas), typeof(CanvasScaler));
+        CanvasScaler s = go.GetComponent<CanvasScaler>();
+        s.uiScaleMode = CanvasScaler.ScaleMode.ScaleWithScreenSize;
+        s.referenceResolution = new Vector2(GameLoading.c_DesignScreenWidth, GameLoading.c_DesignScreenHeight);
+        s.matchWidthOrHeight = 1;
+        RectTransform rt = go.GetComponent<RectTransform>();
+        roots.Add(rt);
+        Layout();
+        foreach (string b in new[] { "leftBlock", "rightBlock", "topBlock", "bottomBlock" }) Bar(rt, b);
+        return rt;
+    }
+
+    /// <summary>
+    /// The boot scene: "UI Root" with GameLoading, its picture and progress bar, the letterbox bars
+    /// and the data-pack download popup (found when SandyVer.checkOBB is 2).
+    /// </summary>
+    static void BuildBootScene()
+    {
+        RectTransform root = Root("UI Root");
+        GameObject bg = Make("bg", root, typeof(RawImage));
+        ProgressBar(bg.transform, "progressBar");
+        GameObject pop = Make("obbdownloadPopWin", root);
+        Make("txtinfo", pop.transform, typeof(Text));
+        ProgressBar(pop.transform, "progressBar");
+        Make("txtprogress", pop.transform, typeof(Text));
+        Button(pop.transform, "btnMin");
+        Button(pop.transform, "btnMin2");
+        Button(pop.transform, "btnCancel");
+        root.gameObject.AddComponent<GameLoading>();
+    }
+
+    /// <summary>
+    /// Scene "main": the UI root (SandyUIRoot with its letterbox bars), the cameras that the code
+    /// finds (GameClearColorCamera by name, the UI camera through SandyCamera.ui), Loading and GameMain.
+    /// </summary>
+    static void BuildMainScene()
+    {
+        roots.Clear();
+        RectTransform root = Root("UI Root");
+        root.gameObject.AddComponent<SandyUIRoot>();
+
+        new GameObject("GameClearColorCamera", typeof(Camera));
+        GameObject ui = new GameObject("UICamera");
+        ui.SetActive(false);
+        ui.AddComponent<Camera>();
+        ui.AddComponent<SandyCamera>().ui = true;
+        ui.SetActive(true);
+
+        new GameObject("Loading").AddComponent<Loading>();
+        new GameObject("GameMain").AddComponent<GameMain>();
+    }
+
+    /// <summary>
+    /// What Unity's canvas scaling does for a root canvas scaled with the screen size: its rect is
+    /// the screen divided by the scale that matchWidthOrHeight blends from width and height.
+    /// </summary>
+    static void Layout()
+    {
+        foreach (RectTransform rt in roots)
+        {
+            if (rt == null) continue;
+            CanvasScaler s = rt.GetComponent<CanvasScaler>();
+            if (s == null) continue;
+            float logW = Mathf.Log(Screen.width / s.referenceResolution.x, 2);
+            float logH = Mathf.Log(Screen.height / s.referenceResolution.y, 2);
+            float scale = Mathf.Pow(2, Mathf.Lerp(logW, logH, s.matchWidthOrHeight));
+            Vector2 size = new Vector2(Screen.width / scale, Screen.height / scale);
+            if (rt.sizeDelta != size) rt.sizeDelta = size;
+        }
+    }
+}
