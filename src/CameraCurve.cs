@@ -95,6 +95,7 @@ public class CameraCurve : ObjectCurve
                 // takes the fast path; the upper bound is the segment end.
                 startTime = time;
                 endTime = curXjData.getEndTime();
+                setSegmentTime(curXjData.getStartTime(), curXjData.getEndTime());
                 PlayProgress(time);
                 if (cam == null)
                 {

@@ -392,7 +392,7 @@ using UnityEngine;
                 {
                     if (j > ps.Length - 1)
                         break;
-                    ParticleSystem.EmissionModule cloudEmission = ps[j].emission;
+                    ParticleSystem.EmissionModule cloudEmission = ps[i].emission;
                     bool  change  = false;
 
                     ParticleSystem.Burst[] cloudBursts = new ParticleSystem.Burst[cloudEmission.burstCount];
@@ -417,6 +417,7 @@ using UnityEngine;
                     }
                     if (change)
                         cloudEmission.SetBursts(cloudBursts);
+                    break;
                 }
             }
 
@@ -512,6 +513,10 @@ using UnityEngine;
         public void OnEnable()
         {
             startTime = Time.time;
+            for (int i = 0; i < soundls.Count; i++)
+            {
+                soundls[i].startTime = startTime;
+            }
         }
 
         public void OnDisable()

@@ -26,6 +26,11 @@ public class GameMain : SandyMonoBehaviour
     /// </summary>
     public static string loadingViewName = "uiLoadingLogin";
 
+    /// <summary>
+    /// Components each render queue handles per frame before Lua sets its own numbers.
+    /// </summary>
+    public static int renderQueueTotal = 20;
+
     private static GameMain s_GameMain = null;
 
     /// <summary>
@@ -79,6 +84,11 @@ public class GameMain : SandyMonoBehaviour
         SandyEngConfig.getUIRoot = getUIRoot;
         SandyEngConfig.getGameSocket = getGameSocket;
         SandyEngConfig.getChatSocket = getChatSocket;
+        // Frame budgets of the render queue until Lua sets its own (SandyLuaIO.setUpdateTotal): a
+        // budget of 0 would keep queued components waiting for ever.
+        SandyCompRenderQueue.setUpdateTotal(renderQueueTotal, renderQueueTotal, renderQueueTotal);
+        // The shared UI materials (grey, dissolve, no depth test) that the components switch to.
+        UIMaterialManager.instance.init();
         if (ProfilerPanel.profile == null)
         {
             gameObject.AddComponent<ProfilerPanel>();
@@ -116,6 +126,7 @@ public class GameMain : SandyMonoBehaviour
         TimeManager.Instance().Update();
         SandyInputManager.Instance().Update();
         SandyCompRenderQueue.Update();
+        UIMaterialManager.instance.update();
         SandyMonoBehCache.Update();
         ResManager.resUpdate();
         GC.startCheck();
@@ -156,6 +167,12 @@ public class GameMain : SandyMonoBehaviour
         if (SandyCore.uiRoot == null)
         {
             SandyCore.uiRoot = SandyUIRoot.Instance();
+        }
+        // The resource scenes, and the shared resources bundle that GameLoading loaded, before any load.
+        ResManager.init();
+        if (GameLoading.resshared != null)
+        {
+            ResManager.setResoucesAB(GameLoading.resshared);
         }
         SandyCore.instance.initAll();
         GameModelLocator.Instance().init();

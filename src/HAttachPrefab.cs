@@ -19,6 +19,7 @@ public class HAttachPrefab : HEffectBase
 	private List<GameObject> _prefabInstances = new List<GameObject>();
 	private bool _isAttached = false;
 	private int _Count = 0;
+	private float _startDelay;
 
 	protected override void _Run(float runTime, float frameTime)
 	{
@@ -31,10 +32,11 @@ public class HAttachPrefab : HEffectBase
 
 
 			// Reuses the base timer: setting delay and zeroing _timer makes Update wait repeatTime
-			// before the next _Run. repeatCount 2 gives three instances. Restore leaves delay at
-			// repeatTime.
+			// before the next _Run. repeatCount 2 gives three instances. Restore puts the first
+			// delay back.
 			if (_Count < repeatCount)
 			{
+				if (_Count == 0) _startDelay = delay;
 				++_Count;
 				delay = repeatTime;
 				_timer = 0;
@@ -76,6 +78,7 @@ public class HAttachPrefab : HEffectBase
 	public override void Restore()
 	{
 		// Spawned instances are kept. Only OnDisable destroys them.
+		if (_Count > 0) delay = _startDelay;
 		_timer = 0;
 		_isAttached = false;
 		_Count = 0;

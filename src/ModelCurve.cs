@@ -52,6 +52,7 @@ public class ModelCurve : ObjectCurve
                 // in the same segment falls through to the loop.
                 startTime = time;
                 endTime = curMd.getEndTime();
+                setSegmentTime(curMd.getStartTime(), curMd.getEndTime());
                 PlayProgress(time);
             }
         }

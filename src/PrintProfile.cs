@@ -11,7 +11,7 @@ public class PrintProfile
 	//c#显示
 	public static void profile()
 	{
-	    SandyCallLuaTool.callLua("SandyCStoLua.showProfiler", getInfos());
+	    SandyCallLuaTool.callLua("SandyCStoLua.showProfiler", getInfos(), string.Empty);
 		objects();
 	}
 	

@@ -76,8 +76,8 @@ public class SDK : SandyComponent , ISDK {
         Debug.Log("SDK.cs Awake(). Game Start");
 
         // The native side needs this object's name to route UnitySendMessage callbacks. In the
-        // editor jo is never backed by an Android activity, so the call is skipped.
-        if (!ToolUtils.isEditor()) {               
+        // editor, or wherever there is no Android activity (jo null), the call is skipped.
+        if (!ToolUtils.isEditor() && jo != null) {               
             ProxySetCallbackGameObject();
         }
     }
@@ -153,7 +153,9 @@ public class SDK : SandyComponent , ISDK {
     public string GetOS() {
         string os = "pc";
 
-        os = "Android";
+        if (ToolUtils.isAndroid()) {
+            os = "Android";
+        }
 
         return os;
     }
@@ -512,7 +514,7 @@ public class SDK : SandyComponent , ISDK {
     /// 分享到Twitter
     /// </summary>
     public void ShareToTwitter(String text, String imagePath, String linkUrl) {
-        SDKEventManager.TwitterShare(text, imagePath, linkUrl);
+        SDKEventManager.TwitterShare(text, linkUrl, imagePath);
     }
  
     private void SetPause() {

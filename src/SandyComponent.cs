@@ -536,6 +536,7 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
     protected virtual void createMouseDownHandle() {
         this.addEventTrigger();
         EventTrigger.Entry entry = this.findEventEntry(EventTriggerType.PointerDown);
+        if (entry != null) return;
         entry = new EventTrigger.Entry();
         UnityEngine.Events.UnityAction<BaseEventData> func = this.onMouseDownHandle;
         this._addCallback(entry, EventTriggerType.PointerDown, func);
@@ -544,6 +545,7 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
     protected virtual void createMouseUpHandle() {
         this.addEventTrigger();
         EventTrigger.Entry entry = this.findEventEntry(EventTriggerType.PointerUp);
+        if (entry != null) return;
         entry = new EventTrigger.Entry();
         UnityEngine.Events.UnityAction<BaseEventData> func = this.onMouseUpHandle;
         this._addCallback(entry, EventTriggerType.PointerUp, func);
@@ -564,6 +566,7 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
     protected virtual void createMouseInHandle() {
         this.addEventTrigger();
         EventTrigger.Entry entry = this.findEventEntry(EventTriggerType.PointerEnter);
+        if (entry != null) return;
         entry = new EventTrigger.Entry();
         UnityEngine.Events.UnityAction<BaseEventData> func = this.onMouseInHandle;
         this._addCallback(entry, EventTriggerType.PointerEnter, func);
@@ -572,6 +575,7 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
     protected virtual void createMouseOutHandle() {
         this.addEventTrigger();
         EventTrigger.Entry entry = this.findEventEntry(EventTriggerType.PointerExit);
+        if (entry != null) return;
         entry = new EventTrigger.Entry();
         UnityEngine.Events.UnityAction<BaseEventData> func = this.onMouseOutHandle;
         this._addCallback(entry, EventTriggerType.PointerExit, func);

@@ -163,7 +163,7 @@ public class SandyContainerComponent : SandyComponent
         _dataProvider = cacheDataProviderLua;
         int len = _dataProvider.Count;
         // A scrolling list only shows as many rows as it has item renders for.
-        if (getScrollRectComponent() != null && createItemRendererGO == null)
+        if (getScrollRectComponent() != null)
         {
             len = Math.Min(len, getChildContent().transform.childCount);
         }

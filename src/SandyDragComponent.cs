@@ -176,6 +176,16 @@ public class SandyDragComponent : SandyComponent
         this.checkSendDragEndEvt();
     }
 
+    /// <summary>
+    /// An item that hears the pointer has an EventTrigger, which takes the drags too: it then passes
+    /// them on, so that a drag on the item still drags its list.
+    /// </summary>
+    protected override void _callMouseEvt(string evtName)
+    {
+        base._callMouseEvt(evtName);
+        this.addDragEvent();
+    }
+
     //子类实现
     protected virtual void onBeginDragImpl(PointerEventData ped)
     {

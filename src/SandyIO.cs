@@ -483,14 +483,14 @@ public class SandyIO
     }
 
     /// <summary>
-    /// On macOS the command is passed to /bin/sh as its argument; on Windows cmd /k keeps the shell
-    /// open after running it. The wait is capped at 3000 ms and a still-running process is
+    /// Off Windows the command is passed to /bin/sh as its argument; on Windows cmd /k keeps the
+    /// shell open after running it. The wait is capped at 3000 ms and a still-running process is
     /// returned.
     /// </summary>
     public static Process runCmd(string cmd,bool showWin = false)
     {
         ProcessStartInfo ps = null;
-        if(ToolUtils.isMacEditor())
+        if(!ToolUtils.isWinPlayer())
         {
             ps = new ProcessStartInfo("/bin/sh",cmd);
         }
@@ -526,7 +526,7 @@ public class SandyIO
     }
     public static void runShell(string strShellPath)
     {
-        if(ToolUtils.isMacEditor())
+        if(!ToolUtils.isWinPlayer())
         {
             Process process = new Process();
 
@@ -549,7 +549,7 @@ public class SandyIO
     public static Process runCmdTortoiseSvn(string cmd)
     {
         ProcessStartInfo ps = null;
-        if(ToolUtils.isMacEditor())
+        if(!ToolUtils.isWinPlayer())
         {
             ps = new ProcessStartInfo("/bin/sh",cmd);
         }

@@ -12,7 +12,7 @@ public class SandyImage : SandyComponent, IResRef
     public string cache_source = string.Empty;
     public string loadimgFromBind = null;
 
-    private float _fillAmount;
+    private float _fillAmount = -1;
 
     public SandyLoader loader;
     public SandyLoader atlasloader;

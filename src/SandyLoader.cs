@@ -1394,6 +1394,7 @@ public class SandyLoader : RalreLinComponent, IResManage, ISandyLoader{
         }
         this.bundleLoader = BundleGroupLoaderTask.newLoader(this.resData);
         this.bundleLoader.addEventListener(SandyEventEnum.onCompleteEvent, new SandyEvent.EventCallback(this._loadABEnd), string.Empty);
+        this.bundleLoader.addEventListener(SandyEventEnum.onErrorEvent, new SandyEvent.EventCallback(this._loadABEnd2_e), string.Empty);
 
         this.bundleLoader.LoadFromFileAsync(this.newURL);
     }

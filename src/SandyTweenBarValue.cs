@@ -41,6 +41,7 @@ public class SandyTweenBarValue : SandyTweenBase {
 		dispatchEvent(eve);
 	}
 	protected override void onFinishHandle(){
+		spr.setValue(toPos.x);
 		removeTween(this);
 		TimeManager.Instance().removeFrameListener(frame_n);
 		base.onFinishHandle ();

@@ -210,6 +210,7 @@ public class SandyUIRoot : SandyMonoBehaviour, ISandyUIRoot
 		// The static root is assigned before the started check, so a repeat Start still refreshes
 		// Instance().
 		SandyUIRoot.root = this;
+		SandyCore.uiRoot = this;
 		if(started)
 		{
 			return;

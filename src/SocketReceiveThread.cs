@@ -51,7 +51,9 @@ public class SocketReceiveThread : RalreLinMonoBehaviour
         if (isDispose) return;
         StateObject s = ((StateObject)iar.AsyncState);
         Socket remote = s.workSocket;
-        int recv = remote.EndReceive(iar);
+        int recv = 0;
+        try { recv = remote.EndReceive(iar); } catch (Exception) { }
+        if (recv <= 0) { remote.Close(); return; }
         if (recv > 0)
         {
             ByteArray buf1 = ByteArrayBuffer.getByteArray(recv);

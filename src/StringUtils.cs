@@ -300,8 +300,8 @@ public class StringUtils
 	}
 	
     /// <summary>
-    /// Every byte is escaped, letters included. Hex is lowercase and unpadded, so 'A' (0x41) gives
-    /// "%41" and byte 0x0A gives "%a".
+    /// Every byte is escaped, letters included. Hex is lowercase and two digits, so 'A' (0x41) gives
+    /// "%41" and byte 0x0A gives "%0a".
     /// </summary>
     public static string UrlEncode(string str, string encode)
 	{
@@ -309,7 +309,7 @@ public class StringUtils
 	    byte[] byStr = System.Text.Encoding.GetEncoding(encode).GetBytes(str); 
 	    for (int i = 0; i < byStr.Length; i++)
 	    {
-	        sb.Append(@"%" + Convert.ToString(byStr[i], 16));
+	        sb.Append(@"%" + byStr[i].ToString("x2"));
 	    }
 	    return sb.ToString();
 	}

@@ -5,7 +5,7 @@ local ok, patch = pcall(require, "PatchInfo")
 local applied = ok and type(patch) == "table" and patch.version or "none"
 print("[Main.lua] stand-in main module runs: release=" .. tostring(ToolUtils.isRelease())
   .. ", phone=" .. tostring(ToolUtils.isPhone())
-  .. ", package name=" .. tostring(StringUtils.getNameByURL("https://127.0.0.1/patch/1.0.0/0_2.pkg"))
+  .. ", name by URL=" .. tostring(StringUtils.getNameByURL("https://127.0.0.1/lua/Main.lua"))
   .. ", patch=" .. tostring(applied))
 
 function Main()

@@ -11,8 +11,8 @@ namespace UnityHeapEx
     public static class TypeEx
     {
         /// <summary>
-        /// Yields base-type fields first, from the root type down. DeclaredOnly is not set, so an
-        /// inherited non-private field can be listed more than once.
+        /// Yields base-type fields first, from the root type down; each type gives only the fields
+        /// it declares, so every field is listed once.
         /// </summary>
         public static IEnumerable<FieldInfo> EnumerateAllFields(this Type type)
         {
@@ -23,7 +23,7 @@ namespace UnityHeapEx
                     yield return fieldInfo;
             }
 
-            foreach (var fieldInfo in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+            foreach (var fieldInfo in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 yield return fieldInfo;
         }
 

@@ -38,6 +38,7 @@ namespace LoopbackServer
         TcpListener http, game, chat;
         volatile bool stopped;
         readonly List<TcpClient> clients = new List<TcpClient>();
+        readonly List<SocketConnection> sockets = new List<SocketConnection>();
 
         /// <summary>Every form POSTed so far, oldest first (a copy).</summary>
         public List<Report> Reports { get { lock (reports) return new List<Report>(reports); } }
@@ -143,6 +144,35 @@ namespace LoopbackServer
             lock (messages) messages.Add(m);
         }
 
+        internal void Track(SocketConnection c, bool open)
+        {
+            lock (sockets) { if (open) sockets.Add(c); else sockets.Remove(c); }
+        }
+
+        List<SocketConnection> Sockets(bool chat)
+        {
+            lock (sockets) return sockets.FindAll(c => c.IsChat == chat);
+        }
+
+        /// <summary>
+        /// Sends messages unasked to every open game (or chat) connection: each a frame of head, back
+        /// code 0, the error code and the body, ciphered as that connection's answers are, all in one
+        /// write; with split > 0 the first split bytes go first and the rest about 50 ms later.
+        /// Returns the number of connections written to.
+        /// </summary>
+        public int Push(bool chat, int split, params (short head, short errorCode, byte[] body)[] msgs)
+        {
+            List<SocketConnection> to = Sockets(chat);
+            foreach (SocketConnection c in to) c.Push(split, msgs);
+            return to.Count;
+        }
+
+        /// <summary>Closes every open game (or chat) connection; the port keeps listening.</summary>
+        public void Drop(bool chat)
+        {
+            foreach (SocketConnection c in Sockets(chat)) c.Close();
+        }
+
         /// <summary>Stops listening and closes every open connection.</summary>
         public void Stop()
         {
@@ -174,6 +204,7 @@ namespace LoopbackServer
         public string ContentType;
         public Dictionary<string, string> Fields = new Dictionary<string, string>();
         public Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+        public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public byte[] Body;
 
         public override string ToString()

@@ -78,6 +78,7 @@ namespace LoopbackServer
             else if (method == "POST" || method == "PUT")
             {
                 Report r = Forms.Parse(method, path, query, h.TryGetValue("Content-Type", out string ct) ? ct : "", body);
+                foreach (KeyValuePair<string, string> kv in h) r.Headers[kv.Key] = kv.Value;
                 server.AddReport(r);
                 status = 200;
                 Answer(status, "text/plain", Encoding.UTF8.GetBytes("ok"), false, null, keep);

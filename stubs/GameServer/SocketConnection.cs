@@ -6,7 +6,8 @@
 //    (a string); from then on frames both ways are ciphered with it (the XOR of src/DES.cs). 1004 is
 //    answered with int64 server time (ms) and a string.
 //  - chat socket: never ciphered; 5005 is answered with int64 server time (ms).
-// Every other frame is recorded (GameServer.Messages) and not answered.
+// Every other frame is recorded (GameServer.Messages) and not answered. Tests may push messages
+// unasked (GameServer.Push) and close the connections (GameServer.Drop).
 using System;
 using System.IO;
 using System.Net.Sockets;
@@ -30,9 +31,18 @@ namespace LoopbackServer
             this.chat = chat;
         }
 
+        internal bool IsChat => chat;
+
         internal void Run()
         {
             stream = client.GetStream();
+            server.Track(this, true);
+            try { Serve(); }
+            finally { server.Track(this, false); }
+        }
+
+        void Serve()
+        {
             while (!server.Stopped)
             {
                 byte[] len = Read(4);
@@ -79,6 +89,35 @@ namespace LoopbackServer
             }
         }
 
+        internal void Push(int split, (short head, short errorCode, byte[] body)[] msgs)
+        {
+            MemoryStream all = new MemoryStream();
+            foreach (var m in msgs)
+            {
+                MemoryStream w = new MemoryStream();
+                WriteShort(w, m.head);
+                WriteShort(w, 0);
+                WriteShort(w, m.errorCode);
+                w.Write(m.body, 0, m.body.Length);
+                byte[] f = Frame(w.ToArray(), key);
+                all.Write(f, 0, f.Length);
+            }
+            byte[] b = all.ToArray();
+            lock (this)
+            {
+                if (split <= 0 || split >= b.Length) { stream.Write(b, 0, b.Length); return; }
+                stream.Write(b, 0, split);
+                stream.Flush();
+                System.Threading.Thread.Sleep(50);
+                stream.Write(b, split, b.Length - split);
+            }
+        }
+
+        internal void Close()
+        {
+            try { client.Close(); } catch (Exception) { }
+        }
+
         static byte[] NewKey()
         {
             byte[] k = new byte[8];
@@ -99,12 +138,18 @@ namespace LoopbackServer
 
         void Send(byte[] payload, byte[] cipherKey)
         {
+            byte[] frame = Frame(payload, cipherKey);
+            lock (this) stream.Write(frame, 0, frame.Length);
+        }
+
+        static byte[] Frame(byte[] payload, byte[] cipherKey)
+        {
             if (cipherKey != null) payload = Cipher.Apply(payload, cipherKey);
             int l = payload.Length + 4;
             byte[] frame = new byte[l];
             frame[0] = (byte)(l >> 24); frame[1] = (byte)(l >> 16); frame[2] = (byte)(l >> 8); frame[3] = (byte)l;
             Array.Copy(payload, 0, frame, 4, payload.Length);
-            lock (this) stream.Write(frame, 0, frame.Length);
+            return frame;
         }
 
         static short Short(byte[] b, int i) { return (short)((b[i] << 8) | b[i + 1]); }

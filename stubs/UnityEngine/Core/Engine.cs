@@ -308,7 +308,9 @@ namespace UnityEngine
             bool absolute = name[0] == '/';
             var parts = name.Split('/').Where(s => s.Length > 0).ToArray();
             if (parts.Length == 0) return null;
-            foreach (var go in LiveGameObjects(false))
+            // A path is walked down from its first object as Transform.Find does: only that object
+            // must be active, the ones below it may be inactive.
+            foreach (var go in LiveGameObjects(parts.Length > 1))
             {
                 if (go.m_Name != parts[parts.Length - 1]) continue;
                 Transform t = go.m_Transform;
@@ -319,6 +321,7 @@ namespace UnityEngine
                     ok = t != null && t.m_GameObject.m_Name == parts[i];
                 }
                 if (ok && absolute && t.m_Parent != null) ok = false;
+                if (ok && parts.Length > 1 && !t.m_GameObject.activeInHierarchy) ok = false;
                 if (ok) return go;
             }
             return null;

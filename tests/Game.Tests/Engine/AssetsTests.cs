@@ -21,7 +21,7 @@ namespace Game.Tests.Engine
             Host.ResourcesPath = res;
             try
             {
-                GameObject prefab = Resources.Load<GameObject>("marker");
+                GameObject prefab = UnityEngine.Resources.Load<GameObject>("marker");
                 Assert.NotNull(prefab.GetComponent<Button>());
                 Assert.NotNull(prefab.transform.Find("label").GetComponent<Text>());
                 Assert.Null(GameObject.Find("marker"));   // an asset, not in the scene

@@ -6,11 +6,13 @@
 // builder of scene "main", and runs frames until Application.Quit or a frame limit. The log goes to
 // the console as it is written; the server's requests and reports follow at the end.
 //
-//   dotnet run --project stubs/Player [-- --frames N] [--cache DIR] [--screen WxH]
+//   dotnet run --project stubs/Player [-- --frames N] [--cache DIR] [--screen WxH] [--patch-version N]
 //     --frames N    frame limit (default 900, 30 s of game time at 30 frames a second)
 //     --cache DIR   keep the cache (persistent data) in DIR across starts; by default every start
 //                   is a first install in a new temporary folder
 //     --screen WxH  screen size in pixels (default 1080x2160), which decides the letterbox bars
+//     --patch-version N  the server publishes the patch manifest Patches.N.xml of its www folder as
+//                   Patches.xml (default: Patches.xml as it is, version 2)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,21 +21,24 @@ using LoopbackServer;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Program
+public static class Player
 {
     static readonly List<RectTransform> roots = new List<RectTransform>();
+    static int describeIn = -1;
 
     public static int Main(string[] args)
     {
         int frames = 900;
         string cache = null;
         int screenW = 1080, screenH = 2160;
+        string patchVersion = null;
         for (int i = 0; i < args.Length; i++)
         {
             string a = args[i];
             string v = i + 1 < args.Length ? args[i + 1] : null;
             if (a == "--frames" && v != null) { frames = int.Parse(v); i++; }
             else if (a == "--cache" && v != null) { cache = Path.GetFullPath(v); i++; }
+            else if (a == "--patch-version" && v != null) { patchVersion = v; i++; }
             else if (a == "--screen" && v != null)
             {
                 string[] wh = v.Split('x');
@@ -43,7 +48,7 @@ public static class Program
             }
             else
             {
-                Console.Error.WriteLine("usage: Player [--frames N] [--cache DIR] [--screen WxH]");
+                Console.Error.WriteLine("usage: Player [--frames N] [--cache DIR] [--screen WxH] [--patch-version N]");
                 return 2;
             }
         }
@@ -55,25 +60,23 @@ public static class Program
         if (tempCache) cache = Path.Combine(Path.GetTempPath(), "game-player-" + Guid.NewGuid().ToString("N"));
 
         GameServer server = GameServer.Start(www);
+        if (patchVersion != null)
+        {
+            foreach (string f in Directory.GetFiles(www, "Patches." + patchVersion + ".xml", SearchOption.AllDirectories))
+            {
+                string rel = Path.GetRelativePath(www, Path.Combine(Path.GetDirectoryName(f), "Patches.xml")).Replace(Path.DirectorySeparatorChar, '/');
+                server.Files.Put(rel, File.ReadAllText(f));
+                Console.WriteLine("[Player] serving " + Path.GetFileName(f) + " as " + rel);
+            }
+        }
         Console.WriteLine("[Player] game server on " + server.HttpsUrl + " (http and https), game socket " + server.GamePort + ", chat socket " + server.ChatPort);
         try
         {
-            Host.Reset();
-            Host.SetScreenSize(screenW, screenH);
-            Host.SetPaths(game, Path.Combine(game, "StreamingAssets"), Path.Combine(cache, "persistent"), Path.Combine(cache, "temp"));
-            Host.ResourcesPath = PackResources(Path.Combine(game, "Resources"), Path.Combine(cache, "Resources"), server);
-            Host.TrustedCertificate = server.Certificate;
-            Settings(server);
-
-            BuildBootScene();
-            Host.RegisterScene("main", BuildMainScene);
-
+            Setup(server, game, cache, screenW, screenH);
             int n = 0;
             while (n < frames && !Host.QuitRequested)
             {
-                Layout();
-                Host.Frame();
-                Thread.Sleep(2);
+                Frame();
                 n++;
             }
             Console.WriteLine("[Player] stopped after " + n + " frames" + (Host.QuitRequested ? " (Application.Quit)" : " (frame limit)"));
@@ -95,8 +98,42 @@ public static class Program
         }
     }
 
+    /// <summary>
+    /// The host's part of a start, for the Player and for tests: engine reset, screen, paths (game/
+    /// and the cache folder), the packaged Resources for this server, its certificate, the code's
+    /// settings, the boot scene and the builder of scene "main".
+    /// </summary>
+    public static void Setup(GameServer server, string game, string cache, int screenW = 1080, int screenH = 2160)
+    {
+        Host.Reset();
+        roots.Clear();
+        Host.SetScreenSize(screenW, screenH);
+        Host.SetPaths(game, Path.Combine(game, "StreamingAssets"), Path.Combine(cache, "persistent"), Path.Combine(cache, "temp"));
+        Host.ResourcesPath = PackResources(Path.Combine(game, "Resources"), Path.Combine(cache, "Resources"), server);
+        Host.TrustedCertificate = server.Certificate;
+        Settings(server);
+        BuildBootScene();
+        Host.RegisterScene("main", BuildMainScene);
+    }
+
+    /// <summary>One frame: the canvas layout, the engine's frame, a short sleep for the worker threads.</summary>
+    public static void Frame()
+    {
+        Layout();
+        Host.Frame();
+        Thread.Sleep(2);
+        if (describeIn > 0 && --describeIn == 0) Describe();
+    }
+
+    /// <summary>Frames until done() or maxFrames; returns done().</summary>
+    public static bool RunUntil(Func<bool> done, int maxFrames = 3000)
+    {
+        for (int i = 0; i < maxFrames && !done(); i++) Frame();
+        return done();
+    }
+
     /// <summary>The checkout: the first folder up from here or from the program that holds game/.</summary>
-    static string FindRepo()
+    public static string FindRepo()
     {
         foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
         {
@@ -176,6 +213,7 @@ public static class Program
         s.matchWidthOrHeight = 1;
         RectTransform rt = go.GetComponent<RectTransform>();
         roots.Add(rt);
+        describeIn = 3;
         Layout();
         foreach (string b in new[] { "leftBlock", "rightBlock", "topBlock", "bottomBlock" }) Bar(rt, b);
         return rt;
@@ -185,7 +223,7 @@ public static class Program
     /// The boot scene: "UI Root" with GameLoading, its picture and progress bar, the letterbox bars
     /// and the data-pack download popup (found when SandyVer.checkOBB is 2).
     /// </summary>
-    static void BuildBootScene()
+    public static void BuildBootScene()
     {
         RectTransform root = Root("UI Root");
         GameObject bg = Make("bg", root, typeof(RawImage));
@@ -204,7 +242,7 @@ public static class Program
     /// Scene "main": the UI root (SandyUIRoot with its letterbox bars), the cameras that the code
     /// finds (GameClearColorCamera by name, the UI camera through SandyCamera.ui), Loading and GameMain.
     /// </summary>
-    static void BuildMainScene()
+    public static void BuildMainScene()
     {
         roots.Clear();
         RectTransform root = Root("UI Root");
@@ -219,6 +257,23 @@ public static class Program
 
         new GameObject("Loading").AddComponent<Loading>();
         new GameObject("GameMain").AddComponent<GameMain>();
+    }
+
+    /// <summary>Prints the size of the UI root and of its letterbox bars, as the code laid them out.</summary>
+    static void Describe()
+    {
+        foreach (RectTransform rt in roots)
+        {
+            if (rt == null) continue;
+            string line = "[Player] " + (rt.GetComponent<GameLoading>() != null ? "boot" : "main") + " scene: " + rt.name + " " + rt.rect.width + "x" + rt.rect.height
+                + ", screen " + Screen.width + "x" + Screen.height + ", match " + rt.GetComponent<CanvasScaler>().matchWidthOrHeight;
+            foreach (string b in new[] { "leftBlock", "rightBlock", "topBlock", "bottomBlock" })
+            {
+                RectTransform bar = rt.Find(b) as RectTransform;
+                if (bar != null) line += ", " + b + " " + bar.sizeDelta.x + "x" + bar.sizeDelta.y + (bar.gameObject.activeSelf ? "" : " (hidden)");
+            }
+            Console.WriteLine(line);
+        }
     }
 
     /// <summary>

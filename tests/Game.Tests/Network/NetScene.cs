@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using LoopbackServer;
+using UnityEngine;
+
+namespace Game.Tests.Network
+{
+    // A fresh host on a temp folder for the network tests, the singletons the network code keeps
+    // between runs cleared, GameMain on its object as scene "main" holds it (its Awake makes the event
+    // hub, the worker threads and the log files; its Update runs the timers), and the loopback server.
+    internal static class NetScene
+    {
+        public static string Fresh()
+        {
+            Host.Reset();
+            string dir = Path.Combine(Path.GetTempPath(), "net" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Host.SetPaths(dir, dir, dir, dir);
+            SandyLuaUtil._cachePath = string.Empty;
+            if (SandyCore.mainSocketManager != null) SandyCore.mainSocketManager.Dispose();
+            if (SandyCore.chatSocketManager != null) SandyCore.chatSocketManager.Dispose();
+            SandyCore.mainSocketManager = null;
+            SandyCore.chatSocketManager = null;
+            SandyCore.game = null;
+            SandyCore.instance.modelLocator = null;
+            TimeManager.isPauseGame = false;
+            TaskManager.singleton = null;
+            WriteLog.unRegisterLogCallback();
+            Clear(typeof(TimeManager), "_instance", null);
+            Clear(typeof(ThreadManager), "sinstance", null);
+            Clear(typeof(ThreadManager), "inited", false);
+            Clear(typeof(WriteLog), "running", false);
+            Clear(typeof(GameModelLocator), "s_instance", null);
+            Clear(typeof(SandyModelLocator), "inited", false);
+            new GameObject("GameMain").AddComponent<GameMain>();
+            return dir;
+        }
+
+        static void Clear(Type t, string field, object value)
+        {
+            t.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+        }
+
+        // The server on an www folder of its own, trusted for HTTPS.
+        public static GameServer Server(string dir)
+        {
+            string www = Path.Combine(dir, "www");
+            Directory.CreateDirectory(www);
+            GameServer s = GameServer.Start(www);
+            Host.TrustedCertificate = s.Certificate;
+            return s;
+        }
+
+        // The app events of these names, as SandyCore.game delivers them.
+        public static List<SandyEvent> Listen(params string[] names)
+        {
+            List<SandyEvent> got = new List<SandyEvent>();
+            foreach (string n in names)
+            {
+                SandyCore.game.addEventListener(n, e => got.Add(e), "test");
+            }
+            return got;
+        }
+
+        public static bool Until(Func<bool> done, int frames = 600)
+        {
+            return Host.RunUntil(done, frames);
+        }
+
+        public static bool Logged(string text)
+        {
+            lock (Host.Log) return Host.Log.Exists(l => l.Contains(text));
+        }
+    }
+}
