@@ -69,12 +69,13 @@ public class SandyServices
 
     /// <summary>
     /// The packaged files as a URL: Application.streamingAssetsPath, which on Android already is
-    /// one ("jar:file://...!/assets"), elsewhere with "file://" in front.
+    /// one ("jar:file://...!/assets"), on iPhone and the Mac editor with "file://" in front (the
+    /// loaders strip "file:///" there), elsewhere the plain path (the loaders copy it as a file).
     /// </summary>
     public static string getGamePathURL()
     {
         string p = Application.streamingAssetsPath;
-        if (p.IndexOf("://") != -1)
+        if (p.IndexOf("://") != -1 || !(ToolUtils.isMacEditor() || ToolUtils.isIphone()))
         {
             return p;
         }
