@@ -150,50 +150,56 @@ namespace Game.Tests.Motion
         [Fact]
         public void MouseOrbit_DragOrbitsWheelZoomsWithinLimitsAndAPopupLayerStopsIt()
         {
-            Game.Tests.UI.UIScene.Start();     // the UI root with its popup containers, singletons let go
-            var root = new GameObject("UI Root", typeof(RectTransform));
-            SandyCore.uiRoot = root.AddComponent<SandyUIRoot>();
-            Host.Run(1, Dt);
-            var cam = new GameObject("cam");
-            var hero = new GameObject("hero");
-            var orbit = cam.AddComponent<MouseOrbit>();
-            orbit.setTarget(hero.transform);
-            orbit.scrollMouseBool = true;
-            orbit.distance = 8f;
-            Host.PointerMove(new Vector2(100, 100));
-            Host.Run(1, Dt);
-            Assert.Equal(Vector3.zero, cam.transform.position);          // the confirm layer shows: no orbit
+            Begin();
+            UIRoot();
+            try
+            {
+                var cam = new GameObject("cam");
+                var hero = new GameObject("hero");
+                var orbit = cam.AddComponent<MouseOrbit>();
+                orbit.setTarget(hero.transform);
+                orbit.scrollMouseBool = true;
+                orbit.distance = 8f;
+                SandyPopupwinManager.Instance().getConfModelTexture().show(false);   // a confirm popup's dim layer
+                Host.PointerMove(new Vector2(100, 100));
+                Host.Run(1, Dt);
+                Assert.Equal(Vector3.zero, cam.transform.position);          // a popup layer shows: no orbit
 
-            SandyPopupwinManager.Instance().getConfModelTexture().hide();
-            Seconds(2f);                                                // eases out to its distance, lowest pitch
-            Near(new Vector3(0, 8f * Mathf.Sin(10f * Mathf.Deg2Rad), -8f * Mathf.Cos(10f * Mathf.Deg2Rad)), cam.transform.position, 0.05f);
+                SandyPopupwinManager.Instance().getConfModelTexture().hide();
+                Seconds(2f);                                                // eases out to its distance, lowest pitch
+                Near(new Vector3(0, 8f * Mathf.Sin(10f * Mathf.Deg2Rad), -8f * Mathf.Cos(10f * Mathf.Deg2Rad)), cam.transform.position, 0.05f);
 
-            Host.PointerDown(new Vector2(100, 100));
-            Host.Run(1, Dt);
-            Host.PointerMove(new Vector2(110, 90));                     // Mouse X 1, Mouse Y -1
-            Host.Run(1, Dt);
-            Near(new Vector3(14, 8, 0), cam.transform.eulerAngles, 0.01f);
-            Near(8f, Vector3.Distance(cam.transform.position, hero.transform.position), 0.05f);
-            Host.PointerMove(new Vector2(300, 300));                    // held at the limits
-            Host.Run(1, Dt);
-            Near(new Vector3(10, 13, 0), cam.transform.eulerAngles, 0.01f);
-            Host.PointerUp(new Vector2(300, 300));
-            Host.Run(1, Dt);
+                Host.PointerDown(new Vector2(100, 100));
+                Host.Run(1, Dt);
+                Host.PointerMove(new Vector2(110, 90));                     // Mouse X 1, Mouse Y -1
+                Host.Run(1, Dt);
+                Near(new Vector3(14, 8, 0), cam.transform.eulerAngles, 0.01f);
+                Near(8f, Vector3.Distance(cam.transform.position, hero.transform.position), 0.05f);
+                Host.PointerMove(new Vector2(300, 300));                    // held at the limits
+                Host.Run(1, Dt);
+                Near(new Vector3(10, 13, 0), cam.transform.eulerAngles, 0.01f);
+                Host.PointerUp(new Vector2(300, 300));
+                Host.Run(1, Dt);
 
-            Host.Scroll(0.1f);                                          // wheel in: 8 - 0.1 * 20
-            Seconds(2f);
-            Near(6f, Vector3.Distance(cam.transform.position, hero.transform.position), 0.05f);
-            Host.Scroll(-1f);                                           // far out: held at zoomMax
-            Seconds(3f);
-            Near(10f, Vector3.Distance(cam.transform.position, hero.transform.position), 0.05f);
+                Host.Scroll(0.1f);                                          // wheel in: 8 - 0.1 * 20
+                Seconds(2f);
+                Near(6f, Vector3.Distance(cam.transform.position, hero.transform.position), 0.05f);
+                Host.Scroll(-1f);                                           // far out: held at zoomMax
+                Seconds(3f);
+                Near(10f, Vector3.Distance(cam.transform.position, hero.transform.position), 0.05f);
 
-            SandyPopupwinManager.Instance().getConfModelTexture().show(false);
-            Vector3 at = cam.transform.position;
-            Host.PointerDown(new Vector2(300, 300));
-            Host.Run(1, Dt);
-            Host.PointerMove(new Vector2(200, 300));
-            Host.Run(1, Dt);
-            Assert.Equal(at, cam.transform.position);
+                SandyPopupwinManager.Instance().getConfModelTexture().show(false);
+                Vector3 at = cam.transform.position;
+                Host.PointerDown(new Vector2(300, 300));
+                Host.Run(1, Dt);
+                Host.PointerMove(new Vector2(200, 300));
+                Host.Run(1, Dt);
+                Assert.Equal(at, cam.transform.position);
+            }
+            finally
+            {
+                Host.ResourcesPath = null;   // the next tests read their own Resources
+            }
         }
 
         [Fact]
@@ -235,6 +241,27 @@ namespace Game.Tests.Motion
             {
                 SandyInputManager.Instance().enabled = true;
             }
+        }
+
+        [Fact]
+        public void MouseScale_OneFingerDragIsNoPinch()
+        {
+            Begin();
+            SandyCore.game = new SandyGame();
+            int zooms = 0;
+            SandyCore.game.addEventListener(SandyEventEnum.zoomBigEvent, e => zooms++);
+            SandyCore.game.addEventListener(SandyEventEnum.zoomSmallEvent, e => zooms++);
+            new GameObject("map").AddComponent<MouseScale>();
+            Host.PointerDown(new Vector2(100, 100));
+            Host.Run(1, Dt);
+            for (int i = 1; i <= 5; i++)
+            {
+                Host.PointerMove(new Vector2(100 + 20 * i, 100));
+                Host.Run(1, Dt);
+            }
+            Host.PointerUp(new Vector2(200, 100));
+            Host.Run(1, Dt);
+            Assert.Equal(0, zooms);            // a pinch takes two moving touches
         }
 
         [Fact]

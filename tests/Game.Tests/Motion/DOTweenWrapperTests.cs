@@ -270,14 +270,16 @@ namespace Game.Tests.Motion
         {
             Begin();
             var go = new GameObject("s");
-            var mv = new SandyDOTweenMove(go, 0.2f);
+            var mv = new SandyDOTweenMove(go, 1f);
             mv.fromPoss = "1,2,3";
             mv.toPoss = "4,5,6";
+            mv.easeType = Ease.Linear;
             mv.play();
-            Seconds(0.3f);
+            Seconds(0.5f);
+            Near(new Vector3(2.5f, 3.5f, 4.5f), go.transform.localPosition, 0.15f);
+            mv.play();                         // parsed once: played again, the same way
+            Seconds(1.1f);
             Assert.Equal(new Vector3(4, 5, 6), go.transform.localPosition);
-            Assert.Equal(string.Empty, mv.toPoss);
-            Assert.Equal(new Vector3(1, 2, 3), mv.fromPos);
         }
 
         [Fact]

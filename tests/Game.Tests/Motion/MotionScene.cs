@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,23 @@ namespace Game.Tests.Motion
             Host.SetPaths(dir, Path.Combine(dir, "StreamingAssets"), Path.Combine(dir, "persistent"), Path.Combine(dir, "cache"));
             Host.ResourcesPath = null;   // Resources.Load reads <temp>/Resources
             return dir;
+        }
+
+        // The UI root of scene "main" with the popup containers built from the shipped game/Resources (the popup
+        // manager, a singleton that outlives Host.Reset, is made again for this world).
+        public static GameObject UIRoot()
+        {
+            typeof(SandyPopupwinManager).GetField("sinstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            SandyPopupwinManager.popwinContainer = null;
+            SandyPopupwinManager.confirmPopContainer = null;
+            for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            {
+                if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) Host.ResourcesPath = Path.Combine(d.FullName, "game", "Resources");
+            }
+            var root = new GameObject("UI Root", typeof(RectTransform));
+            SandyCore.uiRoot = root.AddComponent<SandyUIRoot>();
+            Host.Run(1, Dt);
+            return root;
         }
 
         // Runs frames of Dt until seconds of game time have passed since the call.
