@@ -1,6 +1,6 @@
 /// <summary>
 /// The code's own cipher of its hidden texts is not here, and no decoder is written for it
-/// (README, "Hidden texts"): ByteDecrypt does not decode, it hands back the text it is given.
+/// (README, "Stand-ins inside src"): ByteDecrypt does not decode, it hands back the text it is given.
 /// </summary>
 public class SEncrypt
 {
