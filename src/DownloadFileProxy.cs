@@ -39,8 +39,8 @@ public class DownloadFileProxy : RalreLinComponent
     }
 
     /// <summary>
-    /// The queues must exist before the job is built, because the job holds them; the worker thread
-    /// is created once and reused.
+    /// The queues must exist before the job is built, because the job holds them; a worker ends its
+    /// thread after its download, so each download gets a new one.
     /// </summary>
     public void downfile(ResTempData d)
     {
@@ -183,7 +183,7 @@ public class DownloadFileProxy : RalreLinComponent
     /// </summary>
     private void createThread()
     {
-        if (down != null)
+        if (down != null && down.thread != null)
             return;
         down = new DownloadFile();
 

@@ -641,6 +641,7 @@ public class GameLoading : MonoBehaviour
 		if (pic_total == 0) {
 			return;
 		}
+		if (bgImage == null) bgImage = this.transform.Find("bg").GetComponent<RawImage>();
 		bgImage.texture=getloadImage();
 		// The first picture is shown at once. After pic_time seconds the picture then changes
 		// every second.

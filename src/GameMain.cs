@@ -168,9 +168,11 @@ public class GameMain : SandyMonoBehaviour
         {
             SandyCore.uiRoot = SandyUIRoot.Instance();
         }
-        // The resource scenes, and the shared resources bundle that GameLoading loaded, before any load.
+        // The resource scenes (and their load modes) before any load; when resources come from the
+        // shared bundle (SandyCore.loadResoucesFromAB), the one GameLoading loaded is indexed.
         ResManager.init();
-        if (GameLoading.resshared != null)
+        SandySceneEnum.init();
+        if (SandyCore.loadResoucesFromAB && GameLoading.resshared != null)
         {
             ResManager.setResoucesAB(GameLoading.resshared);
         }

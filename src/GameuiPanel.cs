@@ -65,7 +65,7 @@ public class GameuiPanel : SandyMonoBehaviour
 		m_btnClose4.addEventListener (SandyEventEnum.onClickEvent, onXFclickHandle43);
 		
 		m_btnXiuFu44 = confinWin2.transform.Find ("xf").GetComponent<SandyButton> ();
-		m_btnXiuFu44.addEventListener (SandyEventEnum.onClickEvent, onXFclickHandle124);
+		m_btnXiuFu44.addEventListener (SandyEventEnum.onClickEvent, onXFclickHandle123);
 		
 		m_btnXiuFu55 = confinWin2.transform.Find ("btnClose").GetComponent<SandyButton> ();
 		m_btnXiuFu55.addEventListener (SandyEventEnum.onClickEvent, onXFclickHandle432);

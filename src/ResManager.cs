@@ -16,8 +16,7 @@ public class ResManager
 
     public static void init()
     {
-        // Guarded so that repeated calls register the default scenes only once. Every scene
-        // registered here is also marked no-delete, so unRegsterScene never removes it.
+        // Guarded so that repeated calls register the default scenes only once.
         if (_inited) return; _inited = true;
         registerScene(SandySceneEnum.scene50);
         registerScene(SandySceneEnum.scene60);
@@ -453,8 +452,8 @@ public class ResManager
     static System.Collections.ArrayList currShowScenes = new System.Collections.ArrayList();
     static System.Collections.ArrayList noDelScenes = new System.Collections.ArrayList();
     /// <summary>
-    /// Every registered scene is also added to noDelScenes regardless of noDel, so unRegsterScene
-    /// returns early for any scene ever registered through this method.
+    /// A scene registered with noDel is also added to noDelScenes, so unRegsterScene returns early
+    /// for it.
     /// </summary>
     public static void registerScene(string sc, bool noDel = false) {
         if (string.IsNullOrEmpty(sc))
@@ -465,7 +464,7 @@ public class ResManager
             SandyDebug.Log("registerScene,",sc);
             currShowScenes.Add(sc);
         }
-        if (noDelScenes.IndexOf(sc) == -1) {
+        if (noDel && noDelScenes.IndexOf(sc) == -1) {
             noDelScenes.Add(sc);
         }
     }

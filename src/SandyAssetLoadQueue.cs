@@ -10,8 +10,8 @@ using System.Collections.Generic;
 public class SandyAssetLoadQueue:RalreLinMonoBehaviour
 {
     /// <summary>
-    /// URLs already finished. Complete, error and timeout can all fire for the same item, and only
-    /// the first one advances the queue.
+    /// Items (by index) already finished. Complete, error and timeout can all fire for the same item,
+    /// and only the first one advances the queue.
     /// </summary>
     System.Collections.ArrayList endResls = new System.Collections.ArrayList();
     List<SandyLoadQueueData> url_a;
@@ -93,11 +93,11 @@ public class SandyAssetLoadQueue:RalreLinMonoBehaviour
     /// </summary>
     void overTimeEnd(params object[] args)
     {
-        if (endResls.IndexOf(loader.url) != -1)
+        if (endResls.IndexOf(loadIndex) != -1)
         {
             return;
         }
-        endResls.Add(loader.url);
+        endResls.Add(loadIndex);
         SandyEvent s = new SandyEvent(SandyEventEnum.onCompleteEvent,null,null);
         dispatchEvent(s);
         if(loadStep > 0)
@@ -155,11 +155,11 @@ public class SandyAssetLoadQueue:RalreLinMonoBehaviour
 
     void onLoadError(SandyEvent evt)
     {
-        if (endResls.IndexOf(loader.url) != -1)
+        if (endResls.IndexOf(loadIndex) != -1)
         {
             return;
         }
-        endResls.Add(loader.url);
+        endResls.Add(loadIndex);
         clearSetTimeout(time_n);
         dispatchEvent(SandyEventEnum.onErrorEvent);
         if(loadStep > 0)
@@ -174,11 +174,11 @@ public class SandyAssetLoadQueue:RalreLinMonoBehaviour
 
     void onLoaderComplete(SandyEvent evt)
     { 
-        if (endResls.IndexOf(loader.url) != -1)
+        if (endResls.IndexOf(loadIndex) != -1)
         {
             return;
         }
-        endResls.Add(loader.url);
+        endResls.Add(loadIndex);
         clearSetTimeout(time_n);
 
         SandyEvent a = new SandyEvent(SandyEventEnum.onCompleteEvent,null,null);

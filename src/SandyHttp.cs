@@ -214,6 +214,7 @@ public class SandyHttp : RalreLinMonoBehaviour
             {
                 onFrame_n = -1;
                 this.stop();
+                this.dispatchEvent(new SandyEvent(SandyEventEnum.onErrorEvent, "timeout"));
                 return;
             }
         }
@@ -304,6 +305,7 @@ public class SandyHttp : RalreLinMonoBehaviour
                     header[key] = System.Convert.ToString(current.Value);
                     http.SetRequestHeader(key, header[key]);
                 }
+                foreach (KeyValuePair<String, String> h in header) http.SetRequestHeader(h.Key, h.Value);
                 SandyDebug.loadLog("SandyHttp2,", httpURL, form.data.Length);
             }
         }
@@ -355,5 +357,16 @@ public class SandyHttp : RalreLinMonoBehaviour
     {
         this.httpURL = url;
         SendHttpThreadPool.add(this);
+    }
+
+    /// <summary>
+    /// The fields with the url, as a SendHttpThread posts them (sendPostByThread).
+    /// </summary>
+    public IDictionary<string, string> getPostMap()
+    {
+        Dictionary<string, string> d = bodyMap == null ? new Dictionary<string, string>() : new Dictionary<string, string>(bodyMap);
+        d["url"] = httpURL;
+        d["submitType"] = "post";
+        return d;
     }
 }

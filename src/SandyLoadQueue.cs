@@ -12,8 +12,8 @@ public class SandyLoadQueue : RalreLinMonoBehaviour
 	int loadIndex;
 	SandyLoader loader;
 	/// <summary>
-	/// Urls already finished by completion, error or timeout, so a late second signal for the same
-	/// url is ignored instead of advancing the queue twice.
+	/// Items (by index) already finished by completion, error or timeout, so a late second signal
+	/// for the same item is ignored instead of advancing the queue twice.
 	/// </summary>
 	ArrayList endResls = new ArrayList();
 	int time_n,time_n2;
@@ -113,11 +113,11 @@ public class SandyLoadQueue : RalreLinMonoBehaviour
 	/// </summary>
 	void overTimeEnd(params object[] args)
 	{
-		if(endResls.IndexOf(loader.url)!=-1)
+		if(endResls.IndexOf(loadIndex)!=-1)
 		{
 			return;
 		}
-		endResls.Add(loader.url);
+		endResls.Add(loadIndex);
 		SandyEvent s = new SandyEvent(SandyEventEnum.onCompleteEvent,null,null);
 		dispatchEvent(s);
 
@@ -186,11 +186,11 @@ public class SandyLoadQueue : RalreLinMonoBehaviour
 
 	void onLoadError(SandyEvent evt)
 	{
-		if(endResls.IndexOf(loader.url)!=-1)
+		if(endResls.IndexOf(loadIndex)!=-1)
 		{
 			return;
 		}
-		endResls.Add(loader.url);
+		endResls.Add(loadIndex);
 		// Stops the timeout so it cannot fire for the next item.
 		clearSetTimeout(time_n);
 		dispatchEvent(SandyEventEnum.onErrorEvent);
@@ -206,11 +206,11 @@ public class SandyLoadQueue : RalreLinMonoBehaviour
 
 	void onLoaderComplete(SandyEvent evt)
 	{
-		if(endResls.IndexOf(loader.url)!=-1)
+		if(endResls.IndexOf(loadIndex)!=-1)
 		{
 			return;
 		}
-		endResls.Add(loader.url);
+		endResls.Add(loadIndex);
 		clearSetTimeout(time_n);
 
 		SandyEvent s = new SandyEvent(SandyEventEnum.onCompleteEvent,null,null);

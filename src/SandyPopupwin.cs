@@ -28,6 +28,22 @@ public class SandyPopupwin : SandyComponent
     public bool enabled_hide = true;
 
     /// <summary>
+    /// The popup is sorted and dimmed through the SandyPanel of its own object (panel); one is
+    /// added when its view has none.
+    /// </summary>
+    void Awake()
+    {
+        if (this.panel == null)
+        {
+            this.panel = this.GetComponent<SandyPanel>();
+            if (this.panel == null)
+            {
+                this.panel = this.gameObject.AddComponent<SandyPanel>();
+            }
+        }
+    }
+
+    /// <summary>
     /// A confirm dialog: set on the prefab, or by the data it was opened with.
     /// </summary>
     public bool isConfirm
@@ -61,7 +77,6 @@ public class SandyPopupwin : SandyComponent
         }
         this.popwin_dispose = true;
         base.Dispose();
-        this.popData = null;
         if (this != null && this.gameObject != null)
         {
             GameObject.Destroy(this.gameObject);

@@ -67,6 +67,7 @@ public class SandyPopupwinManager:SandyManaBase {
 		GameObject go = SandyGameCache.immediateCreateFromRes (res);
 		go.name = "confirmPopContainer";
 		addChildInRoot (go);
+		go.transform.Find ("Texture").gameObject.SetActive (false);
 		confirmPopContainer = go.GetComponent<SandyPanel> ();
 		SandyUITools.BringForward (confirmPopContainer.gameObject);
 	}

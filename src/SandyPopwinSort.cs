@@ -50,12 +50,22 @@ public class SandyPopwinSort
         setOrder(tex, pop.sortingOrder - 1);
     }
 
+    /// <summary>
+    /// The order goes to the component, its panel and the Canvas of its object, which draws (and
+    /// takes the pointer) in that order.
+    /// </summary>
     private static void setOrder(SandyComponent comp, int order)
     {
         comp.sortingOrder = order;
         if (comp.panel != null && comp.panel != comp)
         {
             comp.panel.sortingOrder = order;
+        }
+        Canvas canvas = comp.GetComponent<Canvas>();
+        if (canvas != null)
+        {
+            canvas.overrideSorting = true;
+            canvas.sortingOrder = order;
         }
     }
 }

@@ -13,7 +13,6 @@ public class SandySceneLoader : RalreLinComponent {
 		resData = dat;
 		loadTask = new Task(_loading(), true);
 		loadTask.setSkipPause(true);
-		loadTask.Start();
 		RalreLinMonoBehaviour.trace (new object[]{"SandySceneLoader",dat.url});
 	}
 	private IEnumerator _loading(){

@@ -242,13 +242,14 @@ public class SceneAssets : MonoBehaviour
 				{
 					curve.constant = Mathf.FloorToInt(curve.constant * 0.1f);
 				}
+				emission.rateOverTime = curve;
 			}
 			int burstCount = pss[i].emission.burstCount;
 			for (int l = 0; l < burstCount; l++)
 			{
-				if(l <= pss.Length - 1)
+				if(l == 0)
 				{
-					ParticleSystem.EmissionModule emission = pss[l].emission;
+					ParticleSystem.EmissionModule emission = pss[i].emission;
 					bool changeValue = false;
 					ParticleSystem.Burst[] bursts = new ParticleSystem.Burst[emission.burstCount];
 					emission.GetBursts(bursts);

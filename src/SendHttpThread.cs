@@ -40,7 +40,7 @@ public class SendHttpThread : ThreadBase
 
     public void pushLog(IDictionary<string, string> log)
     {
-        sendHttpTr.https.Add(log);
+        (sendHttpTr ?? this).https.Add(log);
     }
 
     public int getSendTotal()
@@ -145,11 +145,11 @@ public class SendHttpThread : ThreadBase
             {
                 if (i > 0)
                 {
-                    buffer.AppendFormat("&{0}={1}", key, parameters[key]);
+                    buffer.AppendFormat("&{0}={1}", Uri.EscapeDataString(key), Uri.EscapeDataString(parameters[key] ?? ""));
                 }
                 else
                 {
-                    buffer.AppendFormat("{0}={1}", key, parameters[key]);
+                    buffer.AppendFormat("{0}={1}", Uri.EscapeDataString(key), Uri.EscapeDataString(parameters[key] ?? ""));
                 }
                 i++;
             }

@@ -81,6 +81,7 @@ public class SendHttpThreadPool
         }
         SandyHttp sl = pools[0];
         pools.RemoveAt(0);
+        down.pushLog(sl.getPostMap());
     }
 
     public static void sendEnd(SandyHttp sl)

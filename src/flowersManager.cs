@@ -138,7 +138,7 @@ public class flowersManager : SandyComponent
 		int iCount = count;
 		while(true){
 		List<int> posXs =	randomList(count);
-			for(int i = 1 ; i < iCount ; i++){
+			for(int i = 0 ; i < iCount ; i++){
 			playFlowerAnima (posXs[i]);
 			}
 			float reTime = UnityEngine.Random.Range(0.1f,0.5f);

@@ -216,7 +216,7 @@ namespace ElviLix
                 SandyDebug.Log("not Exists file", outpath);
             }
 
-            m_CurrentStream = new FileStream(outpath, FileMode.OpenOrCreate, FileAccess.Write);
+            m_CurrentStream = new FileStream(outpath, FileMode.Append, FileAccess.Write);
             BinaryWriter bw = new BinaryWriter(m_CurrentStream);
 
             long[] speeds = new long[5];

@@ -107,6 +107,7 @@ public static class Player
     {
         Host.Reset();
         roots.Clear();
+        SandyLuaUtil._cachePath = string.Empty; // found again under the new paths
         Host.SetScreenSize(screenW, screenH);
         Host.SetPaths(game, Path.Combine(game, "StreamingAssets"), Path.Combine(cache, "persistent"), Path.Combine(cache, "temp"));
         Host.ResourcesPath = PackResources(Path.Combine(game, "Resources"), Path.Combine(cache, "Resources"), server);

@@ -132,6 +132,10 @@ namespace UnityEngine
         public static void PointerDown(Vector2 screen) { Input.OnPointer(0, screen); pointerHandler?.Invoke(0, screen); }
         public static void PointerMove(Vector2 screen) { Input.OnPointer(1, screen); pointerHandler?.Invoke(1, screen); }
         public static void PointerUp(Vector2 screen) { Input.OnPointer(2, screen); pointerHandler?.Invoke(2, screen); }
+        // a second finger on the screen (Input's second touch), for pinches; the pointer is the first
+        public static void SecondFingerDown(Vector2 screen) => Input.OnSecondFinger(0, screen);
+        public static void SecondFingerMove(Vector2 screen) => Input.OnSecondFinger(1, screen);
+        public static void SecondFingerUp(Vector2 screen) => Input.OnSecondFinger(2, screen);
         public static void Scroll(float delta) => Input.OnScroll(delta);
         public static void KeyDown(KeyCode key) => Input.OnKey(key, true);
         public static void KeyUp(KeyCode key) => Input.OnKey(key, false);

@@ -1,5 +1,5 @@
 // Stand-in of Unity's Input (+ Touch, TouchPhase, KeyCode): mouse button 0, mouse position, one touch and
-// keys, set by the Host pointer and key calls.
+// keys, set by the Host pointer and key calls, and a second touch (Host.SecondFinger*) for pinches.
 using System;
 using System.Collections.Generic;
 
@@ -36,6 +36,10 @@ namespace UnityEngine
         static Vector2 s_MoveFrame;
         static Touch s_Touch;
         static bool s_TouchValid;
+        // a second finger (fingerId 1), for pinches: Host.SecondFingerDown/Move/Up
+        static Touch s_Touch2;
+        static bool s_Touch2Valid, s_Touch2Down, s_Touch2Up, s_Touch2Moved;
+        static Vector2 s_Touch2LastFramePos;
         static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>(), s_KeyDownPending = new HashSet<KeyCode>(), s_KeyUpPending = new HashSet<KeyCode>(),
             s_KeyDownFrame = new HashSet<KeyCode>(), s_KeyUpFrame = new HashSet<KeyCode>();
 
@@ -44,6 +48,7 @@ namespace UnityEngine
             s_MousePos = s_LastFramePos = Vector3.zero;
             s_Held = s_DownPending = s_UpPending = s_DownFrame = s_UpFrame = false;
             s_ScrollPending = s_ScrollFrame = 0; s_MoveFrame = Vector2.zero; s_TouchValid = false; s_Touch = default(Touch);
+            s_Touch2Valid = s_Touch2Down = s_Touch2Up = s_Touch2Moved = false; s_Touch2 = default(Touch);
             s_Keys.Clear(); s_KeyDownPending.Clear(); s_KeyUpPending.Clear(); s_KeyDownFrame.Clear(); s_KeyUpFrame.Clear();
             multiTouchEnabled = true; imeCompositionMode = IMECompositionMode.Auto; compositionString = "";
         }
@@ -54,6 +59,16 @@ namespace UnityEngine
             if (kind == 0) { s_Held = true; s_DownPending = true; }
             else if (kind == 2) { s_Held = false; s_UpPending = true; }
             UpdateTouch(kind == 0 ? TouchPhase.Began : kind == 2 ? TouchPhase.Ended : TouchPhase.Moved);
+        }
+        internal static void OnSecondFinger(int kind, Vector2 p)
+        {
+            var t = s_Touch2;
+            if (kind == 0) { t = new Touch { fingerId = 1, tapCount = 1, pressure = 1f, maximumPossiblePressure = 1f }; s_Touch2Down = true; s_Touch2LastFramePos = p; }
+            else if (kind == 2) s_Touch2Up = true;
+            else s_Touch2Moved = true;
+            t.position = t.rawPosition = p;
+            s_Touch2 = t;
+            s_Touch2Valid = true;
         }
         internal static void OnScroll(float d) { s_ScrollPending += d; }
         internal static void OnKey(KeyCode k, bool down)
@@ -95,6 +110,18 @@ namespace UnityEngine
                 if (!s_DownFrame) t.deltaPosition = s_MoveFrame;
                 s_Touch = t;
             }
+            // the second finger: its phase this frame is what happened to it since the last one
+            if (s_Touch2Valid && s_Touch2.phase == TouchPhase.Ended && !s_Touch2Down && !s_Touch2Up) s_Touch2Valid = false;
+            if (s_Touch2Valid)
+            {
+                var t2 = s_Touch2;
+                t2.deltaTime = Time.unscaledDeltaTime;
+                t2.phase = s_Touch2Down ? TouchPhase.Began : s_Touch2Up ? TouchPhase.Ended : s_Touch2Moved ? TouchPhase.Moved : TouchPhase.Stationary;
+                t2.deltaPosition = s_Touch2Down ? Vector2.zero : t2.position - s_Touch2LastFramePos;
+                s_Touch2LastFramePos = t2.position;
+                s_Touch2 = t2;
+            }
+            s_Touch2Down = s_Touch2Up = s_Touch2Moved = false;
         }
         // the state of a frame stays readable until the next frame begins
         internal static void EndFrame() { }
@@ -126,13 +153,23 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button == 0 && (s_DownFrame || s_DownPending);
         public static bool GetMouseButtonUp(int button) => button == 0 && (s_UpFrame || s_UpPending);
 
-        public static int touchCount => s_TouchValid ? 1 : 0;
+        public static int touchCount => touches.Length;
         public static Touch GetTouch(int index)
         {
-            if (!s_TouchValid || index != 0) throw new ArgumentException("Index out of bounds.");
-            return s_Touch;
+            Touch[] all = touches;
+            if (index < 0 || index >= all.Length) throw new ArgumentException("Index out of bounds.");
+            return all[index];
         }
-        public static Touch[] touches => s_TouchValid ? new[] { s_Touch } : new Touch[0];
+        public static Touch[] touches
+        {
+            get
+            {
+                var all = new List<Touch>();
+                if (s_TouchValid) all.Add(s_Touch);
+                if (s_Touch2Valid) all.Add(s_Touch2);
+                return all.ToArray();
+            }
+        }
 
         public static bool GetKey(KeyCode key) => s_Keys.Contains(key) || (key == KeyCode.Mouse0 && s_Held);
         public static bool GetKeyDown(KeyCode key) => s_KeyDownFrame.Contains(key) || s_KeyDownPending.Contains(key) || (key == KeyCode.Mouse0 && GetMouseButtonDown(0));

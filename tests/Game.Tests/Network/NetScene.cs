@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Diagnostics;
 using System.Reflection;
+using System.Threading;
 using LoopbackServer;
 using UnityEngine;
 
@@ -27,6 +29,7 @@ namespace Game.Tests.Network
             SandyCore.instance.modelLocator = null;
             TimeManager.isPauseGame = false;
             TaskManager.singleton = null;
+            SandyPopupwinManager.confirmPopContainer = null;
             WriteLog.unRegisterLogCallback();
             Clear(typeof(TimeManager), "_instance", null);
             Clear(typeof(ThreadManager), "sinstance", null);
@@ -64,9 +67,27 @@ namespace Game.Tests.Network
             return got;
         }
 
-        public static bool Until(Func<bool> done, int frames = 600)
+        // Frames until done: at least 600, and then up to 20 s of real time, so that a busy machine
+        // gives the threads and sockets time.
+        public static bool Until(Func<bool> done)
         {
-            return Host.RunUntil(done, frames);
+            Stopwatch w = Stopwatch.StartNew();
+            for (int n = 0; !done(); n++)
+            {
+                if (n >= 600 && w.ElapsedMilliseconds > 20000) return false;
+                Host.Frame();
+                Thread.Sleep(1);
+            }
+            return true;
+        }
+
+        public static string Repo()
+        {
+            for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            {
+                if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return d.FullName;
+            }
+            throw new DirectoryNotFoundException("Game.sln not found above " + AppContext.BaseDirectory);
         }
 
         public static bool Logged(string text)

@@ -229,13 +229,17 @@ namespace Game.Tests.Network
             SandyLuaIO.setGameSocketKey(wrong);
 
             Assert.True(Send(1004));
-            server.Push(false, 0, (2001, 0, new byte[] { 1, 2, 3 }));
+            server.Push(false, 0, (2001, 0, new byte[] { 1 }));
             Assert.True(NetScene.Until(() => server.Messages.Count == 2));
-            Host.Run(30);
             Assert.NotEqual(1004, server.Messages[1].Head);
-            Assert.Empty(cmd.keeps);
-            Assert.Empty(cmd.news);
-            Assert.True(SandyLuaIO.isGameSocketConnect());
+            // The right key again: what follows is read, what came before was not.
+            SandyLuaIO.setGameSocketKey(key);
+            server.Push(false, 0, (2001, 0, new byte[] { 2 }));
+            Assert.True(Send(1004));
+            Assert.True(NetScene.Until(() => cmd.news.Count == 1 && cmd.keeps.Count == 1));
+            Host.Run(5);
+            Assert.Equal(new byte[] { 2 }, Assert.Single(cmd.news)[3]);
+            Assert.Single(cmd.keeps);
         }
 
         [Fact]

@@ -6,7 +6,7 @@ using static Game.Tests.Resources.ResScene;
 namespace Game.Tests.Resources
 {
     // R1: SandyLoader, as Loading1-4, SandyImage and the popups use it.
-    public class LoaderTests
+    public class LoaderTests : ResTest
     {
         static Heard Load(SandyLoader loader, ResTempData d)
         {
@@ -123,6 +123,28 @@ namespace Game.Tests.Resources
 
             h = Load(new SandyLoader(), Data(Path.Combine(Streaming, "res/ui/none.assetbundle"), U3dObjectEnum.Gameobject_t));
             Assert.Single(h.error);
+        }
+
+        [Fact]
+        public void LoadsBundlesFromAnAppliedPatchPackage()
+        {
+            Start();
+            Main();
+            Write("StreamingAssets/res/ui/bag.assetbundle/bag.prefab", "bag RectTransform");
+            string pkg = Write("persistent/update/1/1.pkg", Zip(
+                Entry("res/ui/bag.assetbundle", Zip(Entry("bag.prefab", "bag RectTransform\nnew RectTransform"))),
+                Entry("res/ui/icons/gold.assetbundle", Zip(Entry("gold.png", Png(7, 7))))));
+            UpdateVerControl.parser(new FileInfo(pkg));
+            SandyCore.forcePC = true;   // a PC run that takes the release paths, as a phone does
+
+            Heard h = Load(new SandyLoader(), Data(SandyServices.ui + "/bag.assetbundle", U3dObjectEnum.Gameobject_t));
+            ResTempData bag = (ResTempData)h.complete[0].data;
+            Assert.True(bag.haveResInPKG);
+            Assert.NotNull(((GameObject)bag.gameObj).transform.Find("new"));
+
+            // a plain UI path is the UI bundle of that name
+            h = Load(new SandyLoader(), Data("icons/gold.png", U3dObjectEnum.Texture2D_t));
+            Assert.Equal(7, ((ResTempData)h.complete[0].data).assetTexure.width);
         }
     }
 }

@@ -14,6 +14,12 @@ namespace Game.Tests.Resources
     // "main"'s controller (GameMain pumps the timers, the render and dispose queues and the
     // deferred disposes every frame) with the core set up as GameMain does it, and the loopback
     // server when a test asks for one.
+    // Each test class of this part: the registries and switches are let go after each test.
+    public abstract class ResTest : IDisposable
+    {
+        public void Dispose() { ResScene.End(); }
+    }
+
     internal static class ResScene
     {
         public static string Dir;
@@ -24,8 +30,7 @@ namespace Game.Tests.Resources
 
         public static void Start()
         {
-            if (Server != null) Server.Dispose();
-            Server = null;
+            End();
             Host.Reset();
             Dir = Path.Combine(Path.GetTempPath(), "res-tests-" + Guid.NewGuid().ToString("N"));
             Host.SetPaths(Path.Combine(Dir, "data"), Streaming, Cache, Path.Combine(Dir, "tmp"));
@@ -33,8 +38,18 @@ namespace Game.Tests.Resources
             Directory.CreateDirectory(Cache);
             Host.ResourcesPath = Path.Combine(Dir, "Resources");
             Directory.CreateDirectory(Host.ResourcesPath);
+            SandyLuaUtil._cachePath = string.Empty;
+            SandyLuaUtil.getCachePath();
+        }
 
+        // Lets go of the server and of the game's registries and switches, so that neither the next
+        // test nor another part's tests meet what a test left behind.
+        public static void End()
+        {
+            if (Server != null) Server.Dispose();
+            Server = null;
             SetStatic(typeof(ResManager), "_inited", false);
+            SetStatic(typeof(SandySceneEnum), "inited", false);
             ((IDictionary)GetStatic(typeof(ResManager), "sceneDict")).Clear();
             ((IList)GetStatic(typeof(ResManager), "currShowScenes")).Clear();
             ((IList)GetStatic(typeof(ResManager), "noDelScenes")).Clear();
@@ -60,6 +75,7 @@ namespace Game.Tests.Resources
             ((IList)GetStatic(typeof(UGUIstatistics), "cacheAtlas")).Clear();
             SandyLoader.objFromAB_map.Clear();
             SandyLoader.resLang.Clear();
+            SandyLoader.load_flag2 = false;
             SandyCompRenderQueue.queues.Clear();
             SandyCompRenderQueue.t_queues.Clear();
             SandyCompRenderQueue.c_queues.Clear();
@@ -77,8 +93,8 @@ namespace Game.Tests.Resources
             SandyLuaIO.loadNoAsync = false;
             SandyLuaIO.loadABNoAsync = false;
             SandyLuaUtil._cachePath = string.Empty;
-            SandyLuaUtil.getCachePath();
             GameLoading.resshared = null;
+            Loading1.delDictQueue = null;
             GameMain.s_StartupManagerStart = false;
             GameMain.s_UIRootStart = false;
         }
@@ -98,6 +114,7 @@ namespace Game.Tests.Resources
         // The loopback server over a www folder of the temporary folder (files written by the test).
         public static GameServer Serve()
         {
+            Directory.CreateDirectory(Path.Combine(Dir, "www"));
             Server = GameServer.Start(Path.Combine(Dir, "www"));
             return Server;
         }

@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using LuaInterface;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests.UI
+{
+    // U7: chat text laid out with faces from Lua's message, a link click in it, the typewriter.
+    public class UITextTests
+    {
+        // The chat views the code loads by name; off the editor it takes them from the UI bundles
+        // (<StreamingAssets>/res/ui/<path>.assetbundle), so they are put there from game/Resources.
+        static void ChatViews()
+        {
+            foreach (string v in new[] { "chatLabel", "chatFace" })
+            {
+                string bundle = Path.Combine(Application.streamingAssetsPath, "res", "ui", "component", "chat", v.ToLower() + ".assetbundle");
+                Directory.CreateDirectory(bundle);
+                File.Copy(Path.Combine(Host.ResourcesPath, "component", "chat", v + ".prefab"), Path.Combine(bundle, v + ".prefab"));
+            }
+        }
+
+        static LuaState ChatLua(string msg)
+        {
+            LuaScriptMgr.Instance.Init();
+            LuaState L = LuaScriptMgr.Instance.getLuaStateNew();
+            L.DoString("chatScrollManager = { msg = '" + msg + "' }\n" +
+                       "function chatScrollManager.vo_parser(t, id) return chatScrollManager.msg end\n" +
+                       "function chatScrollManager.vo_refreshPoint(t, id, w, h) chatScrollManager.at = t * 100 + id; chatScrollManager.w = w; chatScrollManager.h = h end");
+            LuaScriptMgr.Instance.loadLuas();
+            return L;
+        }
+
+        // A chat item under a 600 px wide list: 190 px of it are kept free, so the text is 410 wide.
+        static SandyChatTextItem Item()
+        {
+            RectTransform canvas = UIScene.Canvas();
+            RectTransform area = UIScene.Rect("chat", canvas, 0, 600, 600, 200);
+            return UIScene.Rect("item", area, 0, 0, 400, 30).gameObject.AddComponent<SandyChatTextItem>();
+        }
+
+        [Fact]
+        public void ChatTextFromLuaIsLaidOutWithItsFacesAndWraps()
+        {
+            UIScene.Start();
+            UIScene.Main();
+            UIScene.Core();
+            ChatViews();
+            UIScene.Atlas("atlas/chatface", "1_2_0", "1_2_1");
+            LuaState L = ChatLua("hello[1_2]world");
+            SandyChatTextItem item = Item();
+
+            item.addMsg(3, 7); // before Start: kept until then
+            Host.Frame();
+
+            Text[] labels = item.GetComponentsInChildren<Text>().Where(t => t.gameObject.activeSelf).ToArray();
+            Assert.Equal(new[] { "hello", "world" }, labels.Select(t => t.text).ToArray());
+            SandyMotion face = item.GetComponentInChildren<SandyMotion>();
+            Assert.Equal("1_2_0", face.GetComponent<Image>().sprite.name);
+            float x0 = ((RectTransform)labels[0].transform).anchoredPosition.x;
+            float xf = ((RectTransform)face.transform).anchoredPosition.x;
+            float x1 = ((RectTransform)labels[1].transform).anchoredPosition.x;
+            Assert.True(x0 < xf && xf < x1);
+            Assert.Equal(x1 + labels[1].preferredWidth, item.width, 0); // one line: as wide as its text
+            Assert.Equal(307.0, System.Convert.ToDouble(L["chatScrollManager.at"])); // Lua hears the size of message 7 of table 3
+            Assert.Equal(item.width, System.Convert.ToDouble(L["chatScrollManager.w"]), 3);
+            Assert.Equal(item.height, System.Convert.ToDouble(L["chatScrollManager.h"]), 3);
+            Host.Run(10);
+            Assert.Equal("1_2_1", face.GetComponent<Image>().sprite.name); // the face plays
+
+            item.setMsg(new string('w', 100)); // wider than 410 px
+            Assert.Equal(410f, item.width);
+            Assert.True(item.height > 30f);
+            Assert.True(item.GetComponentsInChildren<Text>().Count(t => t.gameObject.activeSelf) >= 2);
+        }
+
+        [Fact]
+        public void ALinkClickedInChatTextIsReportedByTheItem()
+        {
+            UIScene.Start();
+            UIScene.Main();
+            UIScene.Core();
+            ChatViews();
+            ChatLua("see <a href=shop>here</a>");
+            SandyChatTextItem item = Item();
+            item.enabledTextLink = true;
+            List<SandyEvent> links = UIScene.Hear(item, SandyEventEnum.onTextLinkEvent);
+            item.addMsg(1, 1);
+            Host.Frame();
+
+            RectTransform label = (RectTransform)item.GetComponentInChildren<SandyTextLink>().transform;
+            Vector3[] c = new Vector3[4];
+            label.GetWorldCorners(c);
+            int size = label.GetComponent<Text>().fontSize;
+            UIScene.Click(c[1].x + size * 3f, c[1].y - size / 2f); // on "here", after "see "
+
+            Assert.Single(links);
+            Assert.Equal("shop", links[0].data);
+        }
+
+        [Fact]
+        public void TypewriterRevealsTheTextStepByStepAndEndsWithAllOfIt()
+        {
+            UIScene.Start();
+            UIScene.Main();
+            RectTransform canvas = UIScene.Canvas();
+            RectTransform view = UIScene.Rect("area", canvas, 0, 0, 300, 100);
+            Text text = UIScene.Rect("text", view, 0, 0, 300, 100, typeof(Text)).GetComponent<Text>();
+            view.gameObject.AddComponent<ScrollRect>().content = (RectTransform)text.transform;
+            SandyTextArea area = view.gameObject.AddComponent<SandyTextArea>();
+
+            area.playDirect("[ff0000]ab[-]cd", 0.1f);
+            List<string> seen = new List<string>();
+            for (int i = 0; i < 60 && !area.checkStop(); i++)
+            {
+                Host.Frame();
+                if (seen.Count == 0 || seen[seen.Count - 1] != text.text) seen.Add(text.text);
+            }
+
+            Assert.True(area.checkStop());
+            Assert.Equal("<color=#ff0000>ab</color>cd", text.text);
+            Assert.Equal(text.text, area.getText());
+            Assert.Equal("<color=#ff0000>a</color>", seen[0]); // one character a step
+            Assert.Equal(4, seen.Count);
+        }
+    }
+}
