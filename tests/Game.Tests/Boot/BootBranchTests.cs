@@ -77,8 +77,9 @@ namespace Game.Tests.Boot
 
             SandyPopupwin dialog = boot.WaitDialog(); // after 15 s without an answer
             Assert.Equal(SandyLang.s1, BootScene.DialogText(dialog));
+            Assert.True(BootScene.Logged("loadHttpVersion, https://127.0.0.1:" + dead + "/")); // raced over both
             Assert.Equal(1, boot.Requests("clientConf.json"));
-            Assert.Equal("", SandyCore.httpVersion.app_version ?? "");
+            Assert.True(string.IsNullOrEmpty(SandyCore.httpVersion.app_version));
 
             boot.Server.Files.Fail("version/GAME/client/pc_standin/1/clientConf.json", 0);
             BootScene.Click(dialog.transform.Find("btnOK"));

@@ -22,11 +22,12 @@ namespace Game.Tests.Boot
 
         public readonly string Cache;
         public string Persistent => Path.Combine(Cache, "persistent");
+        readonly string[] settingsFound; // the code's built-in addresses, which Player.Settings points at the server
 
         // edit: changes the www copy before the server makes its answers; settings: before the boot
         // scene is built (GameLoading.Awake reads them); cache: a cache folder kept from an earlier
         // start (by default a new one, so the start is a first install).
-        public BootScene(Action<string> edit = null, Action settings = null, string cache = null, int screenW = 1080, int screenH = 2160)
+        public BootScene(Action<string> edit = null, Action settings = null, string cache = null)
         {
             string repo = Player.FindRepo();
             Dir = Path.Combine(Path.GetTempPath(), "boot-tests-" + Guid.NewGuid().ToString("N"));
@@ -38,10 +39,8 @@ namespace Game.Tests.Boot
             settingsFound = new[] { SandyVer.report_url, SandyVer.updatelog_url, SandyVer.soundPKG_url };
             ResetGame();
             if (settings != null) settings();
-            Player.Setup(Server, Path.Combine(repo, "game"), Cache, screenW, screenH);
+            Player.Setup(Server, Path.Combine(repo, "game"), Cache); // the Player's 1080x2160 screen
         }
-
-        readonly string[] settingsFound;
 
         // The boot leaves none of its state to the tests that follow.
         public void Dispose()

@@ -4,7 +4,6 @@ using System.Linq;
 using LoopbackServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.Boot
@@ -66,6 +65,7 @@ namespace Game.Tests.Boot
             Assert.Equal(1, boot.Requests("/version/GAME/client/pc_standin/1/clientConf.json"));
 
             // B7: SDK init through the stand-in of the native SDK, answered to the game
+            Assert.True(BootScene.Logged("\"eventName\":\"setLanguage\""));
             Assert.True(BootScene.Logged("\"eventName\":\"doInit\""));
             Assert.True(BootScene.Logged("=== proxyToGame === | eventName : sdk_init"));
             Assert.True(BootScene.Logged("Loading1.init"));
@@ -93,6 +93,7 @@ namespace Game.Tests.Boot
             Assert.True(BootScene.Logged("\"eventName\":\"collectGameStart\""));
             Assert.Contains(boot.Server.Reports, r => r.Path == "/collect/game/mobileConfig.do" && r.Fields["state"] == "10");
             Assert.Contains(boot.Server.Reports, r => r.Fields.ContainsKey("state") && r.Fields["state"] == "170");
+            Assert.DoesNotContain(Host.Log, l => l.Contains("192.168.")); // the test builds' fixed address stays out of reach
         }
 
         [Fact]
@@ -129,6 +130,17 @@ namespace Game.Tests.Boot
                 boot = null;
                 try { Directory.Delete(cache, true); } catch (Exception) { }
             }
+        }
+
+        [Fact]
+        public void AServerListZipThatCannotBeHadIsReadFromTheJsonListAfterTheRetries()
+        {
+            boot = new BootScene();
+            boot.Server.Files.Fail("version/GAME/client/group1/1/server_list.zip", 503);
+            Assert.True(boot.Run(() => SandyLuaIO.loadServerListError == 2, 900));
+            Assert.Contains("Stand-in server", SandyServices.serverListStr);
+            Assert.Equal(4, boot.Requests("server_list.zip")); // the first try and three retries
+            Assert.Equal(1, boot.Requests("server_list.json"));
         }
 
         [Fact]

@@ -71,6 +71,12 @@ namespace Game.Tests.Network
             return key;
         }
 
+        // Messages the socket manager has taken in so far (its socket log, or a parser error).
+        static int Received()
+        {
+            lock (Host.Log) return Host.Log.Count(l => l.StartsWith("[socket] receive") || l.Contains("socket parser error"));
+        }
+
         static byte[] Utf(string s)
         {
             byte[] b = Encoding.UTF8.GetBytes(s);
@@ -225,12 +231,12 @@ namespace Game.Tests.Network
             using GameServer server = NetScene.Server(dir);
             Cmd cmd = Join();
             byte[] key = Login(server, cmd);
-            byte[] wrong = key.Select(b => (byte)(b ^ 0x5a)).ToArray();
-            SandyLuaIO.setGameSocketKey(wrong);
+            SandyLuaIO.setGameSocketKey(key.Select(b => (byte)(b ^ 0x5a)).ToArray());
+            int seen = Received();
 
             Assert.True(Send(1004));
             server.Push(false, 0, (2001, 0, new byte[] { 1 }));
-            Assert.True(NetScene.Until(() => server.Messages.Count == 2));
+            Assert.True(NetScene.Until(() => server.Messages.Count == 2 && Received() > seen));
             Assert.NotEqual(1004, server.Messages[1].Head);
             // The right key again: what follows is read, what came before was not.
             SandyLuaIO.setGameSocketKey(key);

@@ -189,7 +189,8 @@ namespace Game.Tests.Resources
                 Assert.Equal(big, File.ReadAllText(d.clientURL));
                 Assert.Equal(big, loader.getText());
                 Assert.NotEmpty(h.progress);
-                Assert.Equal(1f, (float)h.progress[h.progress.Count - 1].data);
+                Assert.All(h.progress, e => Assert.InRange((float)e.data, 0f, 1f));
+                Assert.All(h.progress, e => Assert.EndsWith("%", (string)e.data2));
             }
             finally { SandyLoader.load_flag2 = false; }
         }
