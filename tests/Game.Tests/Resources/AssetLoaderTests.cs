@@ -90,5 +90,17 @@ namespace Game.Tests.Resources
             Heard h = Run(SandyGameCache.createFromRes(pop));
             Assert.Equal("tipWin(Clone)", ((GameObject)h.complete[0].data).name);
         }
+
+        [Fact]
+        public void AViewOfAMissingBundleEndsInTheErrorEvent()
+        {
+            Start();
+            Main();
+            ResTempData shop = Res("shopWin", new GameObject("popwinContainer").transform);
+            shop.url = Path.Combine(Streaming, "res/ui/shop.assetbundle");
+            Heard h = Run(SandyGameCache.createFromRes(shop));
+            Assert.Single(h.error);
+            Assert.Empty(h.complete);
+        }
     }
 }

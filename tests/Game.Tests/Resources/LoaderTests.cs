@@ -48,9 +48,13 @@ namespace Game.Tests.Resources
             h = Load(new SandyLoader(), Data(Path.Combine(Streaming, "res/ui/bag.assetbundle"), U3dObjectEnum.Gameobject_t));
             Assert.Equal("bag", ((ResTempData)h.complete[0].data).gameObj.name);
 
-            SandyLoader res = new SandyLoader();
-            h = Load(res, Data("config/settings", U3dObjectEnum.TextAsset_t));
+            // a Resources text kept in a cache file (as Loading2 keeps the version settings)
+            ResTempData res = Data("config/settings", U3dObjectEnum.TextAsset_t);
+            res.userResourcesLoad = true;
+            res.clientURL = Path.Combine(Cache, "version.xml");
+            h = Load(new SandyLoader(), res);
             Assert.Equal("debug=1", ((ResTempData)h.complete[0].data).assetText);
+            Assert.Equal("debug=1", File.ReadAllText(res.clientURL).TrimEnd());
         }
 
         [Fact]

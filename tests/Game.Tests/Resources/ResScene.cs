@@ -48,6 +48,11 @@ namespace Game.Tests.Resources
         {
             if (Server != null) Server.Dispose();
             Server = null;
+            if (Dir != null)
+            {
+                try { Directory.Delete(Dir, true); } catch (Exception) { }
+                Dir = null;
+            }
             SetStatic(typeof(ResManager), "_inited", false);
             SetStatic(typeof(SandySceneEnum), "inited", false);
             ((IDictionary)GetStatic(typeof(ResManager), "sceneDict")).Clear();
