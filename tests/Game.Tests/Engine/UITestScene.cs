@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace Game.Tests.Engine
@@ -28,6 +29,20 @@ namespace Game.Tests.Engine
             rt.sizeDelta = new Vector2(w, h);
             rt.anchoredPosition = new Vector2(x, y);
             return rt;
+        }
+
+        // Frames until done: at least minFrames, and then up to 20 s of real time, so that a busy
+        // machine gives the background threads time (as NetScene.Until).
+        public static bool Until(Func<bool> done, int minFrames = 600)
+        {
+            System.Diagnostics.Stopwatch w = System.Diagnostics.Stopwatch.StartNew();
+            for (int n = 0; !done(); n++)
+            {
+                if (n >= minFrames && w.ElapsedMilliseconds > 20000) return false;
+                Host.Frame();
+                System.Threading.Thread.Sleep(n < minFrames ? 1 : 10); // past the frames: slower, so game-time timeouts do not race the threads
+            }
+            return true;
         }
 
         public static void Click(float x, float y)

@@ -14,7 +14,7 @@ namespace Game.Tests.Network
     /// SandyHttp2 over WWW). N3: the fire-and-forget posts (ThreadManager's SendHttpThread fed by
     /// SandyLuaIO.report, and SandyHttp.sendPostByThread through SendHttpThreadPool).
     /// </summary>
-    public class HttpTests
+    public class HttpTests : NetTest
     {
         class Events
         {

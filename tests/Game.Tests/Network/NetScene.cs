@@ -12,6 +12,12 @@ namespace Game.Tests.Network
     // A fresh host on a temp folder for the network tests, the singletons the network code keeps
     // between runs cleared, GameMain on its object as scene "main" holds it (its Awake makes the event
     // hub, the worker threads and the log files; its Update runs the timers), and the loopback server.
+    // Each test class of this part: the sockets and worker threads are let go after each test.
+    public abstract class NetTest : IDisposable
+    {
+        public void Dispose() { NetScene.End(); }
+    }
+
     internal static class NetScene
     {
         public static string Fresh()
@@ -21,10 +27,7 @@ namespace Game.Tests.Network
             Directory.CreateDirectory(dir);
             Host.SetPaths(dir, dir, dir, dir);
             SandyLuaUtil._cachePath = string.Empty;
-            if (SandyCore.mainSocketManager != null) SandyCore.mainSocketManager.Dispose();
-            if (SandyCore.chatSocketManager != null) SandyCore.chatSocketManager.Dispose();
-            SandyCore.mainSocketManager = null;
-            SandyCore.chatSocketManager = null;
+            End();
             SandyCore.game = null;
             SandyCore.instance.modelLocator = null;
             TimeManager.isPauseGame = false;
@@ -32,13 +35,25 @@ namespace Game.Tests.Network
             SandyPopupwinManager.confirmPopContainer = null;
             WriteLog.unRegisterLogCallback();
             Clear(typeof(TimeManager), "_instance", null);
-            Clear(typeof(ThreadManager), "sinstance", null);
-            Clear(typeof(ThreadManager), "inited", false);
             Clear(typeof(WriteLog), "running", false);
             Clear(typeof(GameModelLocator), "s_instance", null);
             Clear(typeof(SandyModelLocator), "inited", false);
             new GameObject("GameMain").AddComponent<GameMain>();
             return dir;
+        }
+
+        // Lets go of what a network test leaves running: the game and chat sockets with their threads,
+        // and the worker threads of ThreadManager (log writers, http sender, unzip and download pools),
+        // so that neither the next test nor another part's tests meet them.
+        public static void End()
+        {
+            if (SandyCore.mainSocketManager != null) SandyCore.mainSocketManager.Dispose();
+            if (SandyCore.chatSocketManager != null) SandyCore.chatSocketManager.Dispose();
+            SandyCore.mainSocketManager = null;
+            SandyCore.chatSocketManager = null;
+            ThreadManager.Instance().close();
+            Clear(typeof(ThreadManager), "sinstance", null);
+            Clear(typeof(ThreadManager), "inited", false);
         }
 
         static void Clear(Type t, string field, object value)

@@ -16,7 +16,7 @@ namespace Game.Tests.Network
     /// messages parsed through ServerCodeCollection and routed by ReceiveSocketDataMediator and
     /// SandyCommand to a registered command. Then the framing and error paths.
     /// </summary>
-    public class SocketTests
+    public class SocketTests : NetTest
     {
         // A command as the game registers one on the receive mediator: one method per message name.
         // Pooled proxies are cleared after routing, so each call keeps a copy of the items.

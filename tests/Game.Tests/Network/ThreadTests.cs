@@ -15,7 +15,7 @@ namespace Game.Tests.Network
     /// N4: the worker jobs of ThreadManager hand their result back on the main thread. N5: the debug
     /// log files and the gzip chat and text logs. N6: Task over TaskManager. N8: file downloads.
     /// </summary>
-    public class ThreadTests
+    public class ThreadTests : NetTest
     {
         // A queue the caller owns and drains every frame on the main thread, as SandyLoader and
         // DownloadFileProxy do; it records each message with the thread it was handed back on.

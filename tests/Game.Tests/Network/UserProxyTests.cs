@@ -46,6 +46,7 @@ namespace Game.Tests.Network
         public void Dispose()
         {
             ResetLua();
+            NetScene.End();
         }
 
         // One Lua state per run in the program: each test starts from none.

@@ -149,7 +149,7 @@ public class XCurlTests : IDisposable
 		Assert.False(File.Exists(path));
 
 		WaitFor(id, x => { lock (requests) return requests.Count(r => r.Contains("/missing.bin")) >= 2; });
-		Assert.True(requests.Count(r => r.Contains("/missing.bin")) >= 2);
+		lock (requests) Assert.True(requests.Count(r => r.Contains("/missing.bin")) >= 2); // the retries go on adding
 
 		XCurl.CancelDownloadTask(id);
 		t = WaitFor(id, x => x.cancelled == 2);

@@ -116,6 +116,20 @@ namespace Game.Tests.Resources
             return main;
         }
 
+        // Frames until done: at least minFrames, and then up to 20 s of real time, so that a busy
+        // machine gives the load threads and the loopback server time (as NetScene.Until).
+        public static bool Until(Func<bool> done, int minFrames = 600)
+        {
+            System.Diagnostics.Stopwatch w = System.Diagnostics.Stopwatch.StartNew();
+            for (int n = 0; !done(); n++)
+            {
+                if (n >= minFrames && w.ElapsedMilliseconds > 20000) return false;
+                Host.Frame();
+                System.Threading.Thread.Sleep(n < minFrames ? 1 : 10); // past the frames: slower, so game-time timeouts do not race the threads
+            }
+            return true;
+        }
+
         // The loopback server over a www folder of the temporary folder (files written by the test).
         public static GameServer Serve()
         {

@@ -56,9 +56,9 @@ namespace Game.Tests.UI
 
             Host.Frame();
             flowerCell[] falling = area.GetComponentsInChildren<flowerCell>().Where(c => c.isMove).ToArray();
-            // 100 flowers a screen: cells of about 85 px, 7 columns across 640 px
+            // 100 flowers a screen: columns of 85 px (everyNum), 7 across 640 px
             Assert.Equal(7, falling.Length);
-            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6 }, falling.Select(c => (int)(c.tween.from.x / 85.26f)).OrderBy(b => b).ToArray());
+            Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6 }, falling.Select(c => (int)(c.tween.from.x / 85f)).OrderBy(b => b).ToArray());
             float startY = falling[0].transform.localPosition.y;
             Host.Run(30);
             Assert.True(falling.All(c => c.transform.localPosition.y < startY - 50)); // they fall

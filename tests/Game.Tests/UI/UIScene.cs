@@ -60,6 +60,20 @@ namespace Game.Tests.UI
             return Dir;
         }
 
+        // Frames until done: at least minFrames, and then up to 20 s of real time, so that a busy
+        // machine gives the download threads and the loopback server time (as NetScene.Until).
+        public static bool Until(Func<bool> done, int minFrames = 600, float dt = 1f / 30f)
+        {
+            System.Diagnostics.Stopwatch w = System.Diagnostics.Stopwatch.StartNew();
+            for (int n = 0; !done(); n++)
+            {
+                if (n >= minFrames && w.ElapsedMilliseconds > 20000) return false;
+                Host.Frame(dt);
+                System.Threading.Thread.Sleep(n < minFrames ? 1 : 10); // past the frames: slower, so game-time timeouts do not race the threads
+            }
+            return true;
+        }
+
         static void SetStatic(Type t, string name, object v)
         {
             t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
