@@ -55,9 +55,10 @@ namespace Game.Tests.Boot
         }
 
         // Frames as the Player runs them (canvas layout, frame, a pause for the worker threads) until
-        // done or the limit (and at least 30 s of real time on a busy machine). Game time runs at most about 5 times real time (a frame of 1/30 s takes
-        // at least 6 ms): the boot's timeouts count game time (15 s for clientConf.json), and on a busy
-        // machine the loopback answers must not come later in game time than a phone would see them.
+        // done or the limit, and at least 30 s of real time on a busy machine. Game time runs at most
+        // about 5 times real time (a frame of 1/30 s takes at least 6 ms): the boot's timeouts count
+        // game time (15 s for clientConf.json), and on a busy machine the loopback answers must not
+        // come later in game time than a phone would see them.
         public bool Run(Func<bool> done, int maxFrames = 900)
         {
             System.Diagnostics.Stopwatch w = System.Diagnostics.Stopwatch.StartNew();
