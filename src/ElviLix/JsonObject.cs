@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Text.Json;
 
 namespace ElviLix
 {
@@ -28,8 +29,11 @@ namespace ElviLix
             }
             try
             {
-                Parser p = new Parser(strJson);
-                Dictionary<string, object> d = p.ParseValue() as Dictionary<string, object>;
+                Dictionary<string, object> d;
+                using (JsonDocument doc = JsonDocument.Parse(strJson))
+                {
+                    d = ToValue(doc.RootElement) as Dictionary<string, object>;
+                }
                 if (d != null)
                 {
                     m_dict = d;
@@ -232,197 +236,38 @@ namespace ElviLix
         }
 
         /// <summary>
-        /// Reads one JSON value: objects become Dictionary&lt;string, object&gt;, arrays List&lt;object&gt;,
-        /// whole numbers long and other numbers double.
+        /// One JSON value read by System.Text.Json: objects become Dictionary&lt;string, object&gt;,
+        /// arrays List&lt;object&gt;, whole numbers long and other numbers double.
         /// </summary>
-        private class Parser
+        private static object ToValue(JsonElement e)
         {
-            private string s;
-            private int i;
-
-            public Parser(string json)
+            switch (e.ValueKind)
             {
-                s = json;
-                i = 0;
-            }
-
-            private void SkipWhite()
-            {
-                while (i < s.Length && char.IsWhiteSpace(s[i]))
-                {
-                    i++;
-                }
-            }
-
-            private char Peek()
-            {
-                SkipWhite();
-                if (i >= s.Length)
-                {
-                    throw new FormatException("unexpected end of json");
-                }
-                return s[i];
-            }
-
-            public object ParseValue()
-            {
-                char c = Peek();
-                if (c == '{')
-                {
-                    return ParseObject();
-                }
-                if (c == '[')
-                {
-                    return ParseArray();
-                }
-                if (c == '"')
-                {
-                    return ParseString();
-                }
-                if (c == 't' || c == 'f' || c == 'n')
-                {
-                    return ParseWord();
-                }
-                return ParseNumber();
-            }
-
-            private Dictionary<string, object> ParseObject()
-            {
-                Dictionary<string, object> d = new Dictionary<string, object>();
-                i++;
-                if (Peek() == '}')
-                {
-                    i++;
+                case JsonValueKind.Object:
+                    Dictionary<string, object> d = new Dictionary<string, object>();
+                    foreach (JsonProperty p in e.EnumerateObject())
+                    {
+                        d[p.Name] = ToValue(p.Value);
+                    }
                     return d;
-                }
-                while (true)
-                {
-                    if (Peek() != '"')
+                case JsonValueKind.Array:
+                    List<object> l = new List<object>();
+                    foreach (JsonElement o in e.EnumerateArray())
                     {
-                        throw new FormatException("key expected at " + i);
+                        l.Add(ToValue(o));
                     }
-                    string key = ParseString();
-                    if (Peek() != ':')
-                    {
-                        throw new FormatException("':' expected at " + i);
-                    }
-                    i++;
-                    d[key] = ParseValue();
-                    char c = Peek();
-                    i++;
-                    if (c == '}')
-                    {
-                        return d;
-                    }
-                    if (c != ',')
-                    {
-                        throw new FormatException("',' expected at " + (i - 1));
-                    }
-                }
-            }
-
-            private List<object> ParseArray()
-            {
-                List<object> a = new List<object>();
-                i++;
-                if (Peek() == ']')
-                {
-                    i++;
-                    return a;
-                }
-                while (true)
-                {
-                    a.Add(ParseValue());
-                    char c = Peek();
-                    i++;
-                    if (c == ']')
-                    {
-                        return a;
-                    }
-                    if (c != ',')
-                    {
-                        throw new FormatException("',' expected at " + (i - 1));
-                    }
-                }
-            }
-
-            private string ParseString()
-            {
-                StringBuilder sb = new StringBuilder();
-                i++;
-                while (i < s.Length)
-                {
-                    char c = s[i++];
-                    if (c == '"')
-                    {
-                        return sb.ToString();
-                    }
-                    if (c != '\\')
-                    {
-                        sb.Append(c);
-                        continue;
-                    }
-                    if (i >= s.Length)
-                    {
-                        break;
-                    }
-                    char e = s[i++];
-                    switch (e)
-                    {
-                        case 'b': sb.Append('\b'); break;
-                        case 'f': sb.Append('\f'); break;
-                        case 'n': sb.Append('\n'); break;
-                        case 'r': sb.Append('\r'); break;
-                        case 't': sb.Append('\t'); break;
-                        case 'u':
-                            sb.Append((char)int.Parse(s.Substring(i, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture));
-                            i += 4;
-                            break;
-                        default: sb.Append(e); break;
-                    }
-                }
-                throw new FormatException("unterminated string");
-            }
-
-            private object ParseWord()
-            {
-                if (string.CompareOrdinal(s, i, "true", 0, 4) == 0)
-                {
-                    i += 4;
-                    return true;
-                }
-                if (string.CompareOrdinal(s, i, "false", 0, 5) == 0)
-                {
-                    i += 5;
-                    return false;
-                }
-                if (string.CompareOrdinal(s, i, "null", 0, 4) == 0)
-                {
-                    i += 4;
-                    return null;
-                }
-                throw new FormatException("unexpected word at " + i);
-            }
-
-            private object ParseNumber()
-            {
-                int start = i;
-                while (i < s.Length && "+-0123456789.eE".IndexOf(s[i]) != -1)
-                {
-                    i++;
-                }
-                string n = s.Substring(start, i - start);
-                long l;
-                if (long.TryParse(n, NumberStyles.Integer, CultureInfo.InvariantCulture, out l))
-                {
                     return l;
-                }
-                double d;
-                if (double.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-                {
-                    return d;
-                }
-                throw new FormatException("bad number at " + start);
+                case JsonValueKind.String:
+                    return e.GetString();
+                case JsonValueKind.Number:
+                    long n;
+                    return e.TryGetInt64(out n) ? (object)n : e.GetDouble();
+                case JsonValueKind.True:
+                    return true;
+                case JsonValueKind.False:
+                    return false;
+                default:
+                    return null;
             }
         }
     }
