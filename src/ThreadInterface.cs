@@ -41,6 +41,7 @@ public class WriteChatLogThread : ThreadBase
     {
         try
         {
+            lock (writeLogThread.writes) // the worker drains and clears writes on its own thread
             if (writeLogThread.writes.ContainsKey(path))
             {
                 writeLogThread.writes[path] = cont;
@@ -81,6 +82,7 @@ public class WriteChatLogThread : ThreadBase
     /// </summary>
     public void _HandleLog()
     {
+        lock (writes)
         if (writes.Count > 0)
         {
             foreach (var key in writes)
