@@ -303,6 +303,10 @@ namespace Game.Tests.Boot
             ((IDictionary)GetStatic(typeof(ResLoadScene), "scenes")).Clear();
             ((IDictionary)GetStatic(typeof(ResLoadScene), "resDict")).Clear();
             SandyLoader.objFromAB_map.Clear();
+            // the bundle load queue pumps on a frame listener of the TimeManager cleared above
+            ((IList)GetStatic(typeof(AssetBundleLoadQueue), "loaders")).Clear();
+            ((IList)GetStatic(typeof(AssetBundleLoadQueue), "calls")).Clear();
+            SetStatic(typeof(AssetBundleLoadQueue), "frameId", 0);
         }
     }
 }

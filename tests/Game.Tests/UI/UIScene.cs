@@ -35,6 +35,9 @@ namespace Game.Tests.UI
             SandyCompRenderQueue.c_queues.Clear();
             SetStatic(typeof(TimeManager), "_instance", null);
             TimeManager.isPauseGame = false;
+            ((System.Collections.IList)GetStatic(typeof(AssetBundleLoadQueue), "loaders")).Clear(); // its frame listener was on that TimeManager
+            ((System.Collections.IList)GetStatic(typeof(AssetBundleLoadQueue), "calls")).Clear();
+            SetStatic(typeof(AssetBundleLoadQueue), "frameId", 0);
             SetStatic(typeof(SandyInputManager), "_instance", null);
             SandyInputManager._buttonClick = true;
             SetStatic(typeof(SandyInputManager), "clickTimer", -1);
