@@ -6,6 +6,7 @@ using System.Reflection;
 using LoopbackServer;
 using LuaInterface;
 using UnityEngine;
+using static Game.Tests.GameState;
 
 namespace Game.Tests.Boot
 {
@@ -140,26 +141,6 @@ namespace Game.Tests.Boot
             return port;
         }
 
-        static void Copy(string from, string to)
-        {
-            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-            {
-                string dest = Path.Combine(to, Path.GetRelativePath(from, f));
-                Directory.CreateDirectory(Path.GetDirectoryName(dest));
-                File.Copy(f, dest, true);
-            }
-        }
-
-        static void SetStatic(Type t, string name, object v)
-        {
-            t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
-        }
-
-        static object GetStatic(Type t, string name)
-        {
-            return t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
-        }
-
         // What a new process starts with, for the statics that the boot reads or sets.
         static void ResetGame()
         {
@@ -291,22 +272,8 @@ namespace Game.Tests.Boot
             SetStatic(typeof(UIMaterialManager), "_instance", null);
             SandyClickUI.instance = null;
 
-            // the resource registry
-            SetStatic(typeof(ResManager), "_inited", false);
-            ((IDictionary)GetStatic(typeof(ResManager), "sceneDict")).Clear();
-            ((IList)GetStatic(typeof(ResManager), "currShowScenes")).Clear();
-            ((IList)GetStatic(typeof(ResManager), "noDelScenes")).Clear();
-            ResManager.resAssets.Clear();
-            ResManager.resouce_lists.Clear();
-            ResManager.resoucesab = null;
-            ResManager.laterDisposeResBool = false;
-            ((IDictionary)GetStatic(typeof(ResLoadScene), "scenes")).Clear();
-            ((IDictionary)GetStatic(typeof(ResLoadScene), "resDict")).Clear();
-            SandyLoader.objFromAB_map.Clear();
-            // the bundle load queue pumps on a frame listener of the TimeManager cleared above
-            ((IList)GetStatic(typeof(AssetBundleLoadQueue), "loaders")).Clear();
-            ((IList)GetStatic(typeof(AssetBundleLoadQueue), "calls")).Clear();
-            SetStatic(typeof(AssetBundleLoadQueue), "frameId", 0);
+            // the resource registry and the bundle load queue
+            ResetRegistry();
         }
     }
 }

@@ -70,7 +70,7 @@ namespace Game.Tests.Engine
                 request.SetRequestHeader("Range", "bytes=1000-");
                 UnityWebRequestAsyncOperation op = request.Send();
 
-                Assert.True(UITestScene.Until(() => op.isDone));
+                Assert.True(GameState.Until(() => op.isDone));
                 Assert.False(request.isError);
                 Assert.Equal(206, request.responseCode);
                 Assert.True(onMain);
@@ -88,12 +88,12 @@ namespace Game.Tests.Engine
             using (HttpListener server = Serve(System.Text.Encoding.UTF8.GetBytes("hello"), out url))
             {
                 WWW www = new WWW(url + "a.txt");
-                Assert.True(UITestScene.Until(() => www.isDone));
+                Assert.True(GameState.Until(() => www.isDone));
                 Assert.Null(www.error);
                 Assert.Equal("hello", www.text);
             }
             WWW missing = new WWW("file:///no/such/file.txt");
-            Assert.True(UITestScene.Until(() => missing.isDone));
+            Assert.True(GameState.Until(() => missing.isDone));
             Assert.False(string.IsNullOrEmpty(missing.error));
         }
     }

@@ -63,14 +63,14 @@ namespace Game.Tests.Network
             http.AddHeader("X-Token", "tok");
             http.AddFilePath("file", dir + "/up.png", "up.png");
             http.post(server.HttpUrl + "/upload.do");
-            Assert.True(NetScene.Until(() => ev.complete.Count + ev.error.Count > 0));
+            Assert.True(GameState.Until(() => ev.complete.Count + ev.error.Count > 0));
             Assert.Equal("ok", Assert.Single(ev.complete));
             Assert.NotEmpty(ev.progress);
             Assert.All(ev.progress, p => Assert.InRange((float)p, 0f, 1f));
             AssertForm(Assert.Single(server.Reports), file);
 
             http.post(ClosedUrl());
-            Assert.True(NetScene.Until(() => ev.error.Count == 1));
+            Assert.True(GameState.Until(() => ev.error.Count == 1));
             Assert.False(string.IsNullOrEmpty((string)ev.error[0]));
         }
 
@@ -113,12 +113,12 @@ namespace Game.Tests.Network
             http.AddHeader("X-Token", "tok");
             http.AddBinaryData("file", file, "f.bin");
             http.post(server.HttpUrl + "/upload.do");
-            Assert.True(NetScene.Until(() => ev.complete.Count + ev.error.Count > 0));
+            Assert.True(GameState.Until(() => ev.complete.Count + ev.error.Count > 0));
             Assert.Equal("ok", Assert.Single(ev.complete));
             AssertForm(Assert.Single(server.Reports), file);
 
             http.post(ClosedUrl());
-            Assert.True(NetScene.Until(() => ev.error.Count == 1));
+            Assert.True(GameState.Until(() => ev.error.Count == 1));
         }
 
         [Fact]
@@ -130,7 +130,7 @@ namespace Game.Tests.Network
             SandyCore.packclientVersion.PRODUCTID = "9";
 
             SandyLuaIO.report("s1", "r2", "shop & bag", "main", "3", "4");
-            Assert.True(NetScene.Until(() => server.Reports.Count == 1));
+            Assert.True(GameState.Until(() => server.Reports.Count == 1));
             Report r = server.Reports[0];
             Assert.Equal("/report/gam/gather.do", r.Path);
             Assert.Equal("clientClick", r.Fields["m"]);
@@ -153,7 +153,7 @@ namespace Game.Tests.Network
             http.AddField("a", "1");
             http.AddField("b", "x y");
             http.sendPostByThread(server.HttpUrl + "/thread.do");
-            Assert.True(NetScene.Until(() => server.Reports.Count == 1));
+            Assert.True(GameState.Until(() => server.Reports.Count == 1));
             Report r = server.Reports[0];
             Assert.Equal("/thread.do", r.Path);
             Assert.Equal("1", r.Fields["a"]);

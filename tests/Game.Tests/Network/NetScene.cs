@@ -84,27 +84,6 @@ namespace Game.Tests.Network
 
         // Frames until done: at least 600, and then up to 20 s of real time, so that a busy machine
         // gives the threads and sockets time.
-        public static bool Until(Func<bool> done)
-        {
-            Stopwatch w = Stopwatch.StartNew();
-            for (int n = 0; !done(); n++)
-            {
-                if (n >= 600 && w.ElapsedMilliseconds > 20000) return false;
-                Host.Frame();
-                Thread.Sleep(1);
-            }
-            return true;
-        }
-
-        public static string Repo()
-        {
-            for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-            {
-                if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return d.FullName;
-            }
-            throw new DirectoryNotFoundException("Game.sln not found above " + AppContext.BaseDirectory);
-        }
-
         public static bool Logged(string text)
         {
             lock (Host.Log) return Host.Log.Exists(l => l.Contains(text));

@@ -62,9 +62,9 @@ namespace Game.Tests.Network
         static byte[] Login(GameServer server, Cmd cmd)
         {
             SandyLuaIO.connectGameSocket("127.0.0.1", server.GamePort);
-            Assert.True(NetScene.Until(() => SandyLuaIO.isGameSocketConnect()));
+            Assert.True(GameState.Until(() => SandyLuaIO.isGameSocketConnect()));
             Assert.True(Send(1000, "user1"));
-            Assert.True(NetScene.Until(() => cmd.logins.Count == 1));
+            Assert.True(GameState.Until(() => cmd.logins.Count == 1));
             byte[] body = (byte[])cmd.logins[0][3];
             byte[] key = body.Skip(2).ToArray();
             SandyLuaIO.setGameSocketKey(key);
@@ -92,13 +92,13 @@ namespace Game.Tests.Network
             List<SandyEvent> up = NetScene.Listen(SandyEventEnum.connNetSucEvent);
 
             SandyLuaIO.connectGameSocket("127.0.0.1", server.GamePort);
-            Assert.True(NetScene.Until(() => SandyLuaIO.isGameSocketConnect()));
-            Assert.True(NetScene.Until(() => up.Count == 1));
+            Assert.True(GameState.Until(() => SandyLuaIO.isGameSocketConnect()));
+            Assert.True(GameState.Until(() => up.Count == 1));
             Assert.Equal(true, up[0].data2);
             // Before the key only 1000 leaves the main socket.
             Send(1004);
             Assert.True(Send(1000, "user1"));
-            Assert.True(NetScene.Until(() => cmd.logins.Count == 1));
+            Assert.True(GameState.Until(() => cmd.logins.Count == 1));
             SocketMessage first = Assert.Single(server.Messages);
             Assert.Equal(1000, first.Head);
             Assert.False(first.Ciphered);
@@ -117,7 +117,7 @@ namespace Game.Tests.Network
             d.addStringData("é");
             Assert.True(SandyLuaIO.sendMainSocketDataProxy(d));
             Assert.True(Send(1004));
-            Assert.True(NetScene.Until(() => cmd.keeps.Count == 1));
+            Assert.True(GameState.Until(() => cmd.keeps.Count == 1));
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             Assert.InRange((long)cmd.keeps[0][3], now - 60000, now);
             Assert.Equal("", cmd.keeps[0][4]);
@@ -137,10 +137,10 @@ namespace Game.Tests.Network
             List<SandyEvent> up = NetScene.Listen(SandyEventEnum.connNetSucEvent);
 
             SandyLuaIO.connectChatSocket("127.0.0.1", server.ChatPort);
-            Assert.True(NetScene.Until(() => SandyLuaIO.isChatSocketConnect() && up.Count == 1));
+            Assert.True(GameState.Until(() => SandyLuaIO.isChatSocketConnect() && up.Count == 1));
             Assert.Equal(false, up[0].data2);
             Assert.True(SandyLuaIO.sendChatSocketDataProxy(SandyLuaIO.getSocketSendDataProxy(5005)));
-            Assert.True(NetScene.Until(() => cmd.chatKeeps.Count == 1));
+            Assert.True(GameState.Until(() => cmd.chatKeeps.Count == 1));
             Assert.Equal(new object[] { (short)5005, (short)0, (short)0 }, cmd.chatKeeps[0].Take(3));
             Assert.IsType<long>(cmd.chatKeeps[0][3]);
             Assert.False(server.Messages[0].Ciphered);
@@ -155,7 +155,7 @@ namespace Game.Tests.Network
             Login(server, cmd);
 
             Assert.Equal(1, server.Push(false, 0, (2001, 0, new byte[] { 1, 2, 3 })));
-            Assert.True(NetScene.Until(() => cmd.news.Count == 1));
+            Assert.True(GameState.Until(() => cmd.news.Count == 1));
             Assert.Equal(new object[] { (short)2001, (short)0, (short)0, new byte[] { 1, 2, 3 } }, cmd.news[0]);
         }
 
@@ -169,7 +169,7 @@ namespace Game.Tests.Network
             Login(server, cmd);
 
             server.Drop(false);
-            Assert.True(NetScene.Until(() => down.Count == 1));
+            Assert.True(GameState.Until(() => down.Count == 1));
             Assert.Equal(true, down[0].data2);
             Assert.False(SandyLuaIO.isGameSocketConnect());
             Assert.False(Send(1004));
@@ -187,7 +187,7 @@ namespace Game.Tests.Network
             List<SandyEvent> faults = NetScene.Listen(SandyEventEnum.connNetFaultEvent);
 
             SandyLuaIO.connectGameSocket("127.0.0.1", port);
-            Assert.True(NetScene.Until(() => faults.Count == 1));
+            Assert.True(GameState.Until(() => faults.Count == 1));
             Host.Run(10);
             Assert.Equal(3, retries.Count);
             Assert.Single(faults);
@@ -205,7 +205,7 @@ namespace Game.Tests.Network
 
             // Cut inside the length field; the frame is longer than one 2048-byte read.
             server.Push(false, 2, (2001, 0, big));
-            Assert.True(NetScene.Until(() => cmd.news.Count == 1));
+            Assert.True(GameState.Until(() => cmd.news.Count == 1));
             Assert.Equal(big, cmd.news[0][3]);
         }
 
@@ -218,7 +218,7 @@ namespace Game.Tests.Network
             Login(server, cmd);
 
             server.Push(false, 0, (2001, 0, new byte[] { 1 }), (1004, 0, new byte[8].Concat(Utf("t")).ToArray()), (2001, 0, new byte[] { 2 }));
-            Assert.True(NetScene.Until(() => cmd.news.Count == 2 && cmd.keeps.Count == 1));
+            Assert.True(GameState.Until(() => cmd.news.Count == 2 && cmd.keeps.Count == 1));
             Assert.Equal(new byte[] { 1 }, cmd.news[0][3]);
             Assert.Equal(new byte[] { 2 }, cmd.news[1][3]);
             Assert.Equal("t", cmd.keeps[0][4]);
@@ -236,13 +236,13 @@ namespace Game.Tests.Network
 
             Assert.True(Send(1004));
             server.Push(false, 0, (2001, 0, new byte[] { 1 }));
-            Assert.True(NetScene.Until(() => server.Messages.Count == 2 && Received() > seen));
+            Assert.True(GameState.Until(() => server.Messages.Count == 2 && Received() > seen));
             Assert.NotEqual(1004, server.Messages[1].Head);
             // The right key again: what follows is read, what came before was not.
             SandyLuaIO.setGameSocketKey(key);
             server.Push(false, 0, (2001, 0, new byte[] { 2 }));
             Assert.True(Send(1004));
-            Assert.True(NetScene.Until(() => cmd.news.Count == 1 && cmd.keeps.Count == 1));
+            Assert.True(GameState.Until(() => cmd.news.Count == 1 && cmd.keeps.Count == 1));
             Host.Run(5);
             Assert.Equal(new byte[] { 2 }, Assert.Single(cmd.news)[3]);
             Assert.Single(cmd.keeps);
@@ -259,9 +259,9 @@ namespace Game.Tests.Network
             Login(server, cmd);
 
             server.Stop();
-            Assert.True(NetScene.Until(() => down.Count == 1));
+            Assert.True(GameState.Until(() => down.Count == 1));
             GameSocket.Instance().reconnectGameSocket();
-            Assert.True(NetScene.Until(() => faults.Count == 1));
+            Assert.True(GameState.Until(() => faults.Count == 1));
             Assert.False(SandyLuaIO.isGameSocketConnect());
         }
     }

@@ -54,7 +54,7 @@ namespace Game.Tests.Network
             Drain complete = new Drain(), error = new Drain();
 
             ThreadManager.Instance().unzip.unzip(dir + "/a.zip", dir + "/out", null, complete.queue, error.queue);
-            Assert.True(NetScene.Until(() => complete.got.Count + error.got.Count > 0));
+            Assert.True(GameState.Until(() => complete.got.Count + error.got.Count > 0));
             Assert.Single(complete.got);
             Assert.Equal("1", File.ReadAllText(dir + "/out/x/one.txt"));
             Assert.Equal("2", File.ReadAllText(dir + "/out/two.txt"));
@@ -72,7 +72,7 @@ namespace Game.Tests.Network
             }
 
             ThreadManager.Instance().startDelDict();
-            Assert.True(NetScene.Until(() => ThreadManager.Instance().delThead == null));
+            Assert.True(GameState.Until(() => ThreadManager.Instance().delThead == null));
             Assert.False(Directory.Exists(dir + "/update/1.0"));
             Assert.False(Directory.Exists(dir + "/exp/1.5"));
             Assert.True(File.Exists(dir + "/update/2.0/p.pkg"));
@@ -83,7 +83,7 @@ namespace Game.Tests.Network
         public void PkgCrcJobDeletesBadPackageAndTellsLoading()
         {
             string dir = NetScene.Fresh();
-            Host.ResourcesPath = Path.Combine(NetScene.Repo(), "game", "Resources");
+            Host.ResourcesPath = Path.Combine(GameState.Repo(), "game", "Resources");
             SandyPopupwinManager.confirmPopContainer = new GameObject("UI Root").AddComponent<SandyPanel>();
             Loading loading = new GameObject("Loading").AddComponent<Loading>();
             Host.Frame();
@@ -98,7 +98,7 @@ namespace Game.Tests.Network
                 + "\"/><Patch Name=\"2.pkg\" Crc=\"00000000\"/></Patches>");
 
             ThreadManager.Instance().pkgCRC_check("1.0");
-            Assert.True(NetScene.Until(() => ThreadManager.Instance().pkgcrc == null));
+            Assert.True(GameState.Until(() => ThreadManager.Instance().pkgcrc == null));
             Assert.True(File.Exists(up + "/1.pkg"));
             Assert.False(File.Exists(up + "/2.pkg"));
             // One bad package: Loading1 goes on to its "packages damaged" dialog.
@@ -113,7 +113,7 @@ namespace Game.Tests.Network
 
             WriteLog.writeLog("line one");
             WriteLog.Log3("warn one");
-            Assert.True(NetScene.Until(() => File.ReadAllText(dir + "/outLog.txt").Contains("line one")
+            Assert.True(GameState.Until(() => File.ReadAllText(dir + "/outLog.txt").Contains("line one")
                 && File.ReadAllText(dir + "/outWarning.txt").Contains("warn one")));
         }
 
@@ -124,11 +124,11 @@ namespace Game.Tests.Network
             string longText = string.Concat(Enumerable.Range(0, 400).Select(i => "消息" + i + ";"));
 
             SandyLuaIO.writeChatLog("room1", longText);
-            Assert.True(NetScene.Until(() => SandyLuaIO.readChatLog("room1") == longText));
+            Assert.True(GameState.Until(() => SandyLuaIO.readChatLog("room1") == longText));
             using (GZipStream gz = new GZipStream(File.OpenRead(dir + "/img/chat/room1.txt"), CompressionMode.Decompress))
             using (StreamReader r = new StreamReader(gz, Encoding.UTF8)) Assert.Equal(longText, r.ReadToEnd());
             SandyLuaIO.writeChatLog("room1", "short");
-            Assert.True(NetScene.Until(() => SandyLuaIO.readChatLog("room1") == "short"));
+            Assert.True(GameState.Until(() => SandyLuaIO.readChatLog("room1") == "short"));
 
             SandyLuaIO.writeTxtLog("t1", longText);
             Assert.Equal(longText, SandyLuaIO.readTxtLog("t1"));
@@ -198,7 +198,7 @@ namespace Game.Tests.Network
                 p.downfile(Res(server, dir, name));
                 p.startFrame();
                 int before = done.Count;
-                Assert.True(NetScene.Until(() => done.Count == before + 1));
+                Assert.True(GameState.Until(() => done.Count == before + 1));
                 Assert.Null(done[before].data2);
                 Assert.Equal(server.Files.Get(name), File.ReadAllBytes(dir + "/down/" + name));
             }
@@ -220,7 +220,7 @@ namespace Game.Tests.Network
             d.thread.Start();
 
             d.push(new ArrayList { server.HttpUrl + "/big.bin", dir + "/down/big.bin", progress.queue, complete.queue, error.queue, Crc32.Text(whole) });
-            Assert.True(NetScene.Until(() => complete.got.Count + error.got.Count > 0));
+            Assert.True(GameState.Until(() => complete.got.Count + error.got.Count > 0));
             d.killThread();
             Assert.Single(complete.got);
             Assert.Equal(whole, File.ReadAllBytes(dir + "/down/big.bin"));

@@ -99,7 +99,7 @@ namespace Game.Tests.Platform
             File.WriteAllBytes(file, SealImage(2, 3));
             var show = (Action<Texture2D>)Delegate.CreateDelegate(typeof(Action<Texture2D>), t, "loadBackHandler");
             ImageDESManager.Instance.loadImg("file://" + file, show);
-            Assert.True(PlatformScene.Until(() => t.img.texture != null)); // WWW reads the file on its thread
+            Assert.True(GameState.Until(() => t.img.texture != null)); // WWW reads the file on its thread
             Assert.Equal(2, t.img.texture.width);
             Assert.Equal(3, t.img.texture.height);
         }

@@ -82,18 +82,6 @@ namespace Game.Tests.Platform
 
         // Frames until done: at least minFrames, and then up to 20 s of real time, so that a busy
         // machine gives the background threads time (as NetScene.Until).
-        public static bool Until(Func<bool> done, int minFrames = 600)
-        {
-            System.Diagnostics.Stopwatch w = System.Diagnostics.Stopwatch.StartNew();
-            for (int n = 0; !done(); n++)
-            {
-                if (n >= minFrames && w.ElapsedMilliseconds > 20000) return false;
-                Host.Frame();
-                System.Threading.Thread.Sleep(n < minFrames ? 1 : 10); // past the frames: slower, so game-time timeouts do not race the threads
-            }
-            return true;
-        }
-
         public static List<string> Exceptions()
         {
             lock (Host.Log)

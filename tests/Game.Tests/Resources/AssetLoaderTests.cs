@@ -11,7 +11,7 @@ namespace Game.Tests.Resources
         static Heard Run(SandyAssetLoader loader)
         {
             Heard h = Listen(loader);
-            Assert.True(ResScene.Until(() => h.Ended, 600), "no complete or error");
+            Assert.True(GameState.Until(() => h.Ended, 600), "no complete or error");
             return h;
         }
 
@@ -71,7 +71,7 @@ namespace Game.Tests.Resources
             SandyAssetLoader loader = new SandyAssetLoader();
             Heard h = Listen(loader);
             loader.load(d);
-            Assert.True(ResScene.Until(() => h.Ended, 600));
+            Assert.True(GameState.Until(() => h.Ended, 600));
             Assert.Equal("ok=确定", loader.getText());
             // SEncrypt has no decoder here: the text comes back as it is
             Assert.Equal("ok=确定", loader.getDecryptText());

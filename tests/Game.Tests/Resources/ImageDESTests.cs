@@ -35,7 +35,7 @@ namespace Game.Tests.Resources
 
             ImageDESManager.Instance.loadImg("file://" + path, t => { called = true; img.texture = t; });
 
-            Assert.True(ResScene.Until(() => called, 100));
+            Assert.True(GameState.Until(() => called, 100));
             Assert.Equal(6, img.texture.width);
             Assert.Equal(4, img.texture.height);
         }
@@ -51,7 +51,7 @@ namespace Game.Tests.Resources
 
             ImageDESManager.Instance.loadImg("file://" + path, t => { called = true; got = t; });
 
-            Assert.True(ResScene.Until(() => called, 100));
+            Assert.True(GameState.Until(() => called, 100));
             Assert.Null(got);
         }
     }

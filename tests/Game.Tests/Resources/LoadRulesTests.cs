@@ -53,14 +53,14 @@ namespace Game.Tests.Resources
             string url = Server.HttpUrl + "/cdn/Patches.xml";
             Heard a = Load(new SandyLoader(), Data(url, U3dObjectEnum.TextAsset_t));
             Heard b = Load(new SandyLoader(), Data(url, U3dObjectEnum.TextAsset_t));
-            Assert.True(ResScene.Until(() => a.Ended && b.Ended, 600));
+            Assert.True(GameState.Until(() => a.Ended && b.Ended, 600));
             Assert.Single(a.error);
             Assert.Single(b.error);
             Assert.Null(ResManager.getResLoad(Data(url, U3dObjectEnum.TextAsset_t)));
 
             Server.Files.Fail("cdn/Patches.xml", 0);
             Heard retry = Load(new SandyLoader(), Data(url, U3dObjectEnum.TextAsset_t));
-            Assert.True(ResScene.Until(() => retry.Ended, 600));
+            Assert.True(GameState.Until(() => retry.Ended, 600));
             Assert.Single(retry.complete);
             Assert.Equal(2, Gets("/cdn/Patches.xml"));
         }
@@ -78,7 +78,7 @@ namespace Game.Tests.Resources
 
             first.Dispose();
 
-            Assert.True(ResScene.Until(() => b.Ended, 600));
+            Assert.True(GameState.Until(() => b.Ended, 600));
             Assert.Single(b.complete);
             Assert.False(a.Ended);
             Assert.Equal(1, Gets("/cdn/bg.png"));
@@ -100,7 +100,7 @@ namespace Game.Tests.Resources
                 heard.Add(Load(l, Data(Server.HttpUrl + "/cfg/c" + i + ".xml", U3dObjectEnum.TextAsset_t, SandySceneEnum.scene90)));
             }
             Assert.Equal(new[] { true, true, false }, loaders.ConvertAll(l => l.isLoading));
-            Assert.True(ResScene.Until(() => heard.TrueForAll(h => h.Ended), 600));
+            Assert.True(GameState.Until(() => heard.TrueForAll(h => h.Ended), 600));
             Assert.Equal("<c2/>", loaders[2].getText());
         }
 
@@ -136,13 +136,13 @@ namespace Game.Tests.Resources
             ResManager.registerScene("bagWin");
             ResManager.registerScene("shopWin");
             Heard first = Load(new SandyLoader(), Data(bag, U3dObjectEnum.Gameobject_t, "bagWin"));
-            Assert.True(ResScene.Until(() => first.Ended, 100));
+            Assert.True(GameState.Until(() => first.Ended, 100));
             AssetBundle ab = ((ResTempData)first.complete[0].data).asset;
 
             ResManager.removeByScene("bagWin");
             Host.Run(SandyEngConfig.targetFrameRate / 2);
             Heard again = Load(new SandyLoader(), Data(bag, U3dObjectEnum.Gameobject_t, "shopWin"));
-            Assert.True(ResScene.Until(() => again.Ended, 100));
+            Assert.True(GameState.Until(() => again.Ended, 100));
             Assert.Same(ab, ((ResTempData)again.complete[0].data).asset);
 
             ResManager.removeByScene("shopWin");
@@ -164,7 +164,7 @@ namespace Game.Tests.Resources
             UpdateVerControl.parser(new FileInfo(next));
 
             Heard h = Load(new SandyLoader(), Data(SandyServices.ui + "/bag.assetbundle", U3dObjectEnum.Gameobject_t));
-            Assert.True(ResScene.Until(() => h.Ended, 100));
+            Assert.True(GameState.Until(() => h.Ended, 100));
             GameObject bag = (GameObject)((ResTempData)h.complete[0].data).gameObj;
             Assert.NotNull(bag.transform.Find("v2"));
             Assert.Null(bag.transform.Find("v1"));
@@ -184,7 +184,7 @@ namespace Game.Tests.Resources
                 d.clientURL = Path.Combine(Cache, "notice.txt");
                 SandyLoader loader = new SandyLoader();
                 Heard h = Load(loader, d);
-                Assert.True(ResScene.Until(() => h.Ended, 600));
+                Assert.True(GameState.Until(() => h.Ended, 600));
                 Assert.Single(h.complete);
                 Assert.Equal(big, File.ReadAllText(d.clientURL));
                 Assert.Equal(big, loader.getText());

@@ -12,7 +12,7 @@ namespace Game.Tests.Resources
         {
             Heard h = Listen(loader);
             loader.load(d);
-            Assert.True(ResScene.Until(() => h.Ended, 600), "no complete or error for " + d.url);
+            Assert.True(GameState.Until(() => h.Ended, 600), "no complete or error for " + d.url);
             return h;
         }
 

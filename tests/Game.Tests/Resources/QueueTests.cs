@@ -44,7 +44,7 @@ namespace Game.Tests.Resources
                 Item(shop, U3dObjectEnum.Gameobject_t),
                 Item(shop, U3dObjectEnum.Gameobject_t) });
 
-            Assert.True(ResScene.Until(() => h.allComplete.Count > 0, 600), "queue stalled after " + h.complete.Count);
+            Assert.True(GameState.Until(() => h.allComplete.Count > 0, 600), "queue stalled after " + h.complete.Count);
             Assert.Equal(3, h.complete.Count);
             Assert.Equal("<n/>", ((ResTempData)h.complete[0].data).assetText);
             Assert.Same(((ResTempData)h.complete[1].data).asset, ((ResTempData)h.complete[2].data).asset);
@@ -67,7 +67,7 @@ namespace Game.Tests.Resources
 
             q.load(new List<SandyLoadQueueData> { Item("", U3dObjectEnum.Gameobject_t, "popwin/tip"), win, icon });
 
-            Assert.True(ResScene.Until(() => h.allComplete.Count > 0, 600), "queue stalled after " + h.complete.Count);
+            Assert.True(GameState.Until(() => h.allComplete.Count > 0, 600), "queue stalled after " + h.complete.Count);
             Assert.Equal(new[] { "popwin/tip", "shopWin", "shopIcon" }, h.complete.ConvertAll(e => ((ResTempData)e.data).assetId));
         }
 
@@ -92,7 +92,7 @@ namespace Game.Tests.Resources
             }
             imgs[0].source = "res/img2/shop/a.png";
             imgs[1].source = "res/img2/shop/b.png";
-            Assert.True(ResScene.Until(() => order.Count == 2, 100));
+            Assert.True(GameState.Until(() => order.Count == 2, 100));
             order.Clear();
             imgs[0].loadGroup = imgs[1].loadGroup = "shop";
             group.add(imgs[0]);
@@ -101,7 +101,7 @@ namespace Game.Tests.Resources
 
             group.start();
 
-            Assert.True(ResScene.Until(() => order.Count == 2, 100));
+            Assert.True(GameState.Until(() => order.Count == 2, 100));
             Assert.Equal(new[] { "img0", "img1" }, order);
             Assert.Equal(5, imgs[1].getTexture().width);
         }

@@ -34,7 +34,7 @@ namespace Game.Tests.Resources
             string url = Png("bg.png");
             Heard a = Load(url, U3dObjectEnum.Texture2D_t, SandySceneEnum.scene50);
             Heard b = Load(url, U3dObjectEnum.Texture2D_t, SandySceneEnum.scene50);
-            Assert.True(ResScene.Until(() => a.Ended && b.Ended, 600));
+            Assert.True(GameState.Until(() => a.Ended && b.Ended, 600));
             Assert.Equal(1, Gets("bg.png"));
             ResTempData da = (ResTempData)a.complete[0].data, db = (ResTempData)b.complete[0].data;
             Texture2D tex = da.assetTexure;
@@ -69,7 +69,7 @@ namespace Game.Tests.Resources
             view.scene = "bagWin";
             SandyAssetLoader viewLoader = SandyGameCache.createFromRes(view);
             Heard v = Listen(viewLoader);
-            Assert.True(ResScene.Until(() => inPop.Ended && shared.Ended && text.Ended && v.Ended, 600));
+            Assert.True(GameState.Until(() => inPop.Ended && shared.Ended && text.Ended && v.Ended, 600));
             Assert.Equal(2, ResLoadScene.getTotalInScene("bagWin"));
 
             // the popup closes (SandyPopupwinManager): its resources, its loaders and its scene go
@@ -93,7 +93,7 @@ namespace Game.Tests.Resources
             ResManager.laterDisposeResBool = true;   // as Loading sets it once the game runs
             string url = Png("map.png");
             Heard first = Load(url, U3dObjectEnum.Texture2D_t, SandySceneEnum.scene50);
-            Assert.True(ResScene.Until(() => first.Ended, 600));
+            Assert.True(GameState.Until(() => first.Ended, 600));
             ResTempData d = (ResTempData)first.complete[0].data;
             Texture2D tex = d.assetTexure;
 

@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Reflection;
 using LoopbackServer;
 using UnityEngine;
+using static Game.Tests.GameState;
 
 namespace Game.Tests.Resources
 {
@@ -53,32 +54,12 @@ namespace Game.Tests.Resources
                 try { Directory.Delete(Dir, true); } catch (Exception) { }
                 Dir = null;
             }
-            SetStatic(typeof(ResManager), "_inited", false);
-            SetStatic(typeof(SandySceneEnum), "inited", false);
-            ((IDictionary)GetStatic(typeof(ResManager), "sceneDict")).Clear();
-            ((IList)GetStatic(typeof(ResManager), "currShowScenes")).Clear();
-            ((IList)GetStatic(typeof(ResManager), "noDelScenes")).Clear();
-            ResManager.resAssets.Clear();
-            ResManager.resouce_lists.Clear();
-            ResManager.resoucesab = null;
-            ResManager.loaderUnload_enabled = true;
-            ResManager.laterDisposeResBool = false;
-            ((IDictionary)GetStatic(typeof(ResLoadScene), "scenes")).Clear();
-            ((IDictionary)GetStatic(typeof(ResLoadScene), "resDict")).Clear();
-            ((IDictionary)GetStatic(typeof(ResLoadQueue), "loadModes")).Clear();
-            ((IList)GetStatic(typeof(ResLoadQueue), "waitItems")).Clear();
-            ((IList)GetStatic(typeof(ResLoadQueue), "loadItems")).Clear();
-            ((IList)GetStatic(typeof(AssetBundleLoadQueue), "loaders")).Clear();
-            ((IList)GetStatic(typeof(AssetBundleLoadQueue), "calls")).Clear();
-            SetStatic(typeof(AssetBundleLoadQueue), "frameId", 0);
-            AssetBundleLoadQueue.immCall = false;
-            ((IDictionary)GetStatic(typeof(BundleGroupLoaderTask), "loaders")).Clear();
+            ResetRegistry();
             UpdateVerControl.lst_path.Clear();
             ((IDictionary)GetStatic(typeof(SandyThemeManager), "atlasMap")).Clear();
             ((IDictionary)GetStatic(typeof(UGUIstatistics), "atlasMap")).Clear();
             ((IList)GetStatic(typeof(UGUIstatistics), "commonAtlas")).Clear();
             ((IList)GetStatic(typeof(UGUIstatistics), "cacheAtlas")).Clear();
-            SandyLoader.objFromAB_map.Clear();
             SandyLoader.resLang.Clear();
             SandyLoader.load_flag2 = false;
             SandyCompRenderQueue.queues.Clear();
@@ -118,18 +99,6 @@ namespace Game.Tests.Resources
 
         // Frames until done: at least minFrames, and then up to 20 s of real time, so that a busy
         // machine gives the load threads and the loopback server time (as NetScene.Until).
-        public static bool Until(Func<bool> done, int minFrames = 600)
-        {
-            System.Diagnostics.Stopwatch w = System.Diagnostics.Stopwatch.StartNew();
-            for (int n = 0; !done(); n++)
-            {
-                if (n >= minFrames && w.ElapsedMilliseconds > 20000) return false;
-                Host.Frame();
-                System.Threading.Thread.Sleep(n < minFrames ? 1 : 10); // past the frames: slower, so game-time timeouts do not race the threads
-            }
-            return true;
-        }
-
         // The loopback server over a www folder of the temporary folder (files written by the test).
         public static GameServer Serve()
         {
@@ -210,16 +179,6 @@ namespace Game.Tests.Resources
             d.type = type;
             d.scene = scene ?? SandySceneEnum.scene70;
             return d;
-        }
-
-        public static object GetStatic(Type t, string name)
-        {
-            return t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
-        }
-
-        public static void SetStatic(Type t, string name, object v)
-        {
-            t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
         }
 
         public static object Get(object o, string name)

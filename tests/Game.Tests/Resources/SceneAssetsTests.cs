@@ -42,7 +42,7 @@ namespace Game.Tests.Resources
                 city.GetComponent<PrefabLightmapData>().lightmapTexs2 = new[] { lightmap2 };
             };
             SandyGameCache.createFromRes(d);
-            Assert.True(ResScene.Until(() => city != null, 100));
+            Assert.True(GameState.Until(() => city != null, 100));
             Host.Frame();
 
             Material ground = city.transform.Find("ground").GetComponent<MeshRenderer>().sharedMaterial;

@@ -21,7 +21,7 @@ namespace Game.Tests.Resources
 
             loader.load(Data("BattleScene", U3dObjectEnum.Gameobject_t));
 
-            Assert.True(ResScene.Until(() => h.complete.Count > 0, 100));
+            Assert.True(GameState.Until(() => h.complete.Count > 0, 100));
             Host.Run(2);
             Assert.NotNull(GameObject.Find("battleRoot"));
             Assert.True(old == null);

@@ -71,7 +71,7 @@ namespace Game.Tests.Resources
                 SandyLoader l = new SandyLoader();
                 loads.Add(Listen(l));
                 l.load(d);
-                Assert.True(ResScene.Until(() => loads[loads.Count - 1].Ended, 100));
+                Assert.True(GameState.Until(() => loads[loads.Count - 1].Ended, 100));
             }
 
             UIAtlas atlas = SandyThemeManager.getAtlas("atlas2/pop/popatlas");

@@ -50,7 +50,7 @@ namespace Game.Tests.UI
                 List<SandyEvent> done = UIScene.Hear(first, SandyEventEnum.onCompleteEvent);
 
                 first.downloadImg(url, local);
-                Assert.True(UIScene.Until(() => done.Count > 0));
+                Assert.True(GameState.Until(() => done.Count > 0));
                 Assert.Equal(12, first.getTexture().width);
                 Assert.True(File.Exists(local));
                 Assert.Equal(1, server.Count);
@@ -58,7 +58,7 @@ namespace Game.Tests.UI
                 SandyImage second = RawImage("second");
                 List<SandyEvent> done2 = UIScene.Hear(second, SandyEventEnum.onCompleteEvent);
                 second.downloadImg(url, local);
-                Assert.True(UIScene.Until(() => done2.Count > 0));
+                Assert.True(GameState.Until(() => done2.Count > 0));
                 Assert.Equal(7, second.getTexture().height);
                 Assert.Equal(1, server.Count);
             }
@@ -77,7 +77,7 @@ namespace Game.Tests.UI
 
             // three attempts a second apart, then the error
             Assert.False(Host.RunUntil(() => errors.Count > 0, 50));
-            Assert.True(UIScene.Until(() => errors.Count > 0)); // each try waits on the loopback in real time
+            Assert.True(GameState.Until(() => errors.Count > 0)); // each try waits on the loopback in real time
             Host.Run(90);
             Assert.Single(errors);
             Assert.Null(img.getTexture());

@@ -88,7 +88,7 @@ namespace Game.Tests.UI
                     Assert.True(log.activeSelf);
                     // The post leaves on its own thread: wait for it in real time on frames that take no
                     // game time, as the countdown to the quit runs on game time (5 s from the click).
-                    Assert.True(UIScene.Until(() => server.Count > 0, 300, 0f));
+                    Assert.True(GameState.Until(() => server.Count > 0, 300, 0f));
                     Assert.StartsWith("POST /log/upload", server.Requests[0]);
                     Assert.False(Host.QuitRequested);
                     Host.Run(160);

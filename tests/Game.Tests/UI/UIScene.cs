@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using static Game.Tests.GameState;
 using UnityEngine.UI;
 
 namespace Game.Tests.UI
@@ -35,9 +36,7 @@ namespace Game.Tests.UI
             SandyCompRenderQueue.c_queues.Clear();
             SetStatic(typeof(TimeManager), "_instance", null);
             TimeManager.isPauseGame = false;
-            ((System.Collections.IList)GetStatic(typeof(AssetBundleLoadQueue), "loaders")).Clear(); // its frame listener was on that TimeManager
-            ((System.Collections.IList)GetStatic(typeof(AssetBundleLoadQueue), "calls")).Clear();
-            SetStatic(typeof(AssetBundleLoadQueue), "frameId", 0);
+            ResetRegistry(); // the bundle load queue pumped on that TimeManager
             SetStatic(typeof(SandyInputManager), "_instance", null);
             SandyInputManager._buttonClick = true;
             SetStatic(typeof(SandyInputManager), "clickTimer", -1);
@@ -49,7 +48,6 @@ namespace Game.Tests.UI
             SandyPopupwinManager.hidePopContainer = false;
             ((System.Collections.IDictionary)GetStatic(typeof(SandyPopupwinManager), "cachePops2")).Clear();
             ((System.Collections.IDictionary)GetStatic(typeof(SandyThemeManager), "atlasMap")).Clear();
-            ((System.Collections.IDictionary)GetStatic(typeof(SandyLoader), "objFromAB_map")).Clear();
             GameMain.s_StartupManagerStart = false;
             GameMain.s_UIRootStart = false;
             SandyUIRoot.root = null;
@@ -65,49 +63,6 @@ namespace Game.Tests.UI
 
         // Frames until done: at least minFrames, and then up to 20 s of real time, so that a busy
         // machine gives the download threads and the loopback server time (as NetScene.Until).
-        public static bool Until(Func<bool> done, int minFrames = 600, float dt = 1f / 30f)
-        {
-            System.Diagnostics.Stopwatch w = System.Diagnostics.Stopwatch.StartNew();
-            for (int n = 0; !done(); n++)
-            {
-                if (n >= minFrames && w.ElapsedMilliseconds > 20000) return false;
-                Host.Frame(dt);
-                System.Threading.Thread.Sleep(n < minFrames ? 1 : 10); // past the frames: slower, so game-time timeouts do not race the threads
-            }
-            return true;
-        }
-
-        static void SetStatic(Type t, string name, object v)
-        {
-            t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
-        }
-
-        static object GetStatic(Type t, string name)
-        {
-            return t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
-        }
-
-        public static string Repo()
-        {
-            for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-            {
-                if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return d.FullName;
-            }
-            throw new DirectoryNotFoundException("Game.sln not found above " + AppContext.BaseDirectory);
-        }
-
-        static void Copy(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            if (!Directory.Exists(from)) return;
-            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-            {
-                string dest = Path.Combine(to, Path.GetRelativePath(from, f));
-                Directory.CreateDirectory(Path.GetDirectoryName(dest));
-                File.Copy(f, dest, true);
-            }
-        }
-
         // The controller of scene "main": it pumps the timers and the render queue every frame.
         public static GameMain Main()
         {
