@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using LuaInterface;
 using UnityEngine;
 
 namespace Game.Tests
@@ -55,6 +57,23 @@ namespace Game.Tests
                 System.Threading.Thread.Sleep(n < minFrames ? 1 : 10); // past the frames: slower, so game-time timeouts do not race the threads
             }
             return true;
+        }
+
+        // The program makes one Lua state and installs require once per run: a test starts from none.
+        public static void ResetLua()
+        {
+            LuaScriptMgr old = (LuaScriptMgr)GetStatic(typeof(LuaScriptMgr), "_instance");
+            if (old != null)
+            {
+                LuaState s = (LuaState)typeof(LuaScriptMgr).GetField("lua", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(old);
+                if (s != null) s.Dispose();
+            }
+            SetStatic(typeof(LuaScriptMgr), "_instance", null);
+            SetStatic(typeof(SandyLuaInit), "_mgr", null);
+            SandyLuaInit.inited = false;
+            SandyLuaInit.luacache = new Dictionary<string, byte[]>();
+            SandyLuaInit.luacacheNew = new Dictionary<string, LuaFunction>();
+            SandyEngConfig.luaInit = false;
         }
 
         public static void ResetRegistry()

@@ -152,18 +152,7 @@ namespace Game.Tests.Boot
             SetStatic(typeof(TimeManager), "_instance", null);
             TimeManager.isPauseGame = false;
             TimeManager.flag2 = false;
-            LuaScriptMgr old = (LuaScriptMgr)GetStatic(typeof(LuaScriptMgr), "_instance");
-            if (old != null)
-            {
-                LuaState s = (LuaState)typeof(LuaScriptMgr).GetField("lua", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(old);
-                if (s != null) s.Dispose();
-            }
-            SetStatic(typeof(LuaScriptMgr), "_instance", null);
-            SetStatic(typeof(SandyLuaInit), "_mgr", null);
-            SandyLuaInit.inited = false;
-            SandyLuaInit.luacache = new Dictionary<string, byte[]>();
-            SandyLuaInit.luacacheNew = new Dictionary<string, LuaFunction>();
-            SandyEngConfig.luaInit = false;
+            ResetLua();
             UpdateVerControl.lst_path.Clear();
             TaskManager.singleton = null;
             TaskManager.playingTask = 0;

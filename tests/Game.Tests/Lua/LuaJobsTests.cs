@@ -39,19 +39,7 @@ namespace Game.Tests.Lua
         /// <summary>The program makes one Lua state and installs require once per run: each test starts from none.</summary>
         static void ResetLua()
         {
-            FieldInfo inst = typeof(LuaScriptMgr).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
-            LuaScriptMgr old = (LuaScriptMgr)inst.GetValue(null);
-            if (old != null)
-            {
-                LuaState s = (LuaState)typeof(LuaScriptMgr).GetField("lua", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(old);
-                if (s != null) s.Dispose();
-            }
-            inst.SetValue(null, null);
-            typeof(SandyLuaInit).GetField("_mgr", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            SandyLuaInit.inited = false;
-            SandyLuaInit.luacache = new Dictionary<string, byte[]>();
-            SandyLuaInit.luacacheNew = new Dictionary<string, LuaFunction>();
-            SandyEngConfig.luaInit = false;
+            GameState.ResetLua();
             SandyCore.httpVersion = new VersionListVO();
             UpdateVerControl.lst_path.Clear();
         }

@@ -38,33 +38,15 @@ namespace Game.Tests.Network
         public UserProxyTests()
         {
             NetScene.Fresh();
-            ResetLua();
+            GameState.ResetLua();
             SandyLuaInit.Instance.RegisterFunc();
             LuaScriptMgr.Instance.getLuaStateNew().DoString(LuaSide);
         }
 
         public void Dispose()
         {
-            ResetLua();
+            GameState.ResetLua();
             NetScene.End();
-        }
-
-        // One Lua state per run in the program: each test starts from none.
-        static void ResetLua()
-        {
-            FieldInfo inst = typeof(LuaScriptMgr).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
-            LuaScriptMgr old = (LuaScriptMgr)inst.GetValue(null);
-            if (old != null)
-            {
-                LuaState s = (LuaState)typeof(LuaScriptMgr).GetField("lua", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(old);
-                if (s != null) s.Dispose();
-            }
-            inst.SetValue(null, null);
-            typeof(SandyLuaInit).GetField("_mgr", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            SandyLuaInit.inited = false;
-            SandyLuaInit.luacache = new Dictionary<string, byte[]>();
-            SandyLuaInit.luacacheNew = new Dictionary<string, LuaFunction>();
-            SandyEngConfig.luaInit = false;
         }
 
         [Fact]
