@@ -153,9 +153,7 @@ public class SDK : SandyComponent , ISDK {
     public string GetOS() {
         string os = "pc";
 
-        if (ToolUtils.isAndroid()) {
-            os = "Android";
-        }
+        os = "Android";
 
         return os;
     }

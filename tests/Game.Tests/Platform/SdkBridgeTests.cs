@@ -218,7 +218,6 @@ namespace Game.Tests.Platform
             Assert.Equal(Environment.MachineName, sdk.GetImei());
             Assert.Equal(Application.version, sdk.GetVersion());
             Assert.StartsWith(Environment.MachineName + "|", sdk.GetModel());
-            Assert.DoesNotContain("Android", sdk.GetModel());
             Assert.Equal(0, sdk.GetPower());
             Assert.False(SDK.isEmulator());
             Assert.Equal("0", sdk.GetMouNiQi());

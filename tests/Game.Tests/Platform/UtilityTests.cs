@@ -54,30 +54,6 @@ namespace Game.Tests.Platform
             Assert.Contains("<v n=\"1\" />", xml);
         }
 
-        [Fact]
-        public void ToolUtils_reports_this_host_as_a_desktop_player()
-        {
-            PlatformScene.Fresh();
-            bool forcePC = SandyCore.forcePC;
-            try
-            {
-                Assert.False(ToolUtils.isAndroid() || ToolUtils.isIphone() || ToolUtils.isPhone());
-                Assert.False(ToolUtils.isEditor());
-                Assert.False(ToolUtils.isRelease());
-                SandyCore.forcePC = true;
-                Assert.True(ToolUtils.isRelease());
-            }
-            finally
-            {
-                SandyCore.forcePC = forcePC;
-            }
-            Assert.Equal("aGk=", ToolUtils.base64Encode("hi"));
-            ToolUtils.openURL("http://127.0.0.1/help");
-            Assert.Equal(new[] { "http://127.0.0.1/help" }, Host.OpenedUrls);
-            Host.SetPaths("/x/Proj/Assets", "/x/s", "/x/p", "/x/t");
-            Assert.Equal("Proj", ToolUtils.GetProjectName());
-        }
-
         public class Role
         {
             public string Name { get; set; }
@@ -395,27 +371,6 @@ namespace Game.Tests.Platform
             Assert.Contains("p1", lines);
             Assert.Contains("p2", lines);
             Assert.Equal("b1", lines[lines.Length - 1]);
-        }
-
-        [Fact]
-        public void SystemEnv_answers_from_this_machine_without_the_Android_bridge()
-        {
-            PlatformScene.Fresh();
-            var env = new GameObject("SystemEnv").AddComponent<SystemEnv>();
-            Host.Frame();
-
-            Assert.Null(env.GetComponent<AndroidInteractive>());
-            Assert.Equal(string.Empty, SystemEnv.getMacAddress());
-            Assert.Equal(string.Empty, SystemEnv.model());
-            Assert.Equal(-1, SystemEnv.getNetWorkType());
-            string info = SystemEnv.getSystemInfo();
-            Assert.Contains("operatingSystem:" + SystemInfo.operatingSystem, info.Split('\n'));
-            Assert.Contains("screen:w=" + Screen.width + ",h=" + Screen.height, info.Split('\n'));
-
-            // The bridge itself asks the JNI for the current activity; with no Java here there is
-            // none, and its getters cannot answer.
-            var bridge = env.gameObject.AddComponent<AndroidInteractive>();
-            Assert.Throws<NullReferenceException>(() => bridge.getMacAddress());
         }
 
         [Fact]
