@@ -1,8 +1,7 @@
 // Stand-in of Unity's Resources: assets read from the folder Host.ResourcesPath. A path names a file
 // relative to that folder without its extension ("res/pic/bg_1" -> res/pic/bg_1.png), matched without
 // regard to case; the file's extension decides the asset (see AssetFiles). One file gives one asset
-// until UnloadAsset. Missing art asked for as Texture/Texture2D/Sprite is a blank placeholder; any
-// other missing asset is null, as in Unity.
+// until UnloadAsset. A missing asset is null, as in Unity.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,15 +28,7 @@ namespace UnityEngine
         {
             Type type = systemTypeInstance ?? typeof(Object);
             string file = Find(path, type);
-            if (file == null)
-            {
-                if (AssetFiles.IsArt(type))
-                {
-                    Debug.LogWarning("Resources: no art at '" + path + "'; a blank placeholder stands in.");
-                    return AssetFiles.Placeholder(Path.GetFileName(path ?? ""), type);
-                }
-                return null;
-            }
+            if (file == null) return null;
             Object asset;
             lock (gate)
             {
@@ -96,7 +87,7 @@ namespace UnityEngine
             else
             {
                 Object o = Load(path, type);
-                if (o != null && Find(path, type) != null) r.Add(o);
+                if (o != null) r.Add(o);
             }
             return r.ToArray();
         }

@@ -10,8 +10,8 @@ using static Game.Tests.GameState;
 
 namespace Game.Tests.Resources
 {
-    // The host's part for the resource tests: a fresh engine with its paths in a temporary folder,
-    // the game's resource registries let go (they are statics that outlive Host.Reset), scene
+    // The host's part for the resource tests: a fresh engine with its paths in a temporary folder
+    // (the shipped game/Resources copied into it), the game's resource registries let go (they are statics that outlive Host.Reset), scene
     // "main"'s controller (GameMain pumps the timers, the render and dispose queues and the
     // deferred disposes every frame) with the core set up as GameMain does it, and the loopback
     // server when a test asks for one.
@@ -38,7 +38,7 @@ namespace Game.Tests.Resources
             Directory.CreateDirectory(Streaming);
             Directory.CreateDirectory(Cache);
             Host.ResourcesPath = Path.Combine(Dir, "Resources");
-            Directory.CreateDirectory(Host.ResourcesPath);
+            Copy(Path.Combine(Repo(), "game", "Resources"), Host.ResourcesPath);
             SandyLuaUtil._cachePath = string.Empty;
             SandyLuaUtil.getCachePath();
         }

@@ -31,7 +31,7 @@ namespace Game.Tests.Resources
 
             // a panel dissolves through the one shared material, driven by GameMain each frame
             Material dissolve = UIMaterialManager.instance.getMaterialUIDissolve();
-            Assert.NotNull(dissolve.GetTexture("_DissolveTex"));
+            Assert.Equal(64, dissolve.GetTexture("_DissolveTex").width); // the picture that ships, res/img2/dissolve/dissolve.png
             Ui<SandyPanel>("bagWin").playDissolve();
             Host.Run(30);
             Assert.InRange(dissolve.GetFloat("_Amount"), 0.45f, 0.55f);
