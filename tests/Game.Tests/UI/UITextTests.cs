@@ -12,15 +12,11 @@ namespace Game.Tests.UI
     public class UITextTests
     {
         // The chat views the code loads by name; off the editor it takes them from the UI bundles
-        // (<StreamingAssets>/res/ui/<path>.assetbundle), so they are put there from game/Resources.
+        // (<StreamingAssets>/res/ui/<path>.assetbundle), as they ship in game/StreamingAssets.
         static void ChatViews()
         {
-            foreach (string v in new[] { "chatLabel", "chatFace" })
-            {
-                string bundle = Path.Combine(Application.streamingAssetsPath, "res", "ui", "component", "chat", v.ToLower() + ".assetbundle");
-                Directory.CreateDirectory(bundle);
-                File.Copy(Path.Combine(Host.ResourcesPath, "component", "chat", v + ".prefab"), Path.Combine(bundle, v + ".prefab"));
-            }
+            string chat = Path.Combine("res", "ui", "component", "chat");
+            GameState.Copy(Path.Combine(GameState.Repo(), "game", "StreamingAssets", chat), Path.Combine(Application.streamingAssetsPath, chat));
         }
 
         static LuaState ChatLua(string msg)
