@@ -6,12 +6,16 @@
 // missing objects along a path are made. A path holding spaces is written in double quotes. Component
 // names are type names (short or with namespace) looked up in all loaded assemblies (Game,
 // UnityEngine, DOTween, ...); "Transform" is implied, "RectTransform" makes the object a UI object.
-// Blank lines and lines starting with '#' or "//" are skipped. No field values: whatever a job needs
-// set is set by the code that loads the prefab.
+// An optional rectangle [x,y,w,h] after the path places a UI object: anchoredPosition (x, y), its
+// centre from the middle of its parent (anchors and pivot stay in the middle), and sizeDelta (w, h);
+// without one it keeps the 100 x 100 at the middle that a new RectTransform has.
+// Blank lines and lines starting with '#' or "//" are skipped. No other field values: whatever a job
+// needs set is set by the code that loads the prefab.
 // The result is an asset GameObject (GameObject.CreateAsset): it gets no messages and is not found by
 // Find; Object.Instantiate makes live copies.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 
 namespace UnityEngine
@@ -32,9 +36,11 @@ namespace UnityEngine
                 if (tokens.Count == 0) continue;
                 GameObject node = first ? root : Ensure(root, tokens[0]);
                 first = false;
+                string rect = null;
                 for (int i = 1; i < tokens.Count; i++)
                 {
                     string cname = tokens[i];
+                    if (cname.StartsWith("[")) { rect = cname; continue; }
                     if (cname == "Transform" || cname == "UnityEngine.Transform") continue;
                     Type t = ComponentType(cname);
                     if (t == null)
@@ -45,8 +51,26 @@ namespace UnityEngine
                     if (t == typeof(RectTransform) && node.GetComponent<RectTransform>() != null) continue;
                     node.AddComponent(t);
                 }
+                if (rect != null) Place(node, rect, name, lineNo);
             }
             return root;
+        }
+
+        // "[x,y,w,h]": anchoredPosition and sizeDelta of the object's RectTransform.
+        static void Place(GameObject node, string rect, string name, int lineNo)
+        {
+            string[] v = rect.Trim('[', ']').Split(',');
+            float[] f = new float[4];
+            RectTransform rt = node.GetComponent<RectTransform>();
+            bool ok = v.Length == 4 && rt != null;
+            for (int i = 0; ok && i < 4; i++) ok = float.TryParse(v[i], NumberStyles.Float, CultureInfo.InvariantCulture, out f[i]);
+            if (!ok)
+            {
+                Debug.LogWarning("Prefab " + name + " line " + lineNo + ": '" + rect + "' is not a rectangle [x,y,w,h] of a RectTransform");
+                return;
+            }
+            rt.anchoredPosition = new Vector2(f[0], f[1]);
+            rt.sizeDelta = new Vector2(f[2], f[3]);
         }
 
         static GameObject Ensure(GameObject root, string path)

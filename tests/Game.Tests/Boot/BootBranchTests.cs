@@ -51,13 +51,13 @@ namespace Game.Tests.Boot
             Assert.Equal("download paused", pop.Find("txtinfo").GetComponent<Text>().text);
             Assert.True(Shown(pop, "btnMin2") && Shown(pop, "btnCancel"));
             Assert.False(Shown(pop, "btnMin"));
-            BootScene.Click(pop.Find("btnMin2"));
+            BootScene.ClickApart(pop.Find("btnMin2"));
             Assert.True(BootScene.Logged("\"eventName\":\"doCheckObb\""));
 
             SDK.instance.proxyToGame(Obb("-100", "data pack is not available"));
             Assert.True(Shown(pop, "btnMin"));
             Assert.False(Shown(pop, "btnMin2") || Shown(pop, "btnCancel"));
-            BootScene.Click(pop.Find("btnMin"));
+            BootScene.ClickApart(pop.Find("btnMin"));
             Assert.True(Host.QuitRequested);
 
             // the reports of the first progress and of the end reach the report server

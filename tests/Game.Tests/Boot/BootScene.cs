@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using Game.Tests.UI;
 using LoopbackServer;
 using LuaInterface;
 using UnityEngine;
@@ -115,20 +116,19 @@ namespace Game.Tests.Boot
             return d.transform.Find("txtInfo").GetComponent<UnityEngine.UI.Text>().text;
         }
 
-        // A click on t as a player makes it: t is put where nothing else is (the stand-in views
-        // carry no layout, so everything else overlaps at the middle) and the pointer pressed and
-        // released over it.
+        // A click on t as a player makes it: the pointer pressed and released over its middle,
+        // where its view lays it out.
         public static void Click(Transform t)
         {
-            RectTransform rt = (RectTransform)t;
-            rt.anchorMin = Vector2.zero;
-            rt.anchorMax = Vector2.zero;
-            rt.pivot = Vector2.zero;
-            rt.sizeDelta = new Vector2(60, 30);
-            rt.position = new Vector3(4000, 4000, 0);
-            Vector2 at = new Vector2(4030, 4015);
-            Host.PointerDown(at);
-            Host.PointerUp(at);
+            UIScene.ClickOn(t);
+        }
+
+        // A click on a button of the boot scene's popup, which the Player makes without layout (its
+        // buttons overlap at the middle): t is put where nothing else is first.
+        public static void ClickApart(Transform t)
+        {
+            UIScene.PutAt(t, 4000, 4000);
+            UIScene.ClickOn(t);
         }
 
         // A loopback port that nothing listens on: a mirror or line that is down.
