@@ -241,7 +241,8 @@ public static class Player
 
     /// <summary>
     /// Scene "main": the UI root (SandyUIRoot with its letterbox bars), the cameras that the code
-    /// finds (GameClearColorCamera by name, the UI camera through SandyCamera.ui), Loading and GameMain.
+    /// finds (GameClearColorCamera by name, the UI camera through SandyCamera.ui), the repair panel,
+    /// Loading and GameMain.
     /// </summary>
     public static void BuildMainScene()
     {
@@ -256,8 +257,17 @@ public static class Player
         ui.AddComponent<SandyCamera>().ui = true;
         ui.SetActive(true);
 
+        // The repair panel (game/Resources/gameuiPanel.prefab) as the scene held it: sorted over the
+        // views of the UI root and over its own dim layer bg (which GameuiPanel.Start sorts at 1099),
+        // and that layer hidden until the panel opens a window over it.
+        GameObject panel = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("gameuiPanel"), root, false);
+        panel.name = "gameuiPanel";
+        panel.GetComponent<Canvas>().overrideSorting = true;
+        panel.GetComponent<Canvas>().sortingOrder = 1100;
+        panel.transform.Find("bg").gameObject.SetActive(false);
+
         new GameObject("Loading").AddComponent<Loading>();
-        new GameObject("GameMain").AddComponent<GameMain>();
+        new GameObject("GameMain").AddComponent<GameMain>().gameuiPanel = panel.GetComponent<GameuiPanel>();
     }
 
     /// <summary>Prints the size of the UI root and of its letterbox bars, as the code laid them out.</summary>
