@@ -76,8 +76,8 @@ public class SDK : SandyComponent , ISDK {
         Debug.Log("SDK.cs Awake(). Game Start");
 
         // The native side needs this object's name to route UnitySendMessage callbacks. In the
-        // editor, or wherever there is no Android activity (jo null), the call is skipped.
-        if (!ToolUtils.isEditor() && jo != null) {               
+        // editor jo is never backed by an Android activity, so the call is skipped.
+        if (!ToolUtils.isEditor()) {               
             ProxySetCallbackGameObject();
         }
     }

@@ -223,7 +223,7 @@ namespace Game.Tests.Platform
             Assert.False(SDK.isEmulator());
             Assert.Equal("0", sdk.GetMouNiQi());
             Assert.True(sdk.freeDiskSpace() > 0);
-            Assert.Equal(string.Empty, sdk.getAppJarVersion());
+            Assert.Null(sdk.getAppJarVersion());           // asked of the activity, which has no Java behind it
 
             SDK.saveGameInfo("u1@1@v");
             Assert.Equal("u1@1@v", SDK.getGameInfo());

@@ -412,10 +412,10 @@ namespace Game.Tests.Platform
             Assert.Contains("operatingSystem:" + SystemInfo.operatingSystem, info.Split('\n'));
             Assert.Contains("screen:w=" + Screen.width + ",h=" + Screen.height, info.Split('\n'));
 
-            // The bridge itself asks the JNI for the current activity; with no Java here there is
-            // none, and its getters cannot answer.
+            // The bridge itself asks the JNI for the current activity; with no Java here its
+            // getters answer the defaults.
             var bridge = env.gameObject.AddComponent<AndroidInteractive>();
-            Assert.Throws<NullReferenceException>(() => bridge.getMacAddress());
+            Assert.Null(bridge.getMacAddress());
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System;
 using gcloud_voice;
 using Xunit;
 
@@ -9,12 +8,9 @@ public class GcloudVoiceTests
 	[Fact]
 	public void Manager_sets_up_the_engine_which_is_not_available()
 	{
-		// GCloudVoice.GetEngine keeps its engine before it starts the Java side; with no Java here
-		// (the JNI stand-in answers null for currentActivity) that first call throws, and the next
-		// one gets the kept engine.
-		GcloudVoiceManager m = null;
-		try { m = GcloudVoiceManager.getInstance(); } catch (NullReferenceException) { }
-		m = m ?? GcloudVoiceManager.getInstance();
+		// The first call starts the Java side through the JNI stand-in (the activity, its context and
+		// the engine's Java instance are plain objects there) and keeps its engine.
+		GcloudVoiceManager m = GcloudVoiceManager.getInstance();
 		Assert.Same(m, GcloudVoiceManager.getInstance());
 		var engine = Assert.IsType<GCloudVoiceEngine>(m.Voice);
 
