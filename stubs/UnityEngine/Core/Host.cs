@@ -1,5 +1,6 @@
 // The host API of the engine stand-in (not a Unity type): what the player stand-in and the tests use to build
-// scenes, run frames on a virtual clock, press the pointer, and read what the code logged, quit or opened.
+// scenes, run frames on a virtual clock, press the pointer or a GUI button, and read what the code logged,
+// quit or opened.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,6 +49,7 @@ namespace UnityEngine
             lock (OpenedUrls) OpenedUrls.Clear();
             lock (Log) Log.Clear();
             lock (s_ThreadLogs) s_ThreadLogs.Clear();
+            GUILayout.s_Pressed.Clear();
             s_InFrame = false;
         }
 
@@ -95,6 +97,8 @@ namespace UnityEngine
                 Engine.RunInvokes();
                 Engine.RunCoroutines(Engine.Phase.AfterUpdate);
                 Engine.RunMessage("LateUpdate");
+                Engine.RunMessage("OnGUI");
+                GUILayout.s_Pressed.Clear();
                 Engine.RunCoroutines(Engine.Phase.EndOfFrame);
                 Engine.RunDestroys();
                 if (QuitRequested && !s_QuitSent)
@@ -139,6 +143,9 @@ namespace UnityEngine
         public static void Scroll(float delta) => Input.OnScroll(delta);
         public static void KeyDown(KeyCode key) => Input.OnKey(key, true);
         public static void KeyUp(KeyCode key) => Input.OnKey(key, false);
+        // a press on the immediate-mode GUI button with this label: its GUILayout.Button answers true
+        // once, in the next frame's OnGUI
+        public static void PressGUIButton(string label) => GUILayout.s_Pressed.Add(label);
 
         // --- application messages ---
         public static void ApplicationPause(bool paused) => Engine.Broadcast("OnApplicationPause", paused);

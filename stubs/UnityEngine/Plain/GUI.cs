@@ -1,6 +1,10 @@
 // Stand-in of Unity's immediate-mode GUI as the code uses it (GUILayout, TextEditor's clipboard copy):
-// nothing is drawn and no button is ever pressed; the clipboard is a value of the process
+// nothing is drawn; the engine calls OnGUI once a frame, and a button answers true once for each
+// press that the host makes on its label (Host.PressGUIButton) before that frame's OnGUI; a press
+// that no button takes in that frame is dropped. The clipboard is a value of the process
 // (GUIUtility.systemCopyBuffer).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public sealed class GUILayoutOption
@@ -10,9 +14,12 @@ namespace UnityEngine
 
     public class GUILayout
     {
+        // labels pressed by the host, taken by the buttons of the next OnGUI
+        internal static readonly List<string> s_Pressed = new List<string>();
+
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
-        public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+        public static bool Button(string text, params GUILayoutOption[] options) { return s_Pressed.Remove(text); }
         public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
     }
 

@@ -27,9 +27,11 @@ namespace Game.Tests.Platform
             editor.effect = effect;
             Host.Run(3);
 
-            editor.SendMessage("pause");                       // what its "pause" button runs
+            Host.PressGUIButton("pause");                      // its OnGUI buttons, in the next frame
+            Host.Frame();
             Assert.All(all, ps => Assert.False(ps.isPlaying));
-            editor.SendMessage("resume");                      // its "play" button
+            Host.PressGUIButton("play");
+            Host.Frame();
             Assert.All(all, ps => Assert.True(ps.isPlaying));
         }
 
