@@ -16,6 +16,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using LoopbackServer;
 using UnityEngine;
@@ -25,6 +27,7 @@ public static class Player
 {
     static readonly List<RectTransform> roots = new List<RectTransform>();
     static int describeIn = -1;
+    static X509Certificate2 trusted;
 
     public static int Main(string[] args)
     {
@@ -90,6 +93,7 @@ public static class Player
         }
         finally
         {
+            Untrust();
             server.Stop();
             if (tempCache)
             {
@@ -112,6 +116,7 @@ public static class Player
         Host.SetPaths(game, Path.Combine(game, "StreamingAssets"), Path.Combine(cache, "persistent"), Path.Combine(cache, "temp"));
         Host.ResourcesPath = PackResources(Path.Combine(game, "Resources"), Path.Combine(cache, "Resources"), server);
         Host.TrustedCertificate = server.Certificate;
+        Trust(server.Certificate, cache);
         Settings(server);
         BuildBootScene();
         Host.RegisterScene("main", BuildMainScene);
@@ -161,6 +166,42 @@ public static class Player
         }
         return dest;
     }
+
+    /// <summary>
+    /// Has the clients that do not go through the engine trust exactly the server's certificate, as
+    /// the engine does (Host.TrustedCertificate): curl, through XCURL_CAINFO (stubs/xcurl), a PEM
+    /// file of it in the cache folder; .NET's own HTTP client (SendHttpThread), through the user's
+    /// root store, until Untrust. The certificate trusted before is taken back first.
+    /// </summary>
+    public static void Trust(X509Certificate2 certificate, string cache)
+    {
+        Untrust();
+        string pem = Path.Combine(cache, "server.pem");
+        Directory.CreateDirectory(cache);
+        File.WriteAllText(pem, certificate.ExportCertificatePem());
+        setenv("XCURL_CAINFO", pem, 1); // native code does not see Environment.SetEnvironmentVariable
+        trusted = X509CertificateLoader.LoadCertificate(certificate.RawData); // without its private key
+        using (X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+        {
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(trusted);
+        }
+    }
+
+    /// <summary>Takes the certificate that Trust put there back out of the user's root store.</summary>
+    public static void Untrust()
+    {
+        if (trusted == null) return;
+        using (X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+        {
+            store.Open(OpenFlags.ReadWrite);
+            store.Remove(trusted);
+        }
+        trusted = null;
+    }
+
+    [DllImport("libc")]
+    static extern int setenv(string name, string value, int overwrite);
 
     /// <summary>
     /// The code's own settings that a start on this machine needs: the release path (the stand-in

@@ -134,11 +134,7 @@ namespace Game.Tests.Boot
         [Fact]
         public void B11_WithFeature84ThePatchComesThroughTheCurlDownloader()
         {
-            boot = new BootScene(www =>
-            {
-                BootScene.ClientConf(www, "func_open", "84");
-                BootScene.ClientConf(www, "open_https", "0");
-            });
+            boot = new BootScene(www => BootScene.ClientConf(www, "func_open", "84")); // over https
             Assert.True(boot.Run(() => BootScene.Logged("Loading1.onUnzipAllComplete"), 1200));
             Assert.True(SandyLoadPKGManager.userCURL);
             Assert.True(BootScene.Logged("Download task finished"));

@@ -47,6 +47,7 @@ namespace Game.Tests.Boot
         public void Dispose()
         {
             Server.Dispose();
+            Player.Untrust();
             Host.Reset();
             ResetGame();
             SandyVer.report_url = settingsFound[0];

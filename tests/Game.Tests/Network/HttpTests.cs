@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using Game.Tests.Boot;
 using LoopbackServer;
 using UnityEngine;
 using Xunit;
@@ -141,6 +142,17 @@ namespace Game.Tests.Network
             Assert.Equal("main", r.Fields["scene"]);
             Assert.Equal("3", r.Fields["bStep"]);
             Assert.Equal("4", r.Fields["sStep"]);
+        }
+
+        [Fact]
+        public void AReportFromTheStartGoesToTheHttpsCrashAddressOfClientConf()
+        {
+            using (BootScene boot = new BootScene())
+            {
+                Assert.True(boot.Run(() => SandyCore.httpVersion.crash_domain == boot.Server.HttpsUrl, 600)); // open_https
+                SandyLuaIO.report("s1", "r2", "bag", "main", "3", "4");
+                Assert.True(boot.Run(() => boot.Server.Reports.Exists(r => r.Path == "/report/gam/gather.do"), 300));
+            }
         }
 
         [Fact]
