@@ -7,12 +7,15 @@
 // the console as it is written; the server's requests and reports follow at the end.
 //
 //   dotnet run --project stubs/Player [-- --frames N] [--cache DIR] [--screen WxH] [--patch-version N]
+//                                        [--carrier-network]
 //     --frames N    frame limit (default 900, 30 s of game time at 30 frames a second)
 //     --cache DIR   keep the cache (persistent data) in DIR across starts; by default every start
 //                   is a first install in a new temporary folder
 //     --screen WxH  screen size in pixels (default 1080x2160), which decides the letterbox bars
 //     --patch-version N  the server publishes the patch manifest Patches.N.xml of its www folder as
 //                   Patches.xml (default: Patches.xml as it is, version 2)
+//     --carrier-network  the device is on a mobile (carrier) network instead of Wi-Fi, so a large
+//                   download asks first
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +38,7 @@ public static class Player
         string cache = null;
         int screenW = 1080, screenH = 2160;
         string patchVersion = null;
+        bool carrier = false;
         for (int i = 0; i < args.Length; i++)
         {
             string a = args[i];
@@ -42,6 +46,7 @@ public static class Player
             if (a == "--frames" && v != null) { frames = int.Parse(v); i++; }
             else if (a == "--cache" && v != null) { cache = Path.GetFullPath(v); i++; }
             else if (a == "--patch-version" && v != null) { patchVersion = v; i++; }
+            else if (a == "--carrier-network") carrier = true;
             else if (a == "--screen" && v != null)
             {
                 string[] wh = v.Split('x');
@@ -51,7 +56,7 @@ public static class Player
             }
             else
             {
-                Console.Error.WriteLine("usage: Player [--frames N] [--cache DIR] [--screen WxH] [--patch-version N]");
+                Console.Error.WriteLine("usage: Player [--frames N] [--cache DIR] [--screen WxH] [--patch-version N] [--carrier-network]");
                 return 2;
             }
         }
@@ -76,6 +81,7 @@ public static class Player
         try
         {
             Setup(server, game, cache, screenW, screenH);
+            if (carrier) Host.SetInternetReachability(NetworkReachability.ReachableViaCarrierDataNetwork);
             int n = 0;
             while (n < frames && !Host.QuitRequested)
             {

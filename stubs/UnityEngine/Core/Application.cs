@@ -1,5 +1,6 @@
 // Stand-in of Unity's Application (+ RuntimePlatform, SystemLanguage, NetworkReachability): paths from
-// Host.SetPaths, a Linux player, log events, Quit and OpenURL recorded on the Host.
+// Host.SetPaths, a Linux player, log events, Quit and OpenURL recorded on the Host, the network state
+// from Host.SetInternetReachability (Wi-Fi or cable unless the host says otherwise).
 using System;
 using System.Globalization;
 using System.IO;
@@ -44,6 +45,7 @@ namespace UnityEngine
         public static event Action onBeforeRender;
 
         internal static string s_DataPath, s_StreamingAssetsPath, s_PersistentDataPath, s_TemporaryCachePath;
+        internal static NetworkReachability s_InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         static string DefaultRoot => Path.Combine(Path.GetTempPath(), "unity-standin");
         public static string dataPath => s_DataPath ?? Path.Combine(DefaultRoot, "Data");
@@ -90,7 +92,7 @@ namespace UnityEngine
         public static string cloudProjectId => "";
         public static ApplicationInstallMode installMode => ApplicationInstallMode.Unknown;
         public static ApplicationSandboxType sandboxType => ApplicationSandboxType.NotSandboxed;
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static NetworkReachability internetReachability => s_InternetReachability;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
@@ -139,6 +141,7 @@ namespace UnityEngine
         {
             logMessageReceived = null; logMessageReceivedThreaded = null; lowMemory = null; quitting = null; onBeforeRender = null;
             targetFrameRate = -1; runInBackground = false; isFocused = true;
+            s_InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
     }
 

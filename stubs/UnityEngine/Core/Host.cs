@@ -1,6 +1,6 @@
 // The host API of the engine stand-in (not a Unity type): what the player stand-in and the tests use to build
-// scenes, run frames on a virtual clock, press the pointer or a GUI button, and read what the code logged,
-// quit or opened.
+// scenes, run frames on a virtual clock, press the pointer or a GUI button, set the network state, and read
+// what the code logged, quit or opened.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,6 +70,9 @@ namespace UnityEngine
         }
 
         public static void SetScreenSize(int width, int height) { Screen.s_Width = width; Screen.s_Height = height; }
+
+        // Application.internetReachability until the next Reset (which makes it Wi-Fi again)
+        public static void SetInternetReachability(NetworkReachability reachability) { Application.s_InternetReachability = reachability; }
 
         internal static bool IsMainThread => s_MainThread == null || s_MainThread == Thread.CurrentThread;
 

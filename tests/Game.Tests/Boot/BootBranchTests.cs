@@ -132,6 +132,25 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
+        public void B10_OnACarrierNetworkAFirstStartAsksBeforeALargeDownloadAndItsOkDownloads()
+        {
+            byte[] big = new byte[11 * 1024 * 1024]; // random, so the package stays over the 10 MB the code asks about
+            new System.Random(1).NextBytes(big);
+            boot = new BootScene(www => File.WriteAllBytes(Path.Combine(www, "patch", "1.0.0", "0_2.pkg", "res", "big.bin"), big));
+            Host.SetInternetReachability(NetworkReachability.ReachableViaCarrierDataNetwork); // the Player's --carrier-network
+
+            SandyPopupwin dialog = boot.WaitDialog();
+            Assert.StartsWith(SandyLang.s5, BootScene.DialogText(dialog));
+            Assert.EndsWith(SandyLang.s6, BootScene.DialogText(dialog));
+            Assert.Equal(0, boot.Requests("GET /patch/1.0.0/0_2.pkg"));
+
+            BootScene.Click(dialog.transform.Find("btnOK"));
+            Assert.True(boot.Run(() => BootScene.Logged("Loading1.onUnzipAllComplete"), 1200));
+            string pkg = Path.Combine(boot.Persistent, "update", "1.0.0", "0_2.pkg");
+            Assert.Equal(boot.Server.Files.Crc("patch/1.0.0/0_2.pkg"), LoopbackServer.Crc32.Text(File.ReadAllBytes(pkg)));
+        }
+
+        [Fact]
         public void B11_WithFeature84ThePatchComesThroughTheCurlDownloader()
         {
             boot = new BootScene(www => BootScene.ClientConf(www, "func_open", "84")); // over https
