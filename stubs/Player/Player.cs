@@ -7,15 +7,20 @@
 // the console as it is written; the server's requests and reports follow at the end.
 //
 //   dotnet run --project stubs/Player [-- --frames N] [--cache DIR] [--screen WxH] [--patch-version N]
+//                                        [--carrier-network]
 //     --frames N    frame limit (default 900, 30 s of game time at 30 frames a second)
 //     --cache DIR   keep the cache (persistent data) in DIR across starts; by default every start
 //                   is a first install in a new temporary folder
 //     --screen WxH  screen size in pixels (default 1080x2160), which decides the letterbox bars
 //     --patch-version N  the server publishes the patch manifest Patches.N.xml of its www folder as
 //                   Patches.xml (default: Patches.xml as it is, version 2)
+//     --carrier-network  the device is on a mobile (carrier) network instead of Wi-Fi, so a large
+//                   download asks first
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using LoopbackServer;
 using UnityEngine;
@@ -25,6 +30,7 @@ public static class Player
 {
     static readonly List<RectTransform> roots = new List<RectTransform>();
     static int describeIn = -1;
+    static X509Certificate2 trusted;
 
     public static int Main(string[] args)
     {
@@ -32,6 +38,7 @@ public static class Player
         string cache = null;
         int screenW = 1080, screenH = 2160;
         string patchVersion = null;
+        bool carrier = false;
         for (int i = 0; i < args.Length; i++)
         {
             string a = args[i];
@@ -39,6 +46,7 @@ public static class Player
             if (a == "--frames" && v != null) { frames = int.Parse(v); i++; }
             else if (a == "--cache" && v != null) { cache = Path.GetFullPath(v); i++; }
             else if (a == "--patch-version" && v != null) { patchVersion = v; i++; }
+            else if (a == "--carrier-network") carrier = true;
             else if (a == "--screen" && v != null)
             {
                 string[] wh = v.Split('x');
@@ -48,7 +56,7 @@ public static class Player
             }
             else
             {
-                Console.Error.WriteLine("usage: Player [--frames N] [--cache DIR] [--screen WxH] [--patch-version N]");
+                Console.Error.WriteLine("usage: Player [--frames N] [--cache DIR] [--screen WxH] [--patch-version N] [--carrier-network]");
                 return 2;
             }
         }
@@ -73,6 +81,7 @@ public static class Player
         try
         {
             Setup(server, game, cache, screenW, screenH);
+            if (carrier) Host.SetInternetReachability(NetworkReachability.ReachableViaCarrierDataNetwork);
             int n = 0;
             while (n < frames && !Host.QuitRequested)
             {
@@ -90,6 +99,7 @@ public static class Player
         }
         finally
         {
+            Untrust();
             server.Stop();
             if (tempCache)
             {
@@ -112,6 +122,7 @@ public static class Player
         Host.SetPaths(game, Path.Combine(game, "StreamingAssets"), Path.Combine(cache, "persistent"), Path.Combine(cache, "temp"));
         Host.ResourcesPath = PackResources(Path.Combine(game, "Resources"), Path.Combine(cache, "Resources"), server);
         Host.TrustedCertificate = server.Certificate;
+        Trust(server.Certificate, cache);
         Settings(server);
         BuildBootScene();
         Host.RegisterScene("main", BuildMainScene);
@@ -161,6 +172,42 @@ public static class Player
         }
         return dest;
     }
+
+    /// <summary>
+    /// Has the clients that do not go through the engine trust exactly the server's certificate, as
+    /// the engine does (Host.TrustedCertificate): curl, through XCURL_CAINFO (stubs/xcurl), a PEM
+    /// file of it in the cache folder; .NET's own HTTP client (SendHttpThread), through the user's
+    /// root store, until Untrust. The certificate trusted before is taken back first.
+    /// </summary>
+    public static void Trust(X509Certificate2 certificate, string cache)
+    {
+        Untrust();
+        string pem = Path.Combine(cache, "server.pem");
+        Directory.CreateDirectory(cache);
+        File.WriteAllText(pem, certificate.ExportCertificatePem());
+        setenv("XCURL_CAINFO", pem, 1); // native code does not see Environment.SetEnvironmentVariable
+        trusted = X509CertificateLoader.LoadCertificate(certificate.RawData); // without its private key
+        using (X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+        {
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(trusted);
+        }
+    }
+
+    /// <summary>Takes the certificate that Trust put there back out of the user's root store.</summary>
+    public static void Untrust()
+    {
+        if (trusted == null) return;
+        using (X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
+        {
+            store.Open(OpenFlags.ReadWrite);
+            store.Remove(trusted);
+        }
+        trusted = null;
+    }
+
+    [DllImport("libc")]
+    static extern int setenv(string name, string value, int overwrite);
 
     /// <summary>
     /// The code's own settings that a start on this machine needs: the release path (the stand-in
