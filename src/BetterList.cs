@@ -8,33 +8,8 @@ public class BetterList<T>
 {
     private List<T> items = new List<T>();
 
-    public int size
-    {
-        get
-        {
-            return this.items.Count;
-        }
-    }
-
-    public T this[int i]
-    {
-        get
-        {
-            return this.items[i];
-        }
-        set
-        {
-            this.items[i] = value;
-        }
-    }
-
     public void Add(T item)
     {
         this.items.Add(item);
-    }
-
-    public void Clear()
-    {
-        this.items.Clear();
     }
 }

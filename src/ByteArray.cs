@@ -21,10 +21,6 @@ public class ByteArray
     private int length;
     public int position;
 
-    public ByteArray() : this(32)
-    {
-    }
-
     public ByteArray(int capacity)
     {
         if (capacity < 0)
@@ -205,12 +201,6 @@ public class ByteArray
         WriteBytes(bs);
     }
 
-    public byte ReadByte()
-    {
-        need(1);
-        return buf[position++];
-    }
-
     public short ReadShort()
     {
         need(2);
@@ -232,11 +222,6 @@ public class ByteArray
         long hi = (uint)ReadInt();
         long lo = (uint)ReadInt();
         return (hi << 32) | lo;
-    }
-
-    public float ReadFloat()
-    {
-        return BitConverter.ToSingle(BitConverter.GetBytes(ReadInt()), 0);
     }
 
     public string ReadUTF()

@@ -15,16 +15,6 @@ public class EventDelegate
         mCallback = call;
     }
 
-    public Callback callback
-    {
-        get { return mCallback; }
-    }
-
-    public bool isValid
-    {
-        get { return mCallback != null; }
-    }
-
     public void Execute()
     {
         if (mCallback != null)

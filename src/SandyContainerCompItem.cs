@@ -9,28 +9,6 @@ public class SandyContainerCompItem
 {
     private static Dictionary<string, List<SandyComponent>> items = new Dictionary<string, List<SandyComponent>>();
 
-    public static void add(SandyComponent comp, string scene)
-    {
-        if (comp == null)
-        {
-            return;
-        }
-        if (scene == null)
-        {
-            scene = string.Empty;
-        }
-        List<SandyComponent> ls = null;
-        if (!items.TryGetValue(scene, out ls))
-        {
-            ls = new List<SandyComponent>();
-            items.Add(scene, ls);
-        }
-        if (ls.IndexOf(comp) == -1)
-        {
-            ls.Add(comp);
-        }
-    }
-
     /// <summary>
     /// Disposes and destroys the components of scene.
     /// </summary>

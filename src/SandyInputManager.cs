@@ -13,8 +13,6 @@ public class SandyInputManager
     {
         Left,
         Right,
-        Up,
-        Down,
     }
 
     private static SandyInputManager _instance;

@@ -183,15 +183,6 @@ public class SandyMonoBehaviour : MonoBehaviour, IRequestMessageQueue, IMouseOrb
         eventDis = null;
     }
 
-    public int getEventListenerTotal(string evt)
-    {
-        if (eventDis == null)
-        {
-            return 0;
-        }
-        return eventDis.getEventListenerTotal(evt);
-    }
-
     public void dispatchEvent(SandyEvent evt)
     {
         if (eventDis == null)
@@ -227,15 +218,6 @@ public class SandyMonoBehaviour : MonoBehaviour, IRequestMessageQueue, IMouseOrb
         SandyCore.game.dispatchEvent(evt);
     }
 
-    public void sendAppEvent(string evt)
-    {
-        if (!enabledEvent || SandyCore.game == null)
-        {
-            return;
-        }
-        SandyCore.game.dispatchEvent(evt);
-    }
-
     /// <summary>
     /// sign names the listener's domain, so removeAllAppEventByDomain can drop it.
     /// </summary>
@@ -248,25 +230,7 @@ public class SandyMonoBehaviour : MonoBehaviour, IRequestMessageQueue, IMouseOrb
         SandyCore.game.addEventListener(evtName, callback, sign);
     }
 
-    public void listenerAppEvent(string evtName, int callback, string sign = "")
-    {
-        if (SandyCore.game == null)
-        {
-            return;
-        }
-        SandyCore.game.addEventListener(evtName, callback, sign);
-    }
-
     public void removeAppEvent(string evtName, SandyEvent.EventCallback callback, string sign = "")
-    {
-        if (SandyCore.game == null)
-        {
-            return;
-        }
-        SandyCore.game.removeEventListener(evtName, callback, sign);
-    }
-
-    public void removeAppEvent(string evtName, int callback, string sign = "")
     {
         if (SandyCore.game == null)
         {
@@ -291,24 +255,6 @@ public class SandyMonoBehaviour : MonoBehaviour, IRequestMessageQueue, IMouseOrb
     }
 
     //----------------------------------- timers
-    /// <summary>
-    /// The timers made through these methods are cleared when the component is disposed.
-    /// </summary>
-    public virtual int addFrameListener(TimerData.setFunction callback, string sign = "", params object[] args)
-    {
-        return keepTimer(TimeManager.Instance().addFrameListener(callback, sign, args));
-    }
-
-    public virtual int addFrameListener(int callback, string sign = "", params object[] args)
-    {
-        return keepTimer(TimeManager.Instance().addFrameListener(callback, sign, args));
-    }
-
-    public virtual void removeFrameListener(int n)
-    {
-        timerIds.Remove(n);
-        TimeManager.Instance().removeFrameListener(n);
-    }
 
     public virtual int setInterval(TimerData.setFunction callback, float time, string sign = "", params object[] args)
     {
@@ -435,23 +381,10 @@ public class SandyMonoBehaviour : MonoBehaviour, IRequestMessageQueue, IMouseOrb
         return transform;
     }
 
-    public virtual void spawn()
-    {
-    }
-
-    public virtual void despawn()
-    {
-    }
-
     //----------------------------------- log
     protected static void trace(params object[] args)
     {
         SandyDebug.Log(args);
-    }
-
-    protected static void LogError(params object[] args)
-    {
-        SandyDebug.LogError(args);
     }
 
     protected static void LogWarning(params object[] args)
@@ -459,16 +392,7 @@ public class SandyMonoBehaviour : MonoBehaviour, IRequestMessageQueue, IMouseOrb
         SandyDebug.LogWarning(args);
     }
 
-    protected static void LogException(Exception e)
-    {
-        SandyDebug.LogException(e);
-    }
-
     //----------------------------------- dispose
-    public void DisposeFromLua()
-    {
-        Dispose();
-    }
 
     /// <summary>
     /// Runs once: listeners first, so nothing reacts to a disposed component; then its timers and

@@ -11,16 +11,6 @@ public class SandyTweenQueue : SandyTweenBase {
 	public SandyTweenQueue( GameObject ob, float _duration ):base(ob, _duration){
 	}
 
-	/// <summary>
-	/// Children are played in the order they were added; adding during a run appends to it.
-	/// </summary>
-	public void addChildTween(SandyTweenBase childTween){
-		if(childTween == null || childTweens.IndexOf(childTween) != -1){
-			return;
-		}
-		childTweens.Add(childTween);
-	}
-
 	public override void play(){
 		if(!enabled){
 			return;

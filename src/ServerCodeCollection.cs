@@ -17,10 +17,6 @@ public class ServerCodeCollection
     private static Dictionary<string, MethodCls> parsers = new Dictionary<string, MethodCls>();
     private static Dictionary<string, string> luaParsers = new Dictionary<string, string>();
 
-    public ServerCodeCollection()
-    {
-    }
-
     public static void initServerInterface(ArrayList ls)
     {
         for (int i = 0; i < ls.Count; i++)

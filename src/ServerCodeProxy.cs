@@ -6,10 +6,6 @@
 /// </summary>
 public class ServerCodeProxy
 {
-    public ServerCodeProxy()
-    {
-    }
-
     /// <summary>
     /// 0 means no error; any other code is an error answer.
     /// </summary>

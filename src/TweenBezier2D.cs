@@ -27,22 +27,6 @@ public class TweenBezier2D : UITweener
         cachedTransform.localPosition = pos;
     }
 
-    static public TweenBezier2D Begin(GameObject go, float duration, Vector2 ctrl, Vector2 pos)
-    {
-        TweenBezier2D comp = UITweener.Begin<TweenBezier2D>(go, duration);
-        Vector3 cur = go.transform.localPosition;
-        comp.fromPos = new Vector2(cur.x, cur.y);
-        comp.ctrlPos = ctrl;
-        comp.toPos = pos;
-
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
-    }
-
     public override void SetStartToCurrentValue() { fromPos = cachedTransform.localPosition; }
     public override void SetEndToCurrentValue() { toPos = cachedTransform.localPosition; }
     public override void SetCurrentValueToEnd() { OnUpdate(1f, true); }

@@ -27,20 +27,6 @@ public class TweenImageFillAmount : UITweener
 
     protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
 
-    static public TweenImageFillAmount Begin(GameObject go, float duration, float fillAmount)
-    {
-        TweenImageFillAmount comp = UITweener.Begin<TweenImageFillAmount>(go, duration);
-        comp.from = comp.value;
-        comp.to = fillAmount;
-
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
-    }
-
     public override void SetStartToCurrentValue() { from = value; }
     public override void SetEndToCurrentValue() { to = value; }
     public override void SetCurrentValueToEnd() { value = to; }

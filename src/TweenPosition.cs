@@ -41,21 +41,6 @@ public class TweenPosition : UITweener
         return comp;
     }
 
-    static public TweenPosition Begin(GameObject go, float duration, Vector3 pos, bool worldSpace)
-    {
-        TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
-        comp.worldSpace = worldSpace;
-        comp.from = comp.value;
-        comp.to = pos;
-
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
-    }
-
     public override void SetStartToCurrentValue() { from = value; }
     public override void SetEndToCurrentValue() { to = value; }
     public override void SetCurrentValueToEnd() { value = to; }

@@ -21,20 +21,6 @@ public class TweenRectTransform : UITweener
 
     protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
 
-    static public TweenRectTransform Begin(GameObject go, float duration, Vector3 pos)
-    {
-        TweenRectTransform comp = UITweener.Begin<TweenRectTransform>(go, duration);
-        comp.from = comp.value;
-        comp.to = pos;
-
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
-    }
-
     public override void SetStartToCurrentValue() { from = value; }
     public override void SetEndToCurrentValue() { to = value; }
     public override void SetCurrentValueToEnd() { value = to; }

@@ -40,23 +40,6 @@ public abstract class UITweener : MonoBehaviour
     private float _beginTime = 0f;
 
     /// <summary>
-    /// Position of the tween from 0 (from) to 1 (to), before easing.
-    /// </summary>
-    public float tweenFactor
-    {
-        get { return _factor; }
-        set { _factor = Mathf.Clamp01(value); }
-    }
-
-    /// <summary>
-    /// 1 while playing forward, -1 while playing in reverse.
-    /// </summary>
-    public int direction
-    {
-        get { return _direction; }
-    }
-
-    /// <summary>
     /// The delay counts from the first update after a play or reset, in scaled or unscaled time as
     /// ignoreTimeScale says. A duration of 0 or less finishes on that first update.
     /// </summary>
@@ -176,11 +159,6 @@ public abstract class UITweener : MonoBehaviour
     public void PlayForward()
     {
         Play(true);
-    }
-
-    public void PlayReverse()
-    {
-        Play(false);
     }
 
     /// <summary>

@@ -187,7 +187,7 @@ namespace Game.Tests.Lua
             Assert.Equal(0, SandyCallLuaTool.callLuaReInt("LuaDataProxy.count", 1, 2, 3, "s"));
             Assert.Equal(0L, SandyCallLuaTool.callLuaReLong("LuaDataProxy.callTableFunRet", 1, "a", "s"));
             Assert.Equal(0f, SandyCallLuaTool.callLuaReFloat("LuaDataProxy.getTableAttri", 1, "hp", "s"));
-            Assert.Null(SandyCallLuaTool.callLuaReObject("LuaDataProxy.parse", new ByteArray(), "s", typeof(SandySocketReceiveDataProxy)));
+            Assert.Null(SandyCallLuaTool.callLuaReObject("LuaDataProxy.parse", new ByteArray(0), "s", typeof(SandySocketReceiveDataProxy)));
             SandyCallLuaTool.callLua("LuaDataProxy.onClick", 4, "ok", "s");
         }
 
@@ -208,7 +208,7 @@ namespace Game.Tests.Lua
             Assert.Equal(6, SandyCallLuaTool.callLuaReInt("LuaDataProxy.count", 1, 2, 3, "s"));
             Assert.Equal(5000000000L, SandyCallLuaTool.callLuaReLong("LuaDataProxy.callTableFunRet", 1, "a", "s"));
             Assert.Equal(2.5f, SandyCallLuaTool.callLuaReFloat("LuaDataProxy.getTableAttri", 1, "hp", "s"));
-            Assert.Same(proxy, SandyCallLuaTool.callLuaReObject("LuaDataProxy.parse", new ByteArray(), "s", typeof(SandySocketReceiveDataProxy)));
+            Assert.Same(proxy, SandyCallLuaTool.callLuaReObject("LuaDataProxy.parse", new ByteArray(0), "s", typeof(SandySocketReceiveDataProxy)));
             SandyCallLuaTool.callLua("LuaDataProxy.onClick", 4, "ok", "s");
             Assert.Equal("4:ok", State["clicked"]);
 

@@ -165,36 +165,6 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
-        public void Queue_PlaysItsChildrenOneAfterAnotherThenCompletes()
-        {
-            Begin();
-            var go = new GameObject("step");
-            var move = new SandyTweenMove(go, 0.5f);
-            move.toPos = new Vector3(10, 0, 0);
-            var scale = new SandyTweenScale(go, 0.5f);
-            scale.fromPos = Vector3.one;
-            scale.toPos = new Vector3(3, 3, 3);
-            var queue = new SandyTweenQueue(go, 0f);
-            queue.addChildTween(move);
-            queue.addChildTween(scale);
-            int done = 0;
-            queue.addEventListener(SandyEventEnum.onCompleteEvent, e => done++);
-
-            queue.play();
-            Seconds(0.25f);
-            Near(5f, go.transform.localPosition.x, 0.6f);
-            Assert.Equal(Vector3.one, go.transform.localScale);
-            Seconds(0.5f);                     // the move is done, the scale half way
-            Assert.Equal(10f, go.transform.localPosition.x);
-            Near(new Vector3(2, 2, 2), go.transform.localScale, 0.25f);
-            Assert.Equal(0, done);
-            Seconds(0.35f);
-            Assert.Equal(new Vector3(3, 3, 3), go.transform.localScale);
-            Assert.Equal(1, done);
-            Assert.False(queue.isRunning());
-        }
-
-        [Fact]
         public void Shake_SandyComponentShakesWithinItsStrengthThenPutsItBack()
         {
             Begin();

@@ -164,9 +164,6 @@ namespace Game.Tests.Platform
             Host.Frame();
 
             Assert.Same(label.font, SandyLuaIO.sysFont);
-            Assert.Equal(1, pre.getEventListenerTotal(SandyEventEnum.onClickEvent));
-            Assert.Equal(1, pre.getEventListenerTotal(SandyEventEnum.onMouseDownEvent));
-            Assert.Equal(1, pre.getEventListenerTotal(SandyEventEnum.onMouseUpEvent));
         }
 
         [Fact]

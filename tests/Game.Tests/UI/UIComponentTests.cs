@@ -75,18 +75,15 @@ namespace Game.Tests.UI
             comp.show();
             Assert.True(comp.isShow() && comp.gameObject.activeSelf);
 
-            int frames = 0, ticks = 0, once = 0;
-            comp.addFrameListener(a => frames++);
+            int ticks = 0, once = 0;
             comp.setInterval(a => ticks++, 0.5f);
             comp.setTimeout(a => once++, 0.25f);
             Host.Run(31); // a little over one second
-            Assert.Equal(31, frames);
             Assert.Equal(2, ticks);
             Assert.Equal(1, once);
 
             comp.Dispose();
             Host.Run(30);
-            Assert.Equal(31, frames);
             Assert.Equal(2, ticks);
         }
 
