@@ -22,7 +22,13 @@ public class SandyDOTweenRotation : SandyDOTweenBase
         unscaledTime = true;
     }
 
-    public void play()
+    public override void play()
+    {
+        GetTween();
+        base.play();
+    }
+
+    public override Tween GetTween()
     {
         // SetAs(tween) copies settings from the previously stored tween, before tween is replaced
         // below.
@@ -30,13 +36,8 @@ public class SandyDOTweenRotation : SandyDOTweenBase
         // SetOptions is only called for local rotation, passing false.
         if (worldSpace == false)
             rotationTween.SetOptions(worldSpace);
-        // Stored so GetTween can hand this tween to a queue.
+        // Stored so play can run it and a queue can append it.
         tween = rotationTween;
-        base.play();
-    }
-
-    public Tween GetTween()
-    {
       return tween;
     }
 

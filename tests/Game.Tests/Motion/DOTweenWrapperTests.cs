@@ -215,6 +215,21 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void Queue_TurnsARotationChild()
+        {
+            Begin();
+            var go = new GameObject("dial");
+            var rot = new SandyDOTweenRotation(go, 1f);
+            rot.toPos = new Vector3(0, 0, 90);
+            rot.easeType = Ease.Linear;
+            var q = new SandyDOTweenQueue(null, 1f);
+            q.addChildTween(rot);
+            q.play();
+            Seconds(0.5f);
+            Near(45f, go.transform.eulerAngles.z, 3f);
+        }
+
+        [Fact]
         public void PathAndBezier_FollowTheirPointsAndFinish()
         {
             Begin();
