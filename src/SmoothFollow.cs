@@ -233,15 +233,18 @@ public class SmoothFollow : MonoBehaviour
             SandyEngConfig.setCamRot(SmoothFollow.mainCity_rot, true, time);
             // The fov is tweened only when getIsFirst is false.
             SandyEngConfig.setCamFov(SmoothFollow.mainCity_fov, !SandyEngConfig.getIsFirst(), time);
-            // The tweens start from the current distance and height. The direct assignments just
-            // after them overwrite the values and cancel the tween flags.
+            // The tweens start from the current distance and height; without a tween the values are
+            // set at once.
             if (time > 0f)
             {
                 this.setTween_distance(SmoothFollow.mainCity_dis, time);
                 this.setTween_height(SmoothFollow.mainCity_height, time);
             }
-            this.distance = SmoothFollow.mainCity_dis;
-            this.height = SmoothFollow.mainCity_height;
+            else
+            {
+                this.distance = SmoothFollow.mainCity_dis;
+                this.height = SmoothFollow.mainCity_height;
+            }
         }
         else if (this.modeType == 2)
         {
@@ -252,8 +255,11 @@ public class SmoothFollow : MonoBehaviour
                 this.setTween_distance(SmoothFollow.distance2, time);
                 this.setTween_height(SmoothFollow.height2, time);
             }
-            this.distance = SmoothFollow.distance2;
-            this.height = SmoothFollow.height2;
+            else
+            {
+                this.distance = SmoothFollow.distance2;
+                this.height = SmoothFollow.height2;
+            }
         }
     }
 
@@ -540,9 +546,8 @@ public class SmoothFollow : MonoBehaviour
         {
             _distance += _distance_step;
 
-            // The >= test can end the tween early only when the value is growing. A shrinking
-            // tween ends when its end time passes.
-            if(SandyTimeUtils.getRealTime() >= distance_tw_endTime || _distance >= _distance_tw)
+            // Ends on reaching the target in the direction of the step, or when its end time passes.
+            if(SandyTimeUtils.getRealTime() >= distance_tw_endTime || (_distance - _distance_tw) * _distance_step >= 0)
             {
                 this.distance = _distance_tw;
                 tween_enabled_distance = false;
@@ -553,7 +558,7 @@ public class SmoothFollow : MonoBehaviour
         {
             _height += _height_step;
 
-            if(SandyTimeUtils.getRealTime() >= height_tw_endTime || _height >= _height_tw)
+            if(SandyTimeUtils.getRealTime() >= height_tw_endTime || (_height - _height_tw) * _height_step >= 0)
             {
                 this.height = _height_tw;
                 tween_enabled_height = false;

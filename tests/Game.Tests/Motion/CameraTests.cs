@@ -294,6 +294,20 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void SmoothFollow_ResetCamEasesTheDistanceDownToTheModesValue()
+        {
+            Begin();
+            var cam = new GameObject("mainCam");
+            cam.AddComponent<Camera>();
+            var follow = cam.AddComponent<SmoothFollow>();
+            follow.distance = 30f;
+            follow.setModeType(1);
+            follow.resetCam(1f);                       // 30 to the main city's 20 in 1 s, stepped for 30 fps
+            Seconds(0.5f);
+            Near(30f - 10 * 10f / 30f, follow.distance, 0.3f);
+        }
+
+        [Fact]
         public void SmoothFollow_TweenPosMovesTheDisabledFollowerThenTurnsItOn()
         {
             Begin();
