@@ -259,6 +259,11 @@ public class SandyCamera : SandyMonoBehaviour
         radBlue.enabled = true;
     }
 
+    void Update()
+    {
+        update_RadialBlue();
+    }
+
     private void update_RadialBlue()//摄像机径向模糊
     {
         if (radBlue != null && radBlue.enabled)

@@ -103,6 +103,17 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void SandyCamera_RadialBlurGrowsFrameByFrame()
+        {
+            Begin();
+            Camera cam = SceneCamera("r1", c => c.renderCam1 = true);
+            cam.gameObject.SetActive(true);
+            cam.GetComponent<SandyCamera>().add_RadialBlur(0.3f);
+            Host.Run(27, Dt);                                   // half of its 54 frames to the cap
+            Near(0.35f / 2f, cam.GetComponent<ImageEffect_RadialBlur>().SampleDist, 0.01f);
+        }
+
+        [Fact]
         public void MouseOrbitSimple_DragTurnsItOnlyWhileEnabledAndPressedOutsideUI()
         {
             Begin();
