@@ -77,8 +77,6 @@ public class CameraCurve : ObjectCurve
                 // been loaded yet; startTime here still holds the previous play time.
                 if (!checkSameSegment(curXjData, startTime, time) || !bsetData)
                 {
-                    // clearData leaves the fov curve untouched, so fov keys from earlier segments
-                    // accumulate with the new ones.
                     clearData();
                     for (int j = 0; j < _xjDataList[i]._curveDataList.Count; j++)
                     {

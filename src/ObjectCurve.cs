@@ -145,7 +145,7 @@ public class ObjectCurve : MonoBehaviour
     }
 
     /// <summary>
-    /// Removes all keys from the six transform curves; the fov curve is not cleared.
+    /// Removes all keys from the six transform curves and the fov curve.
     /// </summary>
     protected void clearData()
     {
@@ -158,6 +158,7 @@ public class ObjectCurve : MonoBehaviour
         clearData(ref _aniCurveEulerX);
         clearData(ref _aniCurveEulerY);
         clearData(ref _aniCurveEulerZ);
+        clearData(ref _aniCurveFov);
     }
 
     void clearData(ref AnimationCurve animationCurve)

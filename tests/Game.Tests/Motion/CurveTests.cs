@@ -45,6 +45,23 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void CameraCurve_ZoomsALaterClipByItsOwnFovKeys()
+        {
+            Begin();
+            var go = new GameObject("cutsceneCam");
+            Camera cam = go.AddComponent<Camera>();
+            var curve = go.AddComponent<CameraCurve>();
+            curve.setXJClipData(0f, 2f);
+            curve.setXJCurveData((int)CurveEnum.fov, "0,30,15,15,0;2,60,15,15,0");
+            curve.setXJClipData(2f, 4f);
+            curve.setXJCurveData((int)CurveEnum.fov, "2,70,10,10,0;4,90,10,10,0");
+            float start = Time.time;
+
+            PlayTo(start, 3f, curve.play);
+            Near(80f, cam.fieldOfView, 0.1f);
+        }
+
+        [Fact]
         public void CameraCurve_PlaysEachSegmentOfXJDataXml()
         {
             Begin();
