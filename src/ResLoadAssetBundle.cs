@@ -32,6 +32,7 @@ public class ResLoadAssetBundle : IlaterDispose
     public int refTotal = 0;
     private bool laterDisposed = false;
     private List<IResManage> bindTargets = new List<IResManage>();
+    private Dictionary<string, ResLoadAssetBundle> assetLoads = new Dictionary<string, ResLoadAssetBundle>();
 
     public ResLoadAssetBundle(ResLoadScene rls, string k, ResTempData dat, bool isAsset)
     {
@@ -127,6 +128,24 @@ public class ResLoadAssetBundle : IlaterDispose
             }
         }
         return n;
+    }
+
+    /// <summary>
+    /// The entry of an asset read out of this loaded bundle, made on its first request and kept
+    /// with this entry: the bundle is this one's, the asset stage its own.
+    /// </summary>
+    public ResLoadAssetBundle getAssetLoad(ResTempData dat)
+    {
+        ResLoadAssetBundle rlab = null;
+        if (!this.assetLoads.TryGetValue(dat.resId, out rlab))
+        {
+            rlab = new ResLoadAssetBundle(this.loadScene, dat.resId, dat, true);
+            rlab.isCompleted2 = true;
+            rlab.isCompleted3 = true;
+            rlab.assetData.loadABComplete(this.assetData.getAsset());
+            this.assetLoads.Add(dat.resId, rlab);
+        }
+        return rlab;
     }
 
     public void addResRef(ResTempData dat)

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The resources of one scene (a scene or popup name): one ResLoadAssetBundle per url, or per
-/// assetId when there is no url, keyed "resIdNoScene|scene", so a bundle and the assets read out of
-/// it share one entry. The first loader of an unfinished resource is its master and is started
-/// through ResLoadQueue; later loaders wait for its result. The static members find an entry from a
-/// request alone, across all scenes.
+/// assetId when there is no url, keyed "resIdNoScene|scene"; each other asset read out of a loaded
+/// bundle has an entry of its own inside the bundle's (getResLoad). The first loader of an
+/// unfinished resource is its master and is started through ResLoadQueue; later loaders wait for
+/// its result. The static members find an entry from a request alone, across all scenes.
 /// </summary>
 public class ResLoadScene
 {
@@ -74,6 +74,10 @@ public class ResLoadScene
         {
             return;
         }
+        if (isAsset)
+        {
+            rlab = getResLoad(dat);
+        }
         // Several assets of one bundle (haveMultRes) are each read again.
         bool complete = isAsset ? (rlab.isCompleted && !dat.haveMultRes) : rlab.isCompleted2;
         if (complete)
@@ -122,7 +126,24 @@ public class ResLoadScene
         }
     }
 
+    /// <summary>
+    /// An asset other than the one the entry was made for, out of a loaded bundle, answers with its
+    /// own entry (ResLoadAssetBundle.getAssetLoad).
+    /// </summary>
     public static ResLoadAssetBundle getResLoad(ResTempData dat)
+    {
+        ResLoadAssetBundle rlab = getBundleLoad(dat);
+        if (rlab != null && rlab.isCompleted2 && dat.assetId != rlab.assetData.assetId)
+        {
+            return rlab.getAssetLoad(dat);
+        }
+        return rlab;
+    }
+
+    /// <summary>
+    /// The entry of the bundle itself, which holds the references.
+    /// </summary>
+    private static ResLoadAssetBundle getBundleLoad(ResTempData dat)
     {
         if (dat == null || string.IsNullOrEmpty(dat.scene))
         {
@@ -144,7 +165,7 @@ public class ResLoadScene
 
     public static void addResRef(ResTempData dat)
     {
-        ResLoadAssetBundle rlab = getResLoad(dat);
+        ResLoadAssetBundle rlab = getBundleLoad(dat);
         if (rlab != null)
         {
             rlab.addResRef(dat);
@@ -166,7 +187,7 @@ public class ResLoadScene
     /// </summary>
     public static bool removeRes(ResTempData dat, bool imm = false)
     {
-        ResLoadAssetBundle rlab = getResLoad(dat);
+        ResLoadAssetBundle rlab = getBundleLoad(dat);
         if (rlab == null)
         {
             return false;

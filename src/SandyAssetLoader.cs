@@ -1262,6 +1262,7 @@ public class SandyAssetLoader : RalreLinComponent, IResManage, ISandyLoader
         if (this.getValue() == (UnityEngine.Object)null)
         {
           SandyDebug.loadLog(new object[]{"sandyassetloader getvalue is null again again again1", this.resData.resId});
+          this.loadError(null);
           return;
         }
         this.laterLoadTmpObj = null;
@@ -1301,6 +1302,7 @@ public class SandyAssetLoader : RalreLinComponent, IResManage, ISandyLoader
           if (this.getValue() == (UnityEngine.Object)null)
           {
             SandyDebug.loadLog(new object[]{"sandyassetloader getvalue is null again again again2", this.resData.resId});
+            this.loadError(null);
             return;
           }
           // A failed copy is swallowed, leaving data as it was.

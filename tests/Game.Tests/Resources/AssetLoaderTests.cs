@@ -61,6 +61,25 @@ namespace Game.Tests.Resources
         }
 
         [Fact]
+        public void EachViewOfOneBundleIsItsOwnAndANameItLacksIsAnError()
+        {
+            Start();
+            Main();
+            Write("StreamingAssets/res/ui/arms.assetbundle/sword.prefab", "sword RectTransform");
+            Write("StreamingAssets/res/ui/arms.assetbundle/shield.prefab", "shield RectTransform");
+            ResTempData sword = Res("sword");
+            sword.url = Path.Combine(Streaming, "res/ui/arms.assetbundle");
+            ResTempData shield = Res("shield");
+            shield.url = sword.url;
+            ResTempData bow = Res("bow");
+            bow.url = sword.url;
+
+            Run(SandyGameCache.createFromRes(sword));
+            Assert.Equal("shield(Clone)", ((GameObject)Run(SandyGameCache.createFromRes(shield)).complete[0].data).name);
+            Assert.Single(Run(SandyGameCache.createFromRes(bow)).error);
+        }
+
+        [Fact]
         public void ReadsTheTextOfATextAssetAndDecryptsNothing()
         {
             Start();
