@@ -120,11 +120,12 @@ public class SandySocketManager : RalreLinMonoBehaviour
     /// Closes the link. With clearMsg, connection results not handled yet are dropped too. The
     /// socket threads are disposed before the socket is closed (with clientSocket already null, so
     /// that they do not wait on it); a read still pending then ends on a disposed reader and is
-    /// ignored. The cipher key is kept until setKey replaces it.
+    /// ignored. The cipher key goes with the link: a new link starts without one.
     /// </summary>
     public void close(bool clearMsg)
     {
         linked = false;
+        des = null;
         if (clearMsg && completeCall != null)
         {
             completeCall.clear();

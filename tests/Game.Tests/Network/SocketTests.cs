@@ -249,6 +249,20 @@ namespace Game.Tests.Network
         }
 
         [Fact]
+        public void ReconnectLogsInAgainInTheClear()
+        {
+            string dir = NetScene.Fresh();
+            using GameServer server = NetScene.Server(dir);
+            Cmd cmd = Join();
+            Login(server, cmd);
+
+            GameSocket.Instance().reconnectGameSocket();
+            Assert.True(GameState.Until(() => SandyLuaIO.isGameSocketConnect()));
+            Assert.True(Send(1000, "user1"));
+            Assert.True(GameState.Until(() => cmd.logins.Count == 2), "no answer to the second login");
+        }
+
+        [Fact]
         public void ServerGoneThenReconnectFails()
         {
             string dir = NetScene.Fresh();
