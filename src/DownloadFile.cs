@@ -213,8 +213,9 @@ public class DownloadFile : ThreadBase
 		{
 			try
 			{
-				// A failed rename is ignored, such as when the target already exists; the text
+				// The finished download replaces the file; a failed rename is ignored and the text
 				// below is then read from whatever is at clientURL.
+				DeleteFile(clientURL);
 				File.Move(ClientURL2, clientURL);
 			}
 			catch (System.Exception)

@@ -205,6 +205,26 @@ namespace Game.Tests.Network
         }
 
         [Fact]
+        public void DownloadFileProxyReplacesAFileDownloadedBefore()
+        {
+            string dir = NetScene.Fresh();
+            using GameServer server = NetScene.Server(dir);
+            DownloadFileProxy p = new DownloadFileProxy();
+            List<SandyEvent> done = new List<SandyEvent>();
+            p.addEventListener(SandyEventEnum.onCompleteEvent, e => done.Add(e));
+
+            foreach (string text in new[] { "old notice", "new notice" })
+            {
+                server.Files.Put("n.txt", text);
+                p.downfile(Res(server, dir, "n.txt"));
+                p.startFrame();
+                int before = done.Count;
+                Assert.True(GameState.Until(() => done.Count == before + 1));
+            }
+            Assert.Equal("new notice", File.ReadAllText(dir + "/down/n.txt"));
+        }
+
+        [Fact]
         public void DownloadFile2ResumesAPartialFile()
         {
             string dir = NetScene.Fresh();
