@@ -8,6 +8,9 @@
 //   byte[]          -> Lua string;  other arrays -> userdata (arr[i] 0-based, #arr, arr.Length)
 //   long/ulong/int  -> Lua 5.4 integers;  float/double -> numbers;  numbers read as object -> double
 //   delegates       -> userdata (callable);  Lua functions become delegates through DelegateFactory
+//   ToObject        -> the C# object of a userdata; a Lua table as LuaTable; a Lua function as the
+//                      delegate of the type that the last type check of its slot matched (the binding
+//                      classes cast it to that type), else as LuaFunction
 //   LuaFunction/LuaTable -> the Lua value they hold
 using System;
 using System.Collections;
@@ -19,6 +22,9 @@ namespace LuaInterface
 {
     public static class ToLua
     {
+        // Delegate types that CheckType matched against a Lua function, by stack slot (for ToObject).
+        static readonly Dictionary<int, Type> checkedDelegates = new Dictionary<int, Type>();
+
         static string TypeNameOf(IntPtr L, int pos)
         {
             if (LuaDLL.lua_type(L, pos) == LuaTypes.LUA_TUSERDATA)
@@ -155,9 +161,18 @@ namespace LuaInterface
             return Marshal.ReadInt32(l.ToUserData(pos));
         }
 
-        /// <summary>The C# object of the userdata at pos (null for anything else, and for a destroyed UnityEngine.Object).</summary>
+        /// <summary>The C# object of the userdata at pos (null for a destroyed UnityEngine.Object); a table as LuaTable,
+        /// a function as the delegate its slot was checked for (else LuaFunction); null for anything else.</summary>
         public static object ToObject(IntPtr L, int pos)
         {
+            LuaTypes lt = LuaDLL.lua_type(L, pos);
+            if (lt == LuaTypes.LUA_TTABLE) return ToLuaTable(L, pos);
+            if (lt == LuaTypes.LUA_TFUNCTION)
+            {
+                Type dt;
+                if (checkedDelegates.TryGetValue(LuaDLL.lua_absindex(L, pos), out dt)) return DelegateFactory.CreateDelegate(dt, ToLuaFunction(L, pos));
+                return ToLuaFunction(L, pos);
+            }
             int id = UserId(L, pos);
             if (id < 0) return null;
             object o = LuaState.Get(L).translator.GetObject(id);
@@ -312,7 +327,7 @@ namespace LuaInterface
             if (t == typeof(IntPtr)) return lt == LuaTypes.LUA_TLIGHTUSERDATA;
             if (t.IsEnum && lt == LuaTypes.LUA_TNUMBER) return true;
             if (IsVectorLike(t) && lt == LuaTypes.LUA_TTABLE) return true;
-            if (typeof(Delegate).IsAssignableFrom(t) && lt == LuaTypes.LUA_TFUNCTION) return true;
+            if (typeof(Delegate).IsAssignableFrom(t) && lt == LuaTypes.LUA_TFUNCTION) { checkedDelegates[LuaDLL.lua_absindex(L, pos)] = t; return true; }
             if (t.IsArray && lt == LuaTypes.LUA_TTABLE) return true;
             if (t == typeof(Type) && lt == LuaTypes.LUA_TSTRING) return true;
             if (lt == LuaTypes.LUA_TUSERDATA)

@@ -422,6 +422,22 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
+        public void L3_LuaFunctionsAreTheCallbacksOfTimersAndListeners()
+        {
+            new GameObject("GameMain").AddComponent<GameMain>();   // runs the timers
+            SandyLuaInit.Instance.RegisterFunc();
+            LuaState L = State;
+            L.DoString(@"
+                heard = 0
+                RalreLinMonoBehaviour.New():setTimeout(function() heard = heard + 1 end, 0.1, 'lua')
+                local c = RalreLinComponent.New()
+                c:addEventListener('ping', function(evt) heard = heard + 10 end)
+                c:dispatchEvent('ping')");
+            Host.Run(10, 0.05f);
+            Assert.Equal(11.0, L.DoString<double>("return heard"));
+        }
+
+        [Fact]
         public void L3_AWrongArgumentGivesTheBindingsError()
         {
             SandyLuaInit.Instance.RegisterFunc();
