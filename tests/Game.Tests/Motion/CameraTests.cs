@@ -103,6 +103,17 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void SandyCamera_RadialBlurGrowsFrameByFrame()
+        {
+            Begin();
+            Camera cam = SceneCamera("r1", c => c.renderCam1 = true);
+            cam.gameObject.SetActive(true);
+            cam.GetComponent<SandyCamera>().add_RadialBlur(0.3f);
+            Host.Run(27, Dt);                                   // half of its 54 frames to the cap
+            Near(0.35f / 2f, cam.GetComponent<ImageEffect_RadialBlur>().SampleDist, 0.01f);
+        }
+
+        [Fact]
         public void MouseOrbitSimple_DragTurnsItOnlyWhileEnabledAndPressedOutsideUI()
         {
             Begin();
@@ -291,6 +302,20 @@ namespace Game.Tests.Motion
             Near(new Vector3(40, 225, 0), cam.transform.eulerAngles, 0.2f);
             Assert.Equal(20f, follow.distance);
             Assert.Equal(15f, follow.height);
+        }
+
+        [Fact]
+        public void SmoothFollow_ResetCamEasesTheDistanceDownToTheModesValue()
+        {
+            Begin();
+            var cam = new GameObject("mainCam");
+            cam.AddComponent<Camera>();
+            var follow = cam.AddComponent<SmoothFollow>();
+            follow.distance = 30f;
+            follow.setModeType(1);
+            follow.resetCam(1f);                       // 30 to the main city's 20 in 1 s, stepped for 30 fps
+            Seconds(0.5f);
+            Near(30f - 10 * 10f / 30f, follow.distance, 0.3f);
         }
 
         [Fact]
