@@ -94,12 +94,4 @@ public class ByteArrayBuffer
             }
         }
     }
-
-    public void clear()
-    {
-        lock (this)
-        {
-            total = 0;
-        }
-    }
 }

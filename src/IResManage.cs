@@ -9,8 +9,6 @@ public interface IResManage
 {
     bool isAssetLoader { get; }
 
-    string resId { get; }
-
     void startLoad(bool fromQueue = false);
 
     void loadAssetBundleComplete(ResLoadAssetBundle d);

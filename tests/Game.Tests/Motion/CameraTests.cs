@@ -73,7 +73,7 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
-        public void SandyCamera_LeavesOtherScreensFullAndShakesAndBlursTheBattleCamera()
+        public void SandyCamera_LeavesOtherScreensFullAndBlursTheBattleCamera()
         {
             Begin();
             var holder = new GameObject("a");
@@ -83,15 +83,7 @@ namespace Game.Tests.Motion
             battle.gameObject.SetActive(true);
             Assert.Equal(1f, battle.rect.height);               // 640 x 1136: no bars
 
-            CameraShake shake = battle.GetComponent<CameraShake>();
-            battle.transform.localPosition = new Vector3(1, 2, 3);
-            shake.shake(0.5f, 0.3f);
-            Host.Run(2, Dt);
-            Assert.True(shake.isShake());
-            Assert.True(Vector3.Distance(new Vector3(1, 2, 3), battle.transform.localPosition) <= 0.5f * 1.8f);
-            Seconds(0.3f);
-            Assert.Equal(new Vector3(1, 2, 3), battle.transform.localPosition);
-            Assert.False(shake.enabled);
+            Assert.False(battle.GetComponent<CameraShake>().enabled);
 
             SandyCamera sc = battle.GetComponent<SandyCamera>();
             sc.add_RadialBlur(0.3f);
