@@ -35,11 +35,6 @@ namespace DG.Tweening
             return ApplyTo(getter, setter, endValue, duration, FloatPlugin.Instance);
         }
 
-        public static TweenerCore<int, int, NoOptions> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-        {
-            return ApplyTo(getter, setter, endValue, duration, IntPlugin.Instance);
-        }
-
         public static TweenerCore<Vector2, Vector2, VectorOptions> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
         {
             return ApplyTo(getter, setter, endValue, duration, Vector2Plugin.Instance);
@@ -48,11 +43,6 @@ namespace DG.Tweening
         public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
             return ApplyTo(getter, setter, endValue, duration, Vector3Plugin.Instance);
-        }
-
-        public static TweenerCore<Vector4, Vector4, VectorOptions> To(DOGetter<Vector4> getter, DOSetter<Vector4> setter, Vector4 endValue, float duration)
-        {
-            return ApplyTo(getter, setter, endValue, duration, Vector4Plugin.Instance);
         }
 
         public static TweenerCore<Quaternion, Vector3, QuaternionOptions> To(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, float duration)
@@ -83,23 +73,6 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>Tweens one axis of a Vector3 (the other axes keep their current value).</summary>
-        public static TweenerCore<Vector3, Vector3, VectorOptions> ToAxis(DOGetter<Vector3> getter, DOSetter<Vector3> setter, float endValue, float duration, AxisConstraint axisConstraint = AxisConstraint.X)
-        {
-            Vector3 end = axisConstraint == AxisConstraint.Y ? new Vector3(0, endValue, 0)
-                : axisConstraint == AxisConstraint.Z ? new Vector3(0, 0, endValue) : new Vector3(endValue, 0, 0);
-            var t = ApplyTo(getter, setter, end, duration, Vector3Plugin.Instance);
-            t.plugOptions.axisConstraint = axisConstraint == AxisConstraint.None ? AxisConstraint.X : axisConstraint;
-            return t;
-        }
-
-        /// <summary>A tween that only passes time (callbacks, delays).</summary>
-        public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
-        {
-            float v = startValue;
-            return To(() => v, x => { v = x; setter(x); }, endValue, duration);
-        }
-
         internal static TweenerCore<Vector3, Vector3[], Vector3ArrayOptions> ToArray(DOGetter<Vector3> getter, DOSetter<Vector3> setter,
             Vector3[] offsets, float[] durations, float duration)
         {
@@ -115,12 +88,6 @@ namespace DG.Tweening
             return s;
         }
 
-        /// <summary>Advances the tweens with UpdateType.Manual.</summary>
-        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
-        {
-            TweenManager.Update(UpdateType.Manual, deltaTime, unscaledDeltaTime);
-        }
-
         // ----- queries
 
         public static int TotalPlayingTweens()
@@ -133,29 +100,9 @@ namespace DG.Tweening
             return n;
         }
 
-        public static List<Tween> PlayingTweens()
-        {
-            return TweenManager.Live().FindAll(t => t.isPlaying);
-        }
-
-        public static List<Tween> PausedTweens()
-        {
-            return TweenManager.Live().FindAll(t => !t.isPlaying);
-        }
-
-        public static List<Tween> TweensById(object id, bool playingOnly = false)
-        {
-            return TweenManager.Live().FindAll(t => Equals(id, t.id) && (!playingOnly || t.isPlaying));
-        }
-
         public static List<Tween> TweensByTarget(object target, bool playingOnly = false)
         {
             return TweenManager.Live().FindAll(t => Equals(target, t.target) && (!playingOnly || t.isPlaying));
-        }
-
-        public static bool IsTweening(object targetOrId)
-        {
-            return TweenManager.Live().Exists(t => TweenManager.Matches(t, targetOrId) && t.isPlaying);
         }
 
         // ----- control of many
@@ -183,21 +130,6 @@ namespace DG.Tweening
             return Each(t => !System.Array.Exists(idsOrTargetsToExclude ?? new object[0], x => TweenManager.Matches(t, x)),
                 t => { t.Kill(complete); return true; });
         }
-
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            return Each(t => TweenManager.Matches(t, targetOrId), t => { t.Kill(complete); return true; });
-        }
-
-        public static int Kill(object target, object id, bool complete = false)
-        {
-            return Each(t => Equals(target, t.target) && Equals(id, t.id), t => { t.Kill(complete); return true; });
-        }
-
-        public static int PauseAll() { return Each(Any, t => { bool p = t.isPlaying; t.Pause(); return p; }); }
-        public static int Pause(object targetOrId) { return Each(t => TweenManager.Matches(t, targetOrId), t => { bool p = t.isPlaying; t.Pause(); return p; }); }
-
-        public static int PlayAll() { return Each(Any, PlayOne); }
         public static int Play(object targetOrId) { return Each(t => TweenManager.Matches(t, targetOrId), PlayOne); }
         public static int Play(object target, object id) { return Each(t => Equals(target, t.target) && Equals(id, t.id), PlayOne); }
 
@@ -207,16 +139,10 @@ namespace DG.Tweening
             t.Play();
             return !was && t.isPlaying;
         }
-
-        public static int PlayForwardAll() { return Each(Any, t => { t.PlayForward(); return true; }); }
         public static int PlayForward(object targetOrId) { return Each(t => TweenManager.Matches(t, targetOrId), t => { t.PlayForward(); return true; }); }
         public static int PlayForward(object target, object id) { return Each(t => Equals(target, t.target) && Equals(id, t.id), t => { t.PlayForward(); return true; }); }
-
-        public static int PlayBackwardsAll() { return Each(Any, t => { t.PlayBackwards(); return true; }); }
         public static int PlayBackwards(object targetOrId) { return Each(t => TweenManager.Matches(t, targetOrId), t => { t.PlayBackwards(); return true; }); }
         public static int PlayBackwards(object target, object id) { return Each(t => Equals(target, t.target) && Equals(id, t.id), t => { t.PlayBackwards(); return true; }); }
-
-        public static int RestartAll(bool includeDelay = true) { return Each(Any, t => { t.Restart(includeDelay); return true; }); }
         public static int Restart(object targetOrId, bool includeDelay = true, float changeDelayTo = -1)
         {
             return Each(t => TweenManager.Matches(t, targetOrId), t => { t.Restart(includeDelay, changeDelayTo); return true; });
@@ -225,28 +151,6 @@ namespace DG.Tweening
         {
             return Each(t => Equals(target, t.target) && Equals(id, t.id), t => { t.Restart(includeDelay, changeDelayTo); return true; });
         }
-
-        public static int RewindAll(bool includeDelay = true) { return Each(Any, t => { t.Rewind(includeDelay); return true; }); }
         public static int Rewind(object targetOrId, bool includeDelay = true) { return Each(t => TweenManager.Matches(t, targetOrId), t => { t.Rewind(includeDelay); return true; }); }
-
-        public static int CompleteAll(bool withCallbacks = false) { return Each(Any, t => { t.Complete(withCallbacks); return true; }); }
-        public static int Complete(object targetOrId, bool withCallbacks = false) { return Each(t => TweenManager.Matches(t, targetOrId), t => { t.Complete(withCallbacks); return true; }); }
-
-        public static int TogglePauseAll() { return Each(Any, t => { t.TogglePause(); return true; }); }
-        public static int TogglePause(object targetOrId) { return Each(t => TweenManager.Matches(t, targetOrId), t => { t.TogglePause(); return true; }); }
-
-        public static int GotoAll(float to, bool andPlay = false) { return Each(Any, t => { t.Goto(to, andPlay); return true; }); }
-        public static int Goto(object targetOrId, float to, bool andPlay = false) { return Each(t => TweenManager.Matches(t, targetOrId), t => { t.Goto(to, andPlay); return true; }); }
-
-        /// <summary>Kills every tween without callbacks.</summary>
-        public static void Clear(bool destroy = false)
-        {
-            foreach (Tween t in TweenManager.Live())
-            {
-                t.active = false;
-                t.isPlaying = false;
-            }
-            TweenManager.tweens.Clear();
-        }
     }
 }

@@ -9,7 +9,6 @@ using UnityEngine;
 
 namespace DG.Tweening.Plugins.Options
 {
-    public struct NoOptions { }
     public struct FloatOptions { public bool snapping; }
     public struct RectOptions { public bool snapping; }
     public struct VectorOptions { public AxisConstraint axisConstraint; public bool snapping; }
@@ -195,18 +194,6 @@ namespace DG.Tweening.Plugins.Core
         }
     }
 
-    internal sealed class IntPlugin : ABSTweenPlugin<int, int, NoOptions>
-    {
-        internal static readonly IntPlugin Instance = new IntPlugin();
-        internal override int ConvertToStartValue(TweenerCore<int, int, NoOptions> t, int value) { return value; }
-        internal override void SetRelativeEndValue(TweenerCore<int, int, NoOptions> t) { t.endValue = t.startValue + t.endValue; }
-        internal override void SetChangeValue(TweenerCore<int, int, NoOptions> t) { t.changeValue = t.endValue - t.startValue; }
-        internal override void Apply(TweenerCore<int, int, NoOptions> t, float eased, int incremental)
-        {
-            t.setter((int)Math.Round(t.startValue + t.changeValue * (double)(eased + incremental)));
-        }
-    }
-
     internal sealed class Vector2Plugin : ABSTweenPlugin<Vector2, Vector2, VectorOptions>
     {
         internal static readonly Vector2Plugin Instance = new Vector2Plugin();
@@ -245,30 +232,6 @@ namespace DG.Tweening.Plugins.Core
             if (PluginMath.Has(o.axisConstraint, AxisConstraint.Y)) v.y = PluginMath.Snap(t.startValue.y + t.changeValue.y * k, o.snapping);
             if (PluginMath.Has(o.axisConstraint, AxisConstraint.Z)) v.z = PluginMath.Snap(t.startValue.z + t.changeValue.z * k, o.snapping);
             t.setter(v);
-        }
-    }
-
-    internal sealed class Vector4Plugin : ABSTweenPlugin<Vector4, Vector4, VectorOptions>
-    {
-        internal static readonly Vector4Plugin Instance = new Vector4Plugin();
-        internal override Vector4 ConvertToStartValue(TweenerCore<Vector4, Vector4, VectorOptions> t, Vector4 value) { return value; }
-        internal override void SetRelativeEndValue(TweenerCore<Vector4, Vector4, VectorOptions> t)
-        {
-            Vector4 s = t.startValue, e = t.endValue;
-            t.endValue = new Vector4(s.x + e.x, s.y + e.y, s.z + e.z, s.w + e.w);
-        }
-        internal override void SetChangeValue(TweenerCore<Vector4, Vector4, VectorOptions> t)
-        {
-            Vector4 s = t.startValue, e = t.endValue;
-            t.changeValue = new Vector4(e.x - s.x, e.y - s.y, e.z - s.z, e.w - s.w);
-        }
-        internal override void Apply(TweenerCore<Vector4, Vector4, VectorOptions> t, float eased, int incremental)
-        {
-            float k = eased + incremental;
-            bool sn = t.plugOptions.snapping;
-            Vector4 s = t.startValue, c = t.changeValue;
-            t.setter(new Vector4(PluginMath.Snap(s.x + c.x * k, sn), PluginMath.Snap(s.y + c.y * k, sn),
-                PluginMath.Snap(s.z + c.z * k, sn), PluginMath.Snap(s.w + c.w * k, sn)));
         }
     }
 

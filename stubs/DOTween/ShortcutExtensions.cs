@@ -1,6 +1,6 @@
 // Stand-in of DOTween's shortcut extensions (DG.Tweening.ShortcutExtensions and the UI module's): DO*
 // tweens started straight from a Transform, RectTransform, UI Graphic/Image/Text, CanvasGroup, Material,
-// Light or Camera, each targeting that object; and DOKill/DOPlay... by target.
+// Light or Camera, each targeting that object.
 using System;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Core;
@@ -23,46 +23,9 @@ namespace DG.Tweening
             return t;
         }
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(DOTween.ToAxis(() => target.position, x => target.position = x, endValue, duration, AxisConstraint.X), target, snapping);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(DOTween.ToAxis(() => target.position, x => target.position = x, endValue, duration, AxisConstraint.Y), target, snapping);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(DOTween.ToAxis(() => target.position, x => target.position = x, endValue, duration, AxisConstraint.Z), target, snapping);
-        }
-
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             var t = DOTween.To(() => target.localPosition, x => target.localPosition = x, endValue, duration);
-            t.plugOptions.snapping = snapping;
-            t.SetTarget(target);
-            return t;
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(DOTween.ToAxis(() => target.localPosition, x => target.localPosition = x, endValue, duration, AxisConstraint.X), target, snapping);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(DOTween.ToAxis(() => target.localPosition, x => target.localPosition = x, endValue, duration, AxisConstraint.Y), target, snapping);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return Axis(DOTween.ToAxis(() => target.localPosition, x => target.localPosition = x, endValue, duration, AxisConstraint.Z), target, snapping);
-        }
-
-        static TweenerCore<Vector3, Vector3, VectorOptions> Axis(TweenerCore<Vector3, Vector3, VectorOptions> t, object target, bool snapping)
-        {
             t.plugOptions.snapping = snapping;
             t.SetTarget(target);
             return t;
@@ -91,26 +54,6 @@ namespace DG.Tweening
             var t = DOTween.To(() => target.localScale, x => target.localScale = x, endValue, duration);
             t.SetTarget(target);
             return t;
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, float endValue, float duration)
-        {
-            return target.DOScale(new Vector3(endValue, endValue, endValue), duration);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleX(this Transform target, float endValue, float duration)
-        {
-            return Axis(DOTween.ToAxis(() => target.localScale, x => target.localScale = x, endValue, duration, AxisConstraint.X), target, false);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleY(this Transform target, float endValue, float duration)
-        {
-            return Axis(DOTween.ToAxis(() => target.localScale, x => target.localScale = x, endValue, duration, AxisConstraint.Y), target, false);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleZ(this Transform target, float endValue, float duration)
-        {
-            return Axis(DOTween.ToAxis(() => target.localScale, x => target.localScale = x, endValue, duration, AxisConstraint.Z), target, false);
         }
 
         // ----- Transform: punch and shake (the value ends where it started)
@@ -143,11 +86,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static Tweener DOShakePosition(this Transform target, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
-        {
-            return target.DOShakePosition(duration, new Vector3(strength, strength, strength), vibrato, randomness, snapping, fadeOut);
-        }
-
         public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
         {
             float[] durations;
@@ -158,11 +96,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static Tweener DOShakeRotation(this Transform target, float duration, float strength = 90, int vibrato = 10, float randomness = 90, bool fadeOut = true)
-        {
-            return target.DOShakeRotation(duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
-        }
-
         public static Tweener DOShakeRotation(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool fadeOut = true)
         {
             float[] durations;
@@ -170,11 +103,6 @@ namespace DG.Tweening
             var t = DOTween.ToArray(() => target.localEulerAngles, x => target.localRotation = Quaternion.Euler(x), offsets, durations, duration);
             t.SetTarget(target);
             return t;
-        }
-
-        public static Tweener DOShakeScale(this Transform target, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool fadeOut = true)
-        {
-            return target.DOShakeScale(duration, new Vector3(strength, strength, strength), vibrato, randomness, fadeOut);
         }
 
         public static Tweener DOShakeScale(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool fadeOut = true)
@@ -194,45 +122,6 @@ namespace DG.Tweening
             var t = DOTween.ApplyTo(() => target.position, x => target.position = x, new Path(pathType, path, resolution), duration, PathPlugin.Instance);
             t.plugOptions.mode = pathMode;
             t.plugOptions.target = target;
-            t.SetTarget(target);
-            return t;
-        }
-
-        public static TweenerCore<Vector3, Path, PathOptions> DOLocalPath(this Transform target, Vector3[] path, float duration,
-            PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
-        {
-            var t = DOTween.ApplyTo(() => target.localPosition, x => target.localPosition = x, new Path(pathType, path, resolution), duration, PathPlugin.Instance);
-            t.plugOptions.mode = pathMode;
-            t.plugOptions.target = target;
-            t.plugOptions.useLocalPosition = true;
-            t.SetTarget(target);
-            return t;
-        }
-
-        // ----- RectTransform
-
-        public static TweenerCore<Vector2, Vector2, VectorOptions> DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
-        {
-            var t = DOTween.To(() => target.anchoredPosition, x => target.anchoredPosition = x, endValue, duration);
-            t.plugOptions.snapping = snapping;
-            t.SetTarget(target);
-            return t;
-        }
-
-        public static TweenerCore<Vector2, Vector2, VectorOptions> DOAnchorPosX(this RectTransform target, float endValue, float duration, bool snapping = false)
-        {
-            var t = DOTween.To(() => target.anchoredPosition, x => target.anchoredPosition = x, new Vector2(endValue, 0), duration);
-            t.plugOptions.axisConstraint = AxisConstraint.X;
-            t.plugOptions.snapping = snapping;
-            t.SetTarget(target);
-            return t;
-        }
-
-        public static TweenerCore<Vector2, Vector2, VectorOptions> DOAnchorPosY(this RectTransform target, float endValue, float duration, bool snapping = false)
-        {
-            var t = DOTween.To(() => target.anchoredPosition, x => target.anchoredPosition = x, new Vector2(0, endValue), duration);
-            t.plugOptions.axisConstraint = AxisConstraint.Y;
-            t.plugOptions.snapping = snapping;
             t.SetTarget(target);
             return t;
         }
@@ -276,11 +165,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static Tweener DOShakeAnchorPos(this RectTransform target, float duration, float strength = 100, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
-        {
-            return target.DOShakeAnchorPos(duration, new Vector2(strength, strength), vibrato, randomness, snapping, fadeOut);
-        }
-
         public static Tweener DOShakeAnchorPos(this RectTransform target, float duration, Vector2 strength, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
         {
             float[] durations;
@@ -303,15 +187,6 @@ namespace DG.Tweening
         public static TweenerCore<Color, Color, ColorOptions> DOFade(this Graphic target, float endValue, float duration)
         {
             var t = DOTween.ToAlpha(() => target.color, x => target.color = x, endValue, duration);
-            t.SetTarget(target);
-            return t;
-        }
-
-        public static TweenerCore<float, float, FloatOptions> DOFillAmount(this Image target, float endValue, float duration)
-        {
-            if (endValue > 1) endValue = 1;
-            else if (endValue < 0) endValue = 0;
-            var t = DOTween.To(() => target.fillAmount, x => target.fillAmount = x, endValue, duration);
             t.SetTarget(target);
             return t;
         }
@@ -406,19 +281,6 @@ namespace DG.Tweening
             t.SetTarget(target);
             return t;
         }
-
-        // ----- control by target
-
-        public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
-        public static int DOComplete(this Component target, bool withCallbacks = false) { return DOTween.Complete(target, withCallbacks); }
-        public static int DOPause(this Component target) { return DOTween.Pause(target); }
-        public static int DOPlay(this Component target) { return DOTween.Play(target); }
-        public static int DOPlayForward(this Component target) { return DOTween.PlayForward(target); }
-        public static int DOPlayBackwards(this Component target) { return DOTween.PlayBackwards(target); }
-        public static int DORestart(this Component target, bool includeDelay = true) { return DOTween.Restart(target, includeDelay); }
-        public static int DORewind(this Component target, bool includeDelay = true) { return DOTween.Rewind(target, includeDelay); }
-        public static int DOTogglePause(this Component target) { return DOTween.TogglePause(target); }
-        public static int DOKill(this Material target, bool complete = false) { return DOTween.Kill(target, complete); }
     }
 
     /// <summary>The offsets a punch or a shake runs through (ending at 0), with each one's share of the time.</summary>

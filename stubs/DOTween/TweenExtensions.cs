@@ -39,36 +39,6 @@ namespace DG.Tweening
             if (t.active) t.isBackwards = backwards;
         }
 
-        public static void Flip(this Tween t)
-        {
-            if (Controllable(t)) t.isBackwards = !t.isBackwards;
-        }
-
-        /// <summary>Reads the start values now instead of at the first update.</summary>
-        public static void ForceInit(this Tween t)
-        {
-            if (Controllable(t) && !t.startupDone) t.DoStartup();
-        }
-
-        public static void Goto(this Tween t, float to, bool andPlay = false)
-        {
-            if (!Controllable(t)) return;
-            t.delayComplete = true;
-            t.elapsedDelay = t.delay;
-            bool wasPlayed = t.playedOnce;
-            t.playedOnce = true;
-            if (!t.DoGoto(to, Tween.UpdateMode.Goto)) return;
-            if (andPlay)
-            {
-                if (!wasPlayed && t.onStart != null) t.onStart();
-                t.DoPlay();
-            }
-            else
-            {
-                t.DoPause();
-            }
-        }
-
         public static void Kill(this Tween t, bool complete = false)
         {
             if (!Controllable(t)) return;
@@ -133,54 +103,8 @@ namespace DG.Tweening
             else t.DoPlay();
         }
 
-        // ----- information
-
-        public static int CompletedLoops(this Tween t) { return Ok(t) ? t.completedLoops : 0; }
-        public static float Delay(this Tween t) { return Ok(t) ? t.delay : 0; }
-        public static int Loops(this Tween t) { return Ok(t) ? t.loops : 0; }
-
-        public static float Duration(this Tween t, bool includeLoops = true)
-        {
-            if (!Ok(t)) return 0;
-            return includeLoops ? t.FullDuration : t.duration;
-        }
-
-        public static float Elapsed(this Tween t, bool includeLoops = true)
-        {
-            if (!Ok(t)) return 0;
-            if (includeLoops) return t.fullPosition;
-            int loop;
-            float pos;
-            t.Split(t.fullPosition, t.isComplete, out loop, out pos);
-            return pos;
-        }
-
-        public static float ElapsedPercentage(this Tween t, bool includeLoops = true)
-        {
-            if (!Ok(t)) return 0;
-            if (includeLoops)
-            {
-                if (t.loops < 0) return t.duration > 0 ? (t.fullPosition % t.duration) / t.duration : 1;
-                float full = t.FullDuration;
-                return full > 0 ? t.fullPosition / full : (t.isComplete ? 1 : 0);
-            }
-            return t.duration > 0 ? t.Elapsed(false) / t.duration : (t.isComplete ? 1 : 0);
-        }
-
-        public static float ElapsedDirectionalPercentage(this Tween t)
-        {
-            if (!Ok(t)) return 0;
-            int loop;
-            float pos;
-            t.Split(t.fullPosition, t.isComplete, out loop, out pos);
-            float p = t.duration > 0 ? pos / t.duration : (t.isComplete ? 1 : 0);
-            return t.loopType == LoopType.Yoyo && loop % 2 == 1 ? 1 - p : p;
-        }
-
         public static bool IsActive(this Tween t) { return Ok(t); }
-        public static bool IsBackwards(this Tween t) { return Ok(t) && t.isBackwards; }
         public static bool IsComplete(this Tween t) { return Ok(t) && t.isComplete; }
-        public static bool IsInitialized(this Tween t) { return Ok(t) && t.startupDone; }
 
         public static bool IsPlaying(this Tween t)
         {

@@ -114,18 +114,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            if (Ok(t)) t.isIndependentUpdate = isIndependentUpdate;
-            return t;
-        }
-
-        public static T SetUpdate<T>(this T t, UpdateType updateType) where T : Tween
-        {
-            if (Ok(t)) t.updateType = updateType;
-            return t;
-        }
-
         public static T SetUpdate<T>(this T t, UpdateType updateType, bool isIndependentUpdate) where T : Tween
         {
             if (!Ok(t)) return t;
@@ -198,13 +186,11 @@ namespace DG.Tweening
 
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { if (Ok(t)) t.onStart = action; return t; }
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { if (Ok(t)) t.onPlay = action; return t; }
-        public static T OnPause<T>(this T t, TweenCallback action) where T : Tween { if (Ok(t)) t.onPause = action; return t; }
         public static T OnRewind<T>(this T t, TweenCallback action) where T : Tween { if (Ok(t)) t.onRewind = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { if (Ok(t)) t.onUpdate = action; return t; }
         public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween { if (Ok(t)) t.onStepComplete = action; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { if (Ok(t)) t.onComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { if (Ok(t)) t.onKill = action; return t; }
-        public static T OnWaypointChange<T>(this T t, TweenCallback<int> action) where T : Tween { if (Ok(t)) t.onWaypointChange = action; return t; }
 
         // ----- Sequence building
 
@@ -261,11 +247,6 @@ namespace DG.Tweening
             if (!Ok(s) || callback == null) return s;
             return s.DoInsertCallback(atPosition < 0 ? 0 : atPosition, callback);
         }
-
-        // ----- From
-
-        /// <summary>The tween goes from its end value to the target's current value (the target jumps there now).</summary>
-        public static T From<T>(this T t) where T : Tweener { return t.From(false); }
 
         public static T From<T>(this T t, bool isRelative) where T : Tweener
         {

@@ -50,7 +50,6 @@ namespace LoopbackServer
         public List<SocketMessage> Messages { get { lock (messages) return new List<SocketMessage>(messages); } }
 
         /// <summary>Raised (on a server thread) after each recorded report.</summary>
-        public event Action<Report> ReportReceived;
 
         /// <summary>
         /// Starts the server on free loopback ports, serving wwwFolder (see Www for what it makes of
@@ -130,8 +129,6 @@ namespace LoopbackServer
         internal void AddReport(Report r)
         {
             lock (reports) reports.Add(r);
-            Action<Report> h = ReportReceived;
-            if (h != null) h(r);
         }
 
         internal void AddRequest(string line)

@@ -13,7 +13,6 @@ namespace LuaInterface
     public static class DelegateFactory
     {
         public static void Init() { }
-        public static void Clear() { }
 
         /// <summary>What a Lua-backed delegate calls.</summary>
         public sealed class LuaDelegate
@@ -74,28 +73,5 @@ namespace LuaInterface
         }
 
         static readonly ConditionalWeakTable<Delegate, LuaDelegate> targets = new ConditionalWeakTable<Delegate, LuaDelegate>();
-
-        public static T CreateDelegate<T>(LuaFunction func, LuaTable self = null) where T : class
-        {
-            return CreateDelegate(typeof(T), func, self) as T;
-        }
-
-        /// <summary>Removes from obj every part that calls func.</summary>
-        public static Delegate RemoveDelegate(Delegate obj, LuaFunction func)
-        {
-            if (obj == null || func == null) return obj;
-            foreach (Delegate d in obj.GetInvocationList())
-            {
-                LuaDelegate ld = FindTarget(d);
-                if (ld != null && ld.func.GetReference() == func.GetReference()) obj = Delegate.Remove(obj, d);
-            }
-            return obj;
-        }
-
-        static LuaDelegate FindTarget(Delegate d)
-        {
-            LuaDelegate ld;
-            return targets.TryGetValue(d, out ld) ? ld : null;
-        }
     }
 }

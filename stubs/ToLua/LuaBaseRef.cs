@@ -1,5 +1,5 @@
 // Stand-in of ToLua's LuaBaseRef: a C# handle on a Lua value held by a registry reference. Dispose drops
-// the reference (counted: AddRef/Dispose); a handle only garbage-collected is dropped at the next
+// the reference; a handle only garbage-collected is dropped at the next
 // LuaState.Collect (never from the finalizer thread).
 using System;
 
@@ -10,7 +10,6 @@ namespace LuaInterface
         public string name = null;
         protected int reference = -1;
         protected LuaState luaState;
-        protected int count = 1;
         public volatile bool beDisposed;
 
         protected LuaBaseRef(int reference, LuaState state)
@@ -24,11 +23,8 @@ namespace LuaInterface
             if (!beDisposed && luaState != null) luaState.DelayUnRef(reference);
         }
 
-        public void AddRef() { ++count; }
-
         public virtual void Dispose()
         {
-            if (--count > 0) return;
             if (beDisposed) return;
             beDisposed = true;
             if (luaState != null && luaState.L != IntPtr.Zero) luaState.DelayUnRef(reference);
@@ -37,8 +33,6 @@ namespace LuaInterface
 
         /// <summary>uLua-era name of Dispose.</summary>
         public void Release() { Dispose(); }
-
-        public LuaState GetLuaState() { return luaState; }
         public int GetReference() { return reference; }
         public bool IsAlive { get { return !beDisposed && luaState != null && luaState.L != IntPtr.Zero; } }
 

@@ -1,5 +1,5 @@
 // Stand-in of ToLua's LuaDLL: the Lua C API as the code calls it (Lua 5.1 names), over KeraLua's Lua 5.4.
-// Mapped: LUA_GLOBALSINDEX = the globals table, lua_objlen = rawlen, luaL_loadbuffer = luaL_loadbufferx,
+// Mapped: LUA_GLOBALSINDEX = the globals table, luaL_loadbuffer = luaL_loadbufferx,
 // int64 = native 5.4 integers. Calls that would raise a Lua error (longjmp) from C# are done protected
 // and throw LuaException instead; the C# function trampoline (LuaState) turns that into a Lua error
 // after the managed frames have returned.
@@ -64,9 +64,6 @@ namespace LuaInterface
         public static void lua_settop(IntPtr L, int top) { S(L).SetTop(top); }
         public static void lua_pop(IntPtr L, int n) { S(L).Pop(n); }
         public static void lua_remove(IntPtr L, int idx) { S(L).Remove(idx); }
-        public static void lua_insert(IntPtr L, int idx) { S(L).Insert(idx); }
-        public static void lua_replace(IntPtr L, int idx) { S(L).Replace(idx); }
-        public static bool lua_checkstack(IntPtr L, int n) { return S(L).CheckStack(n); }
         public static int lua_absindex(IntPtr L, int idx) { return S(L).AbsIndex(idx); }
 
         public static void lua_pushvalue(IntPtr L, int idx)
@@ -85,19 +82,7 @@ namespace LuaInterface
         public static string lua_typename(IntPtr L, LuaTypes t) { return S(L).TypeName((LuaType)(int)t); }
         public static string luaL_typename(IntPtr L, int idx) { return lua_typename(L, lua_type(L, idx)); }
         public static bool lua_isnil(IntPtr L, int idx) { return lua_type(L, idx) == LuaTypes.LUA_TNIL; }
-        public static bool lua_isnone(IntPtr L, int idx) { return lua_type(L, idx) == LuaTypes.LUA_TNONE; }
-        public static bool lua_isnoneornil(IntPtr L, int idx) { return lua_type(L, idx) <= LuaTypes.LUA_TNIL; }
-        public static bool lua_isboolean(IntPtr L, int idx) { return lua_type(L, idx) == LuaTypes.LUA_TBOOLEAN; }
-        public static bool lua_istable(IntPtr L, int idx) { return lua_type(L, idx) == LuaTypes.LUA_TTABLE; }
-        public static bool lua_isfunction(IntPtr L, int idx) { return lua_type(L, idx) == LuaTypes.LUA_TFUNCTION; }
-        public static bool lua_isthread(IntPtr L, int idx) { return lua_type(L, idx) == LuaTypes.LUA_TTHREAD; }
-        public static bool lua_islightuserdata(IntPtr L, int idx) { return lua_type(L, idx) == LuaTypes.LUA_TLIGHTUSERDATA; }
-        public static bool lua_isuserdata(IntPtr L, int idx) { LuaTypes t = lua_type(L, idx); return t == LuaTypes.LUA_TUSERDATA || t == LuaTypes.LUA_TLIGHTUSERDATA; }
-        public static bool lua_isnumber(IntPtr L, int idx) { return S(L).IsNumber(idx); }
         public static bool lua_isinteger(IntPtr L, int idx) { return S(L).IsInteger(idx); }
-        public static bool lua_isstring(IntPtr L, int idx) { return S(L).IsString(idx); }
-        public static bool lua_iscfunction(IntPtr L, int idx) { return S(L).IsCFunction(idx); }
-        public static bool lua_rawequal(IntPtr L, int a, int b) { return S(L).RawEqual(a, b); }
 
         // -------- push --------
         public static void lua_pushnil(IntPtr L) { S(L).PushNil(); }
@@ -111,13 +96,6 @@ namespace LuaInterface
         {
             if (s == null) S(L).PushNil();
             else S(L).PushString(s);
-        }
-
-        public static void lua_pushlstring(IntPtr L, byte[] str, int size)
-        {
-            if (str == null) { S(L).PushNil(); return; }
-            if (size != str.Length) { byte[] b = new byte[size]; Array.Copy(str, b, size); str = b; }
-            S(L).PushBuffer(str);
         }
 
         public static void lua_pushbuffer(IntPtr L, byte[] buf)
@@ -136,8 +114,6 @@ namespace LuaInterface
         }
         public static bool lua_toboolean(IntPtr L, int idx) { return S(L).ToBoolean(idx); }
         public static IntPtr lua_touserdata(IntPtr L, int idx) { return S(L).ToUserData(idx); }
-        public static IntPtr lua_topointer(IntPtr L, int idx) { return S(L).ToPointer(idx); }
-        public static IntPtr lua_tothread(IntPtr L, int idx) { Lua t = S(L).ToThread(idx); return t == null ? IntPtr.Zero : t.Handle; }
 
         /// <summary>String at idx (numbers converted, as lua_tostring does); null when not a string or number.</summary>
         public static string lua_tostring(IntPtr L, int idx)
@@ -154,12 +130,6 @@ namespace LuaInterface
             }
             return null;
         }
-        public static string lua_tolstring(IntPtr L, int idx, out int len)
-        {
-            byte[] b = lua_tobuffer(L, idx);
-            len = b == null ? 0 : b.Length;
-            return b == null ? null : Encoding.UTF8.GetString(b);
-        }
         public static byte[] lua_tobuffer(IntPtr L, int idx)
         {
             Lua l = S(L);
@@ -168,12 +138,10 @@ namespace LuaInterface
             if (t == LuaType.Number) return Encoding.UTF8.GetBytes(lua_tostring(L, idx));
             return null;
         }
-        public static int lua_objlen(IntPtr L, int idx) { return (int)S(L).RawLen(idx); }
         public static int lua_rawlen(IntPtr L, int idx) { return (int)S(L).RawLen(idx); }
 
         // -------- tables --------
         public static void lua_createtable(IntPtr L, int narr, int nrec) { S(L).CreateTable(narr, nrec); }
-        public static void lua_newtable(IntPtr L) { S(L).NewTable(); }
 
         public static void lua_getfield(IntPtr L, int idx, string name)
         {
@@ -233,22 +201,6 @@ namespace LuaInterface
             if (pushed) l.Remove(-2);
         }
 
-        public static void lua_settable(IntPtr L, int idx)
-        {
-            Lua l = S(L);
-            bool pushed;
-            int abs = Resolve(l, idx, out pushed);
-            if (pushed) { l.Insert(-3); abs = l.GetTop() - 2; }   // [.., G, k, v]
-            if (IsPlainTable(l, abs)) l.RawSet(abs);
-            else
-            {
-                l.PushCopy(abs);
-                l.Insert(-3);
-                ProtectedHelper(l, "tolua.set", 3, 0);
-            }
-            if (pushed) l.Pop(1);
-        }
-
         public static void lua_rawget(IntPtr L, int idx)
         {
             Lua l = S(L);
@@ -287,22 +239,13 @@ namespace LuaInterface
             l.RawSetInteger(abs, n);
             if (pushed) l.Pop(1);
         }
-
-        public static void lua_getglobal(IntPtr L, string name) { lua_getfield(L, LuaIndexes.LUA_GLOBALSINDEX, name); }
-        public static void lua_setglobal(IntPtr L, string name) { lua_setfield(L, LuaIndexes.LUA_GLOBALSINDEX, name); }
         public static void lua_getref(IntPtr L, int reference) { S(L).RawGetInteger(LuaRegistry.Index, reference); }
-
-        public static bool lua_getmetatable(IntPtr L, int idx) { return S(L).GetMetaTable(idx); }
-        public static void lua_setmetatable(IntPtr L, int idx) { S(L).SetMetaTable(idx); }
 
         /// <summary>Raw traversal (lua_next does no metamethod calls).</summary>
         public static bool lua_next(IntPtr L, int idx) { return S(L).Next(idx); }
 
         // -------- references --------
         public static int luaL_ref(IntPtr L, int t) { return S(L).Ref(LuaRegistry.Index); }
-        public static void luaL_unref(IntPtr L, int t, int reference) { S(L).Unref(LuaRegistry.Index, reference); }
-        public static int toluaL_ref(IntPtr L) { return S(L).Ref(LuaRegistry.Index); }
-        public static void toluaL_unref(IntPtr L, int reference) { S(L).Unref(LuaRegistry.Index, reference); }
 
         // -------- calls and chunks --------
         /// <summary>lua_call done protected: a Lua error comes back as LuaException (becomes a Lua error again at the trampoline).</summary>
@@ -329,28 +272,7 @@ namespace LuaInterface
             if (size != buff.Length) { byte[] b = new byte[size]; Array.Copy(buff, b, size); buff = b; }
             return (int)S(L).LoadBuffer(buff, name == null ? "chunk" : "@" + name);
         }
-
-        public static int luaL_loadstring(IntPtr L, string chunk) { return (int)S(L).LoadString(chunk); }
-
-        public static int luaL_dostring(IntPtr L, string chunk)
-        {
-            int r = luaL_loadstring(L, chunk);
-            if (r != 0) return r;
-            return lua_pcall(L, 0, LUA_MULTRET, 0);
-        }
-
-        public static int lua_gc(IntPtr L, LuaGCOptions what, int data) { return S(L).GarbageCollector((LuaGC)(int)what, data); }
-
-        // -------- errors (thrown, see the file comment) --------
-        public static int lua_error(IntPtr L)
-        {
-            string msg = lua_tostring(L, -1) ?? "error object is not a string";
-            S(L).Pop(1);
-            throw new LuaException(msg);
-        }
-        public static int luaL_error(IntPtr L, string message) { throw new LuaException(message); }
         public static int luaL_throw(IntPtr L, string message) { throw new LuaException(message); }
-        public static int luaL_argerror(IntPtr L, int narg, string extramsg) { throw new LuaException(string.Format("bad argument #{0} ({1})", narg, extramsg)); }
 
         public static int luaL_typerror(IntPtr L, int narg, string tname, string t2 = null)
         {
@@ -391,18 +313,6 @@ namespace LuaInterface
             return S(L).ToBoolean(narg);
         }
 
-        public static string luaL_checkstring(IntPtr L, int narg)
-        {
-            string s = lua_tostring(L, narg);
-            if (s == null) luaL_typerror(L, narg, "string");
-            return s;
-        }
-
-        public static void luaL_checktype(IntPtr L, int narg, LuaTypes t)
-        {
-            if (lua_type(L, narg) != t) luaL_typerror(L, narg, lua_typename(L, t));
-        }
-
         // -------- tolua natives --------
         /// <summary>Pushes a C# function as a Lua function; it stays alive as long as the state.</summary>
         public static void tolua_pushcfunction(IntPtr L, LuaCSFunction fn)
@@ -412,16 +322,6 @@ namespace LuaInterface
 
         public static void tolua_pushint64(IntPtr L, long n) { S(L).PushInteger(n); }
         public static void tolua_pushuint64(IntPtr L, ulong n) { S(L).PushInteger(unchecked((long)n)); }
-        public static bool tolua_isint64(IntPtr L, int idx) { return S(L).IsInteger(idx); }
-        public static long tolua_toint64(IntPtr L, int idx)
-        {
-            if (lua_type(L, idx) == LuaTypes.LUA_TSTRING)
-            {
-                long v;
-                if (long.TryParse(lua_tostring(L, idx), out v)) return v;
-            }
-            return lua_tointeger(L, idx);
-        }
 
         public static long tolua_checkint64(IntPtr L, int narg)
         {

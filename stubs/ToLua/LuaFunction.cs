@@ -1,5 +1,5 @@
 // Stand-in of ToLua's LuaFunction: a Lua function called from C#. Either step by step
-// (BeginPCall, Push..., PCall, Check... results in order, EndPCall) or in one go (Call, Invoke).
+// (BeginPCall, Push..., PCall, Check... results in order, EndPCall) or in one go (Call).
 // A Lua error in PCall throws LuaException (message with Lua traceback) after restoring the stack.
 using System;
 using System.Collections.Generic;
@@ -81,10 +81,6 @@ namespace LuaInterface
         public void Push(Vector4 v) { ToLua.Push(L, v); Arg(); }
         public void Push(Quaternion q) { ToLua.Push(L, q); Arg(); }
         public void Push(Color c) { ToLua.Push(L, c); Arg(); }
-        public void PushLayerMask(LayerMask m) { ToLua.PushLayerMask(L, m); Arg(); }
-        public void PushObject(object o) { ToLua.PushObject(L, o); Arg(); }
-        public void PushSealed<T>(T o) { ToLua.Push(L, o); Arg(); }
-        public void PushValue<T>(T v) where T : struct { ToLua.Push(L, v); Arg(); }
         public void PushGeneric<T>(T v) { ToLua.Push(L, v); Arg(); }
         public void PushArgs(object[] args)
         {
@@ -95,22 +91,9 @@ namespace LuaInterface
         // ---- results, read in order
         int Next() { return cur.readIndex++; }
         public double CheckNumber() { return LuaDLL.luaL_checknumber(L, Next()); }
-        public int CheckInteger() { return (int)LuaDLL.luaL_checkinteger(L, Next()); }
-        public long CheckLong() { return LuaDLL.tolua_checkint64(L, Next()); }
         public bool CheckBoolean() { return LuaDLL.luaL_checkboolean(L, Next()); }
         public string CheckString() { return ToLua.CheckString(L, Next()); }
         public object CheckObject(Type t) { return ToLua.CheckObject(L, Next(), t); }
-        public object CheckVariant() { return ToLua.ToVarObject(L, Next()); }
-        public LuaFunction CheckLuaFunction() { return ToLua.CheckLuaFunction(L, Next()); }
-        public LuaTable CheckLuaTable() { return ToLua.CheckLuaTable(L, Next()); }
-        public Vector2 CheckVector2() { return ToLua.CheckVector2(L, Next()); }
-        public Vector3 CheckVector3() { return ToLua.CheckVector3(L, Next()); }
-        public Vector4 CheckVector4() { return ToLua.CheckVector4(L, Next()); }
-        public Quaternion CheckQuaternion() { return ToLua.CheckQuaternion(L, Next()); }
-        public Color CheckColor() { return ToLua.CheckColor(L, Next()); }
-        public byte[] CheckByteBuffer() { return ToLua.CheckByteBuffer(L, Next()); }
-        public T CheckValue<T>() { return StackTraits<T>.Check(L, Next()); }
-        public Delegate CheckDelegate(Type t) { return (Delegate)ToLua.CheckObject(L, Next(), t); }
 
         // ---- one-go calls
         /// <summary>Calls with the arguments and returns every result (numbers as double).</summary>
@@ -126,21 +109,10 @@ namespace LuaInterface
             return ret;
         }
 
-        public object[] LazyCall(params object[] args) { return Call(args); }
-
         public void Call<T1>(T1 a1) { BeginPCall(); PushGeneric(a1); PCall(); EndPCall(); }
         public void Call<T1, T2>(T1 a1, T2 a2) { BeginPCall(); PushGeneric(a1); PushGeneric(a2); PCall(); EndPCall(); }
         public void Call<T1, T2, T3>(T1 a1, T2 a2, T3 a3) { BeginPCall(); PushGeneric(a1); PushGeneric(a2); PushGeneric(a3); PCall(); EndPCall(); }
         public void Call<T1, T2, T3, T4>(T1 a1, T2 a2, T3 a3, T4 a4) { BeginPCall(); PushGeneric(a1); PushGeneric(a2); PushGeneric(a3); PushGeneric(a4); PCall(); EndPCall(); }
         public void Call<T1, T2, T3, T4, T5>(T1 a1, T2 a2, T3 a3, T4 a4, T5 a5) { BeginPCall(); PushGeneric(a1); PushGeneric(a2); PushGeneric(a3); PushGeneric(a4); PushGeneric(a5); PCall(); EndPCall(); }
-
-        R Finish<R>() { try { return CheckValue<R>(); } finally { EndPCall(); } }
-        public R Invoke<R>() { BeginPCall(); PCall(); return Finish<R>(); }
-        public R Invoke<T1, R>(T1 a1) { BeginPCall(); PushGeneric(a1); PCall(); return Finish<R>(); }
-        public R Invoke<T1, T2, R>(T1 a1, T2 a2) { BeginPCall(); PushGeneric(a1); PushGeneric(a2); PCall(); return Finish<R>(); }
-        public R Invoke<T1, T2, T3, R>(T1 a1, T2 a2, T3 a3) { BeginPCall(); PushGeneric(a1); PushGeneric(a2); PushGeneric(a3); PCall(); return Finish<R>(); }
-        public R Invoke<T1, T2, T3, T4, R>(T1 a1, T2 a2, T3 a3, T4 a4) { BeginPCall(); PushGeneric(a1); PushGeneric(a2); PushGeneric(a3); PushGeneric(a4); PCall(); return Finish<R>(); }
-
-        public Delegate ToDelegate(Type t, LuaTable self = null) { return DelegateFactory.CreateDelegate(t, this, self); }
     }
 }

@@ -183,11 +183,8 @@ return B
             return s;
         }
 
-        public static ObjectTranslator GetTranslator(IntPtr ptr) { LuaState s = Get(ptr); return s == null ? null : s.translator; }
-
         // ---------------------------------------------------------------- life
         public void Start() { started = true; }
-        public void OpenLibs(LuaCSFunction open) { if (open != null) { PushCSFunction(L, open); lua.PCall(0, 0, 0); } }
 
         public void Collect()
         {
@@ -196,16 +193,6 @@ return B
         }
 
         public int LuaGC(LuaGCOptions what, int data = 0) { return lua.GarbageCollector((LuaGC)(int)what, data); }
-
-        public void CheckTop()
-        {
-            int top = lua.GetTop();
-            if (top != 0)
-            {
-                Debugger.LogWarning("Lua stack top is {0}", top);
-                lua.SetTop(0);
-            }
-        }
 
         public void Dispose()
         {
@@ -222,8 +209,6 @@ return B
             translator.Clear();
             GC.KeepAlive(l);
         }
-
-        public void Close() { Dispose(); }
 
         // ---------------------------------------------------------------- C# functions
         internal KeraLua.LuaFunction MakeTrampoline(LuaCSFunction fn)
@@ -326,40 +311,6 @@ return B
 
         public void EndModule() { if (scopes.Count > 0) scopes.RemoveAt(scopes.Count - 1); }
 
-        /// <summary>Opens the module at a dotted path from the globals (creating what is missing).</summary>
-        public void BeginPreModule(string name)
-        {
-            int depth = scopes.Count;
-            BeginModule(null);
-            foreach (string part in name.Split('.'))
-                if (part.Length > 0) BeginModule(part);
-            Scope top = Current;
-            scopes.RemoveRange(depth, scopes.Count - depth);
-            scopes.Add(top);
-        }
-
-        public void EndPreModule(IntPtr L, int reference)
-        {
-            EndModule();
-            LuaDLL.lua_getref(L, reference);
-        }
-
-        public void EndPreModule(int reference) { EndPreModule(L, reference); }
-
-        public void BeginPreLoad() { }
-        public void EndPreLoad() { }
-
-        public void AddPreLoad(string name, LuaCSFunction func, Type type)
-        {
-            lua.GetGlobal("package");
-            lua.GetField(-1, "preload");
-            lua.PushString(name);
-            PushCSFunction(L, func);
-            lua.RawSet(-3);
-            lua.Pop(2);
-            if (type != null) preloadTypes[type] = name;
-        }
-
         static string TypeName(Type t)
         {
             string n = t.Name;
@@ -411,20 +362,6 @@ return B
             EndModule();
             LinkBases();
         }
-
-        public int BeginEnum(Type t) { return BeginClass(t, typeof(Enum)); }
-        public void EndEnum() { EndClass(); }
-
-        public void BeginStaticLibs(string name)
-        {
-            Scope parent = Current;
-            if (parent == null) { BeginModule(null); parent = Current; }
-            string full = Join(parent.fullName, name);
-            int r = ModuleRef(full, () => PushScopeTable(parent), name);
-            scopes.Add(new Scope { reference = r, fullName = full });
-        }
-
-        public void EndStaticLibs() { EndModule(); }
 
         /// <summary>Sets each class's ".base" to the class table of its nearest registered base type.</summary>
         void LinkBases()
@@ -484,23 +421,6 @@ return B
                 lua.Pop(1);
             }
             lua.Pop(1);
-        }
-
-        public void RegConstant(string name, double d)
-        {
-            Scope s = Current;
-            if (s == null) return;
-            PushScopeTable(s);
-            lua.PushString(name);
-            lua.PushNumber(d);
-            lua.RawSet(-3);
-            lua.Pop(1);
-        }
-
-        public int GetMetaReference(Type t)
-        {
-            int r;
-            return typeToRef.TryGetValue(t, out r) ? r : 0;
         }
 
         /// <summary>Registry reference of the metatable for objects of type t (nearest registered base type).</summary>
@@ -580,22 +500,6 @@ return B
             lua.Pop(1);
         }
 
-        public void RemoveSeachPath(string fullPath) { searchPaths.Remove(fullPath); }
-
-        internal string FindFile(string fileName)
-        {
-            if (File.Exists(fileName)) return fileName;
-            string name = fileName.EndsWith(".lua") ? fileName.Substring(0, fileName.Length - 4) : fileName;
-            foreach (string p in searchPaths)
-            {
-                string f = p.Replace("?", name.Replace('.', '/'));
-                if (File.Exists(f)) return f;
-                f = p.Replace("?", name);
-                if (File.Exists(f)) return f;
-            }
-            return null;
-        }
-
         int PushTraceback()
         {
             lua.GetField(LuaRegistry.Index, "tolua.traceback");
@@ -626,23 +530,6 @@ return B
         public T DoString<T>(string chunk, string chunkName = "LuaState.cs")
         {
             int top = RunBuffer(Encoding.UTF8.GetBytes(chunk), "=" + chunkName, 1);
-            try { return StackTraits<T>.Check(L, top + 1); }
-            finally { lua.SetTop(top); }
-        }
-
-        public void DoFile(string fileName)
-        {
-            string path = FindFile(fileName);
-            if (path == null) throw new LuaException("cannot open " + fileName);
-            int top = RunBuffer(File.ReadAllBytes(path), "@" + fileName, 0);
-            lua.SetTop(top);
-        }
-
-        public T DoFile<T>(string fileName)
-        {
-            string path = FindFile(fileName);
-            if (path == null) throw new LuaException("cannot open " + fileName);
-            int top = RunBuffer(File.ReadAllBytes(path), "@" + fileName, 1);
             try { return StackTraits<T>.Check(L, top + 1); }
             finally { lua.SetTop(top); }
         }
@@ -706,25 +593,6 @@ return B
 
         public LuaFunction GetFunction(int reference) { return reference > 0 ? new LuaFunction(reference, this) : null; }
 
-        public LuaTable GetTable(string fullPath, bool beLogMiss = true)
-        {
-            Collect();
-            int top = lua.GetTop();
-            try
-            {
-                PushPath(fullPath);
-                if (lua.Type(-1) != LuaType.Table)
-                {
-                    if (beLogMiss) Debugger.Log("Lua table {0} not exists", fullPath);
-                    return null;
-                }
-                return new LuaTable(lua.Ref(LuaRegistry.Index), this) { name = fullPath };
-            }
-            finally { lua.SetTop(top); }
-        }
-
-        public LuaTable GetTable(int reference) { return reference > 0 ? new LuaTable(reference, this) : null; }
-
         public object this[string fullPath]
         {
             get
@@ -746,37 +614,13 @@ return B
             }
         }
 
-        public void Call(string funcName, bool beLogMiss)
-        {
-            LuaFunction f = GetFunction(funcName, beLogMiss);
-            if (f == null) return;
-            try { f.Call(); } finally { f.Dispose(); }
-        }
-
-        public object[] CallFunction(string funcName, params object[] args)
-        {
-            LuaFunction f = GetFunction(funcName);
-            if (f == null) return null;
-            try { return f.Call(args); } finally { f.Dispose(); }
-        }
-
         // ---------------------------------------------------------------- raw stack helpers (used from worker threads too)
         public int LuaGetTop() { return lua.GetTop(); }
         public void LuaSetTop(int top) { lua.SetTop(top); }
-        public void LuaPop(int n) { lua.Pop(n); }
-        public void LuaPushNil() { lua.PushNil(); }
-        public void LuaPushValue(int idx) { lua.PushCopy(idx); }
         public int LuaLoadBuffer(byte[] buffer, int size, string name) { return LuaDLL.luaL_loadbuffer(L, buffer, size, name); }
         public string LuaToString(int index) { return LuaDLL.lua_tostring(L, index); }
         public int ToLuaRef() { return lua.Ref(LuaRegistry.Index); }
-        public void LuaUnRef(int reference) { lua.Unref(LuaRegistry.Index, reference); }
-        public void LuaGetRef(int reference) { lua.RawGetInteger(LuaRegistry.Index, reference); }
 
         internal void DelayUnRef(int reference) { if (reference > 0) unrefQueue.Enqueue(reference); }
-
-        public void Push(object o) { ToLua.Push(L, o); }
-
-        /// <summary>Turns e into a Lua error (thrown as LuaException; raised in Lua by the trampoline).</summary>
-        public int ToLuaException(Exception e) { return LuaDLL.toluaL_exception(L, e); }
     }
 }

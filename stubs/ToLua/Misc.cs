@@ -48,16 +48,6 @@ namespace LuaInterface
         LUA_GCSETSTEPMUL = 7,
     }
 
-    public enum LuaThreadStatus
-    {
-        LUA_OK = 0,
-        LUA_YIELD = 1,
-        LUA_ERRRUN = 2,
-        LUA_ERRSYNTAX = 3,
-        LUA_ERRMEM = 4,
-        LUA_ERRERR = 5,
-    }
-
     /// <summary>A Lua error seen from C#, or a C# error on its way to become a Lua error.</summary>
     public class LuaException : Exception
     {
@@ -74,16 +64,7 @@ namespace LuaInterface
             if (args == null || args.Length == 0) return fmt;
             try { return string.Format(fmt, args); } catch (FormatException) { return fmt + " " + string.Join(" ", args); }
         }
-
-        public static void Log(string str) { if (useLog) UnityEngine.Debug.Log(str); }
-        public static void Log(object message) { if (useLog) UnityEngine.Debug.Log(message); }
         public static void Log(string fmt, params object[] args) { if (useLog) UnityEngine.Debug.Log(Format(fmt, args)); }
-        public static void LogWarning(string str) { UnityEngine.Debug.LogWarning(str); }
-        public static void LogWarning(object message) { UnityEngine.Debug.LogWarning(message); }
-        public static void LogWarning(string fmt, params object[] args) { UnityEngine.Debug.LogWarning(Format(fmt, args)); }
         public static void LogError(string str) { UnityEngine.Debug.LogError(str); }
-        public static void LogError(object message) { UnityEngine.Debug.LogError(message); }
-        public static void LogError(string fmt, params object[] args) { UnityEngine.Debug.LogError(Format(fmt, args)); }
-        public static void LogException(Exception e) { UnityEngine.Debug.LogError(e.ToString()); }
     }
 }

@@ -17,10 +17,6 @@ namespace LuaInterface
 
         public ObjectTranslator(LuaState state) { this.state = state; }
 
-        public static ObjectTranslator Get(IntPtr L) { return LuaState.GetTranslator(L); }
-
-        public int Count { get { lock (gate) return objects.Count - 1 - free.Count; } }
-
         public int AddObject(object obj)
         {
             lock (gate)
@@ -47,12 +43,6 @@ namespace LuaInterface
             lock (gate) return id > 0 && id < objects.Count ? objects[id] : null;
         }
 
-        public bool TryGetValue(int id, out object obj)
-        {
-            obj = GetObject(id);
-            return obj != null;
-        }
-
         /// <summary>Called by the userdata's __gc: frees the index (the object keeps another index if it was pushed again).</summary>
         public void RemoveObject(int id)
         {
@@ -66,8 +56,6 @@ namespace LuaInterface
                 if (obj != null && backMap.TryGetValue(obj, out cur) && cur == id) backMap.Remove(obj);
             }
         }
-
-        public void Destroy(int id) { RemoveObject(id); }
 
         internal void Clear()
         {

@@ -67,8 +67,6 @@ namespace LuaInterface
         public static void PushObject(IntPtr L, object o) { PushVariant(L, o); }
         public static void PushSealed<T>(IntPtr L, T o) { PushVariant(L, o); }
         public static void PushValue<T>(IntPtr L, T v) where T : struct { PushVariant(L, v); }
-        public static void PushStruct(IntPtr L, object v) { PushVariant(L, v); }
-        public static void PushGeneric<T>(IntPtr L, T v) { PushVariant(L, v); }
 
         static void PushFields(IntPtr L, params object[] kv)
         {
@@ -493,8 +491,6 @@ namespace LuaInterface
         }
 
         public static object CheckObject<T>(IntPtr L, int pos) { return CheckObject(L, pos, typeof(T)); }
-        public static object CheckVarObject(IntPtr L, int pos, Type t) { return CheckObject(L, pos, t); }
-        public static T CheckValue<T>(IntPtr L, int pos) { return (T)CheckObject(L, pos, typeof(T)); }
 
         public static string CheckString(IntPtr L, int pos)
         {
@@ -503,17 +499,6 @@ namespace LuaInterface
             if (lt == LuaTypes.LUA_TSTRING || lt == LuaTypes.LUA_TNUMBER) return LuaDLL.lua_tostring(L, pos);
             throw TypeError(L, pos, typeof(string));
         }
-
-        public static double CheckNumber(IntPtr L, int pos) { return LuaDLL.luaL_checknumber(L, pos); }
-        public static bool CheckBoolean(IntPtr L, int pos) { return LuaDLL.luaL_checkboolean(L, pos); }
-        public static LuaFunction CheckLuaFunction(IntPtr L, int pos) { return (LuaFunction)CheckObject(L, pos, typeof(LuaFunction)); }
-        public static LuaTable CheckLuaTable(IntPtr L, int pos) { return (LuaTable)CheckObject(L, pos, typeof(LuaTable)); }
-        public static Vector2 CheckVector2(IntPtr L, int pos) { return (Vector2)CheckObject(L, pos, typeof(Vector2)); }
-        public static Vector3 CheckVector3(IntPtr L, int pos) { return (Vector3)CheckObject(L, pos, typeof(Vector3)); }
-        public static Vector4 CheckVector4(IntPtr L, int pos) { return (Vector4)CheckObject(L, pos, typeof(Vector4)); }
-        public static Quaternion CheckQuaternion(IntPtr L, int pos) { return (Quaternion)CheckObject(L, pos, typeof(Quaternion)); }
-        public static Color CheckColor(IntPtr L, int pos) { return (Color)CheckObject(L, pos, typeof(Color)); }
-        public static LayerMask CheckLayerMask(IntPtr L, int pos) { return (LayerMask)CheckObject(L, pos, typeof(LayerMask)); }
         public static Type CheckMonoType(IntPtr L, int pos) { return (Type)CheckObject(L, pos, typeof(Type)); }
         public static byte[] CheckByteBuffer(IntPtr L, int pos) { return (byte[])CheckObject(L, pos, typeof(byte[])); }
 
@@ -526,8 +511,6 @@ namespace LuaInterface
         public static object[] CheckObjectArray(IntPtr L, int pos) { return CheckArray<object>(L, pos); }
         public static T[] CheckStructArray<T>(IntPtr L, int pos) where T : struct { return CheckArray<T>(L, pos); }
         public static string[] CheckStringArray(IntPtr L, int pos) { return CheckArray<string>(L, pos); }
-        public static T[] CheckNumberArray<T>(IntPtr L, int pos) { return CheckArray<T>(L, pos); }
-        public static bool[] CheckBoolArray(IntPtr L, int pos) { return CheckArray<bool>(L, pos); }
 
         /// <summary>The count arguments from pos on (a C# params array).</summary>
         static T[] Params<T>(IntPtr L, int pos, int count, bool check)
@@ -548,26 +531,14 @@ namespace LuaInterface
         }
 
         public static object[] ToParamsObject(IntPtr L, int pos, int count) { return Params<object>(L, pos, count, false); }
-        public static object[] CheckParamsObject(IntPtr L, int pos, int count) { return Params<object>(L, pos, count, true); }
         public static string[] CheckParamsString(IntPtr L, int pos, int count) { return Params<string>(L, pos, count, true); }
-        public static string[] ToParamsString(IntPtr L, int pos, int count) { return Params<string>(L, pos, count, false); }
-        public static T[] CheckParamsObject<T>(IntPtr L, int pos, int count) { return Params<T>(L, pos, count, true); }
         public static T[] ToParamsObject<T>(IntPtr L, int pos, int count) { return Params<T>(L, pos, count, false); }
-        public static T[] CheckParamsNumber<T>(IntPtr L, int pos, int count) { return Params<T>(L, pos, count, true); }
 
         public static void CheckArgsCount(IntPtr L, int count)
         {
             int c = LuaDLL.lua_gettop(L);
             if (c != count) throw new LuaException(string.Format("no overload for method takes '{0}' arguments", c));
         }
-
-        // ================================================================ optional arguments
-        public static string OptString(IntPtr L, int pos, string def) { return LuaDLL.lua_isnoneornil(L, pos) ? def : CheckString(L, pos); }
-        public static double OptNumber(IntPtr L, int pos, double def) { return LuaDLL.lua_isnoneornil(L, pos) ? def : CheckNumber(L, pos); }
-        public static int OptInt(IntPtr L, int pos, int def) { return LuaDLL.lua_isnoneornil(L, pos) ? def : (int)CheckNumber(L, pos); }
-        public static long OptLong(IntPtr L, int pos, long def) { return LuaDLL.lua_isnoneornil(L, pos) ? def : LuaDLL.tolua_checkint64(L, pos); }
-        public static bool OptBoolean(IntPtr L, int pos, bool def) { return LuaDLL.lua_isnoneornil(L, pos) ? def : CheckBoolean(L, pos); }
-        public static object OptObject(IntPtr L, int pos, Type t, object def) { return LuaDLL.lua_isnoneornil(L, pos) ? def : CheckObject(L, pos, t); }
 
         // ================================================================ functions that the class tables use
         [MonoPInvokeCallback(typeof(LuaCSFunction))]

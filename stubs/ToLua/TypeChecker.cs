@@ -6,7 +6,6 @@ namespace LuaInterface
 {
     public static class TypeChecker
     {
-        public static bool CheckType(IntPtr L, Type t, int pos) { return ToLua.CheckType(L, t, pos); }
         public static bool CheckType<T>(IntPtr L, int pos) { return ToLua.CheckType(L, typeof(T), pos); }
 
         public static bool CheckTypes(IntPtr L, int begin, params Type[] types)
@@ -40,15 +39,10 @@ namespace LuaInterface
 
     public static class StackTraits<T>
     {
-        public static void Push(IntPtr L, T value) { ToLua.PushVariant(L, value); }
         public static T Check(IntPtr L, int pos) { object o = ToLua.CheckObject(L, pos, typeof(T)); return o == null ? default(T) : (T)o; }
-        public static T To(IntPtr L, int pos) { object o; return ToLua.TryGet(L, pos, typeof(T), out o) && o != null ? (T)o : default(T); }
     }
 
     public static class DelegateTraits<T>
     {
-        public static Delegate Create(LuaFunction func) { return DelegateFactory.CreateDelegate(typeof(T), func); }
-        public static Delegate Create(LuaFunction func, LuaTable self) { return DelegateFactory.CreateDelegate(typeof(T), func, self); }
-        public static void Init(Func<LuaFunction, LuaTable, bool, T> factory) { }
     }
 }

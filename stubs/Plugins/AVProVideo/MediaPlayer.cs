@@ -31,9 +31,7 @@ namespace RenderHeads.Media.AVProVideo
 		private readonly MediaPlayerEvent events = new MediaPlayerEvent();
 
 		public IMediaControl Control { get { return media; } }
-		public IMediaInfo Info { get { return media; } }
 		public MediaPlayerEvent Events { get { return events; } }
-		public bool VideoOpened { get { return media.opened; } }
 
 		private void Start()
 		{
@@ -78,15 +76,6 @@ namespace RenderHeads.Media.AVProVideo
 			media.Close();
 		}
 
-		public void Play() { media.Play(); }
-		public void Pause() { media.Pause(); }
-		public void Stop() { media.Stop(); }
-		public void Rewind(bool pause)
-		{
-			if (pause) media.Pause();
-			media.Rewind();
-		}
-
 		private void Update()
 		{
 			media.Tick(this, Time.deltaTime);
@@ -97,7 +86,7 @@ namespace RenderHeads.Media.AVProVideo
 			CloseVideo();
 		}
 
-		// The one object behind Control and Info.
+		// The one object behind Control.
 		private class PlainMedia : IMediaControl, IMediaInfo
 		{
 			public bool opened, ready, playing, finished, looping, muted, playRequested, startSent;

@@ -21,27 +21,6 @@ namespace SimpleJSON
 		public virtual IEnumerable<string> Keys { get { return Enumerable.Empty<string>(); } }
 		public virtual IEnumerable<JSONNode> Childs { get { return Enumerable.Empty<JSONNode>(); } }
 
-		public int AsInt { get { return (int)AsDouble; } }
-		public float AsFloat { get { return (float)AsDouble; } }
-		public double AsDouble
-		{
-			get
-			{
-				double d;
-				return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0;
-			}
-		}
-		public bool AsBool
-		{
-			get
-			{
-				bool b;
-				return bool.TryParse(Value, out b) ? b : AsDouble != 0;
-			}
-		}
-		public JSONArray AsArray { get { return this as JSONArray; } }
-		public JSONClass AsObject { get { return this as JSONClass; } }
-
 		public override string ToString()
 		{
 			var sb = new StringBuilder();
@@ -82,9 +61,6 @@ namespace SimpleJSON
 
 		static bool IsNull(object o) { return o is null || o is JSONNull; }
 
-		public static implicit operator string(JSONNode d) { return IsNull(d) ? null : d.Value; }
-		public static implicit operator JSONNode(string s) { return s == null ? (JSONNode)JSONNull.Instance : new JSONData(s); }
-
 		public static bool operator ==(JSONNode a, object b)
 		{
 			if (IsNull(a) || IsNull(b))
@@ -124,8 +100,6 @@ namespace SimpleJSON
 		public override int Count { get { return items.Count; } }
 		public override IEnumerable<string> Keys { get { return items.Keys; } }
 		public override IEnumerable<JSONNode> Childs { get { return items.Values; } }
-
-		public void Add(string key, JSONNode item) { this[key] = item; }
 
 		internal override void Write(StringBuilder sb)
 		{
@@ -179,9 +153,6 @@ namespace SimpleJSON
 
 		public JSONData(string aData) : this(aData, Kind.String) { }
 		public JSONData(string aData, Kind aKind) { value = aData ?? ""; kind = aKind; }
-		public JSONData(int aData) : this(aData.ToString(CultureInfo.InvariantCulture), Kind.Number) { }
-		public JSONData(double aData) : this(aData.ToString("R", CultureInfo.InvariantCulture), Kind.Number) { }
-		public JSONData(bool aData) : this(aData ? "true" : "false", Kind.Bool) { }
 
 		public override string Value { get { return value; } set { this.value = value ?? ""; } }
 

@@ -139,24 +139,12 @@ namespace UnityEngine
         /// <summary>Obsolete in Unity 5: bundles built by BuildAssetBundles have no main asset.</summary>
         public Object mainAsset { get { return null; } }
 
-        public bool isStreamedSceneAssetBundle
-        {
-            get
-            {
-                if (entries.Count == 0) return false;
-                foreach (Entry e in entries) if (!e.fullName.EndsWith(".unity")) return false;
-                return true;
-            }
-        }
-
         public string[] GetAllAssetNames()
         {
             List<string> r = new List<string>();
             foreach (Entry e in entries) if (!e.fullName.EndsWith(".unity")) r.Add(e.fullName);
             return r.ToArray();
         }
-
-        public bool Contains(string name) { return FindEntry(name, typeof(Object)) != null; }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
 

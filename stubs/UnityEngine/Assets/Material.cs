@@ -1,7 +1,7 @@
 // Stand-in of Unity's Material and Shader: value holders. A Material keeps the values set on it by
 // property name (floats, colours, vectors, textures with offset/scale, matrices) and its keywords;
 // HasProperty is true for a property that has a value. Shader.Find gives one named Shader per name;
-// PropertyToID numbers names; the global setters keep their values too (nothing reads them back
+// The global setters keep their values too (nothing reads them back
 // here). Nothing is drawn.
 using System;
 using System.Collections.Generic;
@@ -43,16 +43,8 @@ namespace UnityEngine
         }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
         public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-
-        /// <summary>-1 (never set) reads as the shader's queue.</summary>
-        public int renderQueue
-        {
-            get { return m_RenderQueue >= 0 ? m_RenderQueue : (m_Shader != null ? m_Shader.renderQueue : 2000); }
-            set { m_RenderQueue = value; }
-        }
 
         public bool HasProperty(string name)
         {
@@ -138,26 +130,5 @@ namespace UnityEngine
                 return s;
             }
         }
-
-        public int renderQueue { get; internal set; } = 2000;
-
-        public static int PropertyToID(string name)
-        {
-            lock (ids)
-            {
-                int id;
-                if (!ids.TryGetValue(name ?? "", out id))
-                {
-                    id = ids.Count + 1;
-                    ids[name ?? ""] = id;
-                }
-                return id;
-            }
-        }
-
-        public static void SetGlobalFloat(string name, float value) { lock (globals) globals[name] = value; }
-        public static void SetGlobalColor(string name, Color value) { lock (globals) globals[name] = value; }
-        public static void SetGlobalVector(string name, Vector4 value) { lock (globals) globals[name] = value; }
-        public static void SetGlobalTexture(string name, Texture value) { lock (globals) globals[name] = value; }
     }
 }

@@ -55,43 +55,6 @@ namespace UnityEngine
             return new ResourceRequest(Load(path, type));
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            Object[] all = LoadAll(path, typeof(T));
-            T[] r = new T[all.Length];
-            for (int i = 0; i < all.Length; i++) r[i] = (T)all[i];
-            return r;
-        }
-
-        /// <summary>Every asset of the type in the folder at path and its subfolders, or the file at path.</summary>
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            Type type = systemTypeInstance ?? typeof(Object);
-            List<Object> r = new List<Object>();
-            string dir = ResolveDir(Root(), Split(path));
-            if (dir != null)
-            {
-                List<string> files = new List<string>(Directory.GetFiles(dir, "*", SearchOption.AllDirectories));
-                files.Sort(StringComparer.Ordinal);
-                foreach (string f in files)
-                {
-                    if (!AssetFiles.Fits(AssetFiles.KindOf(f), type)) continue;
-                    string rel = Path.GetRelativePath(Root(), f).Replace('\\', '/');
-                    string noExt = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
-                    Object o = Load(noExt, type);
-                    if (o != null && !r.Contains(o)) r.Add(o);
-                }
-            }
-            else
-            {
-                Object o = Load(path, type);
-                if (o != null) r.Add(o);
-            }
-            return r.ToArray();
-        }
-
         /// <summary>Forgets a loaded asset: the next Load makes it anew. GameObjects cannot be unloaded.</summary>
         public static void UnloadAsset(Object assetToUnload)
         {

@@ -31,18 +31,6 @@ namespace UnityEngine
         public Texture2D texture { get { return m_Texture; } }
         public Texture2D associatedAlphaSplitTexture { get { return null; } }
         public Rect rect { get { return m_Rect; } }
-        public Vector2 pivot { get { return m_Pivot; } }
         public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
-
-        /// <summary>In world units: the rect's size over pixelsPerUnit, centred so that the pivot is at 0.</summary>
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 size = new Vector3(m_Rect.width / m_PixelsPerUnit, m_Rect.height / m_PixelsPerUnit, 0.2f);
-                Vector3 center = new Vector3((m_Rect.width / 2f - m_Pivot.x) / m_PixelsPerUnit, (m_Rect.height / 2f - m_Pivot.y) / m_PixelsPerUnit, 0f);
-                return new Bounds(center, size);
-            }
-        }
     }
 }

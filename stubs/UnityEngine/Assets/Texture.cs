@@ -19,15 +19,6 @@ namespace UnityEngine
 
     public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
 
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-
-    public enum RenderTextureFormat
-    {
-        ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6,
-        Default = 7, ARGB2101010 = 8, DefaultHDR = 9, ARGBFloat = 11, RGFloat = 12, RGHalf = 13,
-        RFloat = 14, RHalf = 15, R8 = 16, ARGBInt = 17, RGInt = 18, RInt = 19, BGRA32 = 20
-    }
-
     public class Texture : Object
     {
         internal int m_Width;
@@ -35,7 +26,6 @@ namespace UnityEngine
 
         public virtual int width { get { return m_Width; } set { m_Width = value; } }
         public virtual int height { get { return m_Height; } set { m_Height = value; } }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
     }
 
@@ -58,8 +48,6 @@ namespace UnityEngine
             m_Height = height;
             m_Format = format;
         }
-
-        public TextureFormat format { get { return m_Format; } }
 
         /// <summary>Keeps the bytes and takes the size from a PNG or JPEG header; false if neither.</summary>
         public bool LoadImage(byte[] data) { return LoadImage(data, false); }
@@ -89,14 +77,6 @@ namespace UnityEngine
         {
             if (!m_Changed && m_Image != null && ImageCodec.IsJpeg(m_Image)) return (byte[])m_Image.Clone();
             return ImageCodec.EncodeJpeg(m_Width, m_Height, Pixels(), quality);
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (m_Width == 0 || m_Height == 0) return new Color(0, 0, 0, 0);
-            x = Wrap(x, m_Width);
-            y = Wrap(y, m_Height);
-            return Pixels()[y * m_Width + x];
         }
 
         public void SetPixel(int x, int y, Color color)
@@ -157,27 +137,9 @@ namespace UnityEngine
             }
             return px;
         }
-
-        private static int Wrap(int v, int n)
-        {
-            if (v < 0) return 0;
-            return v >= n ? n - 1 : v;
-        }
     }
 
     public class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
-
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
-        {
-            m_Width = width;
-            m_Height = height;
-            this.depth = depth;
-            this.format = format;
-        }
-
-        public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
     }
 }

@@ -33,12 +33,8 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return !isDone; } }
-
-        public string url { get { return m_Url; } }
         public bool isDone { get { return m_Disposed || m_Transfer.Finished; } }
         public float progress { get { return m_Transfer.DownloadProgress; } }
-        public float uploadProgress { get { return m_Transfer.UploadProgress; } }
-        public int bytesDownloaded { get { return (int)m_Transfer.Received; } }
 
         public string error
         {
@@ -76,19 +72,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Headers of the answer; "STATUS" holds the status line.</summary>
-        public Dictionary<string, string> responseHeaders
-        {
-            get
-            {
-                if (!isDone) return new Dictionary<string, string>();
-                Dictionary<string, string> h = new Dictionary<string, string>();
-                foreach (KeyValuePair<string, string> kv in m_Transfer.ResponseHeaders) h[kv.Key.ToUpperInvariant()] = kv.Value;
-                if (m_Transfer.StatusLine != null) h["STATUS"] = m_Transfer.StatusLine;
-                return h;
-            }
-        }
-
         /// <summary>The bundle in the data (a bundle folder read from disk, or the zip of one).</summary>
         public AssetBundle assetBundle
         {
@@ -109,9 +92,6 @@ namespace UnityEngine
                 return m_Bundle;
             }
         }
-
-        /// <summary>A new texture of the downloaded image on every read (2x2 blank if the data are no image).</summary>
-        public Texture2D texture { get { return MakeTexture(false); } }
 
         public Texture2D textureNonReadable { get { return MakeTexture(true); } }
 
@@ -172,32 +152,6 @@ namespace UnityEngine
                 else sb.Append('%').Append(((int)b).ToString("x2"));
             }
             return sb.ToString();
-        }
-
-        public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-
-        public static string UnEscapeURL(string s, Encoding e)
-        {
-            if (s == null) return null;
-            if (s.IndexOf('%') < 0 && s.IndexOf('+') < 0) return s;
-            List<byte> bytes = new List<byte>();
-            for (int i = 0; i < s.Length; i++)
-            {
-                char c = s[i];
-                if (c == '+') bytes.Add((byte)' ');
-                else if (c == '%' && i + 2 < s.Length && IsHex(s[i + 1]) && IsHex(s[i + 2]))
-                {
-                    bytes.Add(Convert.ToByte(s.Substring(i + 1, 2), 16));
-                    i += 2;
-                }
-                else bytes.AddRange(e.GetBytes(c.ToString()));
-            }
-            return e.GetString(bytes.ToArray());
-        }
-
-        private static bool IsHex(char c)
-        {
-            return (c >= '0' && c <= '9') || (c >= 'a' && c <= 'f') || (c >= 'A' && c <= 'F');
         }
     }
 }

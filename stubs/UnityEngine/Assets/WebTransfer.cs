@@ -72,8 +72,6 @@ namespace UnityEngine
         long received;
         long uploaded;
         bool aborted;
-
-        internal bool Started { get { return started; } }
         internal bool Finished { get { return finished; } }
         internal bool HeadersReceived { get { return headers; } }
         internal string Error { get { lock (gate) return error; } }
@@ -83,7 +81,6 @@ namespace UnityEngine
         internal long ContentLength { get { lock (gate) return contentLength; } }
         internal long Received { get { return Interlocked.Read(ref received); } }
         internal long Uploaded { get { return Interlocked.Read(ref uploaded); } }
-        internal bool HasChunks { get { return !chunks.IsEmpty; } }
 
         internal float DownloadProgress
         {

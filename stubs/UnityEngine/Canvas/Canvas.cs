@@ -5,32 +5,21 @@ namespace UnityEngine
 {
     public sealed class Canvas : Behaviour
     {
-        public delegate void WillRenderCanvases();
-        public static event WillRenderCanvases willRenderCanvases;
-
         private int m_SortingOrder;
-        private float m_ScaleFactor = 1f;
 
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
         public bool overrideSorting { get; set; }
         public bool pixelPerfect { get; set; }
         public bool overridePixelPerfect { get; set; }
-        public float planeDistance { get; set; } = 100f;
         public float referencePixelsPerUnit { get; set; } = 100f;
-        public int targetDisplay { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public int renderOrder { get { return 0; } }
-        public float scaleFactor { get { return m_ScaleFactor; } set { m_ScaleFactor = value; } }
 
         public int sortingOrder
         {
             get { return m_SortingOrder; }
             set { m_SortingOrder = value; }
         }
-
-        public bool isRootCanvas { get { return ParentCanvas() == null; } }
 
         public Canvas rootCanvas
         {
@@ -54,7 +43,6 @@ namespace UnityEngine
 
         public static void ForceUpdateCanvases()
         {
-            if (willRenderCanvases != null) willRenderCanvases();
             UnityEngine.UI.Graphic.RebuildDirty();
         }
 

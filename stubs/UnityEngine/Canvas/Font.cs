@@ -12,7 +12,6 @@ namespace UnityEngine
         public int advance { get; set; }
         public int glyphWidth { get; set; }
         public int glyphHeight { get; set; }
-        public int bearing { get; set; }
         public int minX { get; set; }
         public int maxX { get; set; }
         public int minY { get; set; }
@@ -21,8 +20,6 @@ namespace UnityEngine
 
     public sealed class Font : Object
     {
-        public static event Action<Font> textureRebuilt;
-
         private static Font s_Arial;
 
         // The engine's built-in font (Resources.GetBuiltinResource<Font>("Arial.ttf") in Unity).
@@ -33,20 +30,6 @@ namespace UnityEngine
 
         public Font() { }
         public Font(string name) { this.name = name; }
-
-        public string[] fontNames { get; set; } = new string[0];
-        public Material material { get; set; }
-        public bool dynamic { get { return true; } }
-        public int fontSize { get { return 0; } }
-        public int ascent { get { return TextMetric.DefaultSize; } }
-        public int lineHeight { get { return (int)TextMetric.LineHeight(TextMetric.DefaultSize); } }
-        public CharacterInfo[] characterInfo { get; set; } = new CharacterInfo[0];
-
-        public static Font CreateDynamicFontFromOSFont(string fontname, int size) { return new Font(fontname); }
-        public static Font CreateDynamicFontFromOSFont(string[] fontnames, int size) { return new Font(fontnames.Length > 0 ? fontnames[0] : ""); }
-        public static string[] GetOSInstalledFontNames() { return new string[0]; }
-
-        public bool HasCharacter(char c) { return true; }
 
         public void RequestCharactersInTexture(string characters) { }
         public void RequestCharactersInTexture(string characters, int size) { }
@@ -72,8 +55,6 @@ namespace UnityEngine
             info.maxY = size;
             return true;
         }
-
-        internal static void RaiseTextureRebuilt(Font f) { if (textureRebuilt != null) textureRebuilt(f); }
     }
 
     // The plain text metric shared by Font, TextGenerator and Text.

@@ -20,31 +20,11 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
-        {
-            return RectangleContainsScreenPoint(rect, screenPoint, null);
-        }
-
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
         {
             Vector2 local;
             if (!ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local)) return false;
             return rect.rect.Contains(local);
-        }
-
-        public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
-        {
-            return new Vector2(worldPoint.x, worldPoint.y);
-        }
-
-        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas)
-        {
-            return point;
-        }
-
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas)
-        {
-            return rectTransform.rect;
         }
     }
 }

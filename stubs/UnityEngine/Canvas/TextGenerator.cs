@@ -46,25 +46,9 @@ namespace UnityEngine
         public void Dispose() { }
 
         public IList<UIVertex> verts { get { return m_Verts; } }
-        public IList<UICharInfo> characters { get { return m_Chars; } }
-        public IList<UILineInfo> lines { get { return m_Lines; } }
-        public Rect rectExtents { get { return m_Extents; } }
-        public int vertexCount { get { return m_Verts.Count; } }
-        public int characterCount { get { return m_Chars.Count; } }
-        public int characterCountVisible { get { return Math.Max(0, m_Chars.Count - 1); } }
-        public int lineCount { get { return m_Lines.Count; } }
         public int fontSizeUsedForBestFit { get; private set; }
 
         public void Invalidate() { m_Verts.Clear(); m_Chars.Clear(); m_Lines.Clear(); }
-
-        public void GetCharacters(List<UICharInfo> characters) { characters.Clear(); characters.AddRange(m_Chars); }
-        public void GetLines(List<UILineInfo> lines) { lines.Clear(); lines.AddRange(m_Lines); }
-        public void GetVertices(List<UIVertex> vertices) { vertices.Clear(); vertices.AddRange(m_Verts); }
-        public UICharInfo[] GetCharactersArray() { return m_Chars.ToArray(); }
-        public UILineInfo[] GetLinesArray() { return m_Lines.ToArray(); }
-        public UIVertex[] GetVerticesArray() { return m_Verts.ToArray(); }
-
-        public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context) { return Populate(str, settings); }
 
         public float GetPreferredWidth(string str, TextGenerationSettings settings)
         {

@@ -28,21 +28,12 @@ namespace UnityEngine
     }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
-    public enum ApplicationInstallMode { Unknown = 0, Store = 1, DeveloperBuild = 2, Adhoc = 3, Enterprise = 4, Editor = 5 }
-    public enum ApplicationSandboxType { Unknown = 0, NotSandboxed = 1, Sandboxed = 2, SandboxBroken = 3 }
 
     public class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
-        public delegate void LowMemoryCallback();
 
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
-        public static event LowMemoryCallback lowMemory;
-        public static event Action quitting;
-        public static event Action onBeforeRender;
 
         internal static string s_DataPath, s_StreamingAssetsPath, s_PersistentDataPath, s_TemporaryCachePath;
         internal static NetworkReachability s_InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -59,52 +50,15 @@ namespace UnityEngine
                 return p;
             }
         }
-        public static string temporaryCachePath
-        {
-            get
-            {
-                var p = s_TemporaryCachePath ?? Path.Combine(DefaultRoot, "cache");
-                try { Directory.CreateDirectory(p); } catch (Exception) { }
-                return p;
-            }
-        }
-        public static string absoluteURL => "file://" + dataPath;
-        [Obsolete] public static string srcValue => "";
 
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
-        public static bool isConsolePlatform => false;
-        [Obsolete] public static bool isWebPlayer => false;
         public static bool isPlaying => true;
         public static bool isFocused { get; internal set; } = true;
-        public static bool isBatchMode => false;
-        public static bool isShowingSplashScreen => false;
-        public static bool genuine => true;
-        public static bool genuineCheckAvailable => false;
         public static string version => Host.AppVersion;
-        public static string bundleIdentifier => Host.BundleIdentifier;
-        public static string identifier => Host.BundleIdentifier;
-        public static string productName => Host.ProductName;
-        public static string companyName => Host.CompanyName;
-        public static string unityVersion => "2017.4.40f1";
-        public static string buildGUID => "";
-        public static string cloudProjectId => "";
-        public static ApplicationInstallMode installMode => ApplicationInstallMode.Unknown;
-        public static ApplicationSandboxType sandboxType => ApplicationSandboxType.NotSandboxed;
         public static NetworkReachability internetReachability => s_InternetReachability;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-        public static int levelCount => SceneManagement.SceneManager.sceneCountInBuildSettings;
-        [Obsolete] public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
-        [Obsolete] public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
-        [Obsolete] public static bool isLoadingLevel => false;
-        [Obsolete] public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
-        [Obsolete] public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
-        [Obsolete] public static AsyncOperation LoadLevelAsync(string name) => SceneManagement.SceneManager.LoadSceneAsync(name);
-        [Obsolete] public static AsyncOperation LoadLevelAsync(int index) => SceneManagement.SceneManager.LoadSceneAsync(index);
-        public static bool CanStreamedLevelBeLoaded(string levelName) => SceneManagement.SceneManager.IsRegistered(levelName);
 
         public static SystemLanguage systemLanguage
         {
@@ -122,29 +76,13 @@ namespace UnityEngine
         public static void Quit() { Host.QuitRequested = true; }
         public static void Quit(int exitCode) { Host.QuitRequested = true; }
         public static void OpenURL(string url) { lock (Host.OpenedUrls) Host.OpenedUrls.Add(url); }
-        public static void CancelQuit() { Host.QuitRequested = false; }
-        public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod) => false;
-        public static AsyncOperation RequestUserAuthorization(UserAuthorization mode) { var op = new AsyncOperation(); op.SetDone(); return op; }
-        public static bool HasUserAuthorization(UserAuthorization mode) => false;
-        public static void ExternalCall(string functionName, params object[] args) { }
-        public static void ExternalEval(string script) { }
-        public static bool HasProLicense() => true;
-        [Obsolete] public static void RegisterLogCallback(LogCallback handler) { logMessageReceived += handler; }
-        [Obsolete] public static void RegisterLogCallbackThreaded(LogCallback handler) { logMessageReceivedThreaded += handler; }
-        public static StackTraceLogType GetStackTraceLogType(LogType logType) => StackTraceLogType.ScriptOnly;
-        public static void SetStackTraceLogType(LogType logType, StackTraceLogType stackTraceType) { }
 
         internal static void CallLog(string condition, string stack, LogType type) => logMessageReceived?.Invoke(condition, stack, type);
-        internal static void CallLogThreaded(string condition, string stack, LogType type) => logMessageReceivedThreaded?.Invoke(condition, stack, type);
-        internal static void CallQuitting() => quitting?.Invoke();
         internal static void ResetEvents()
         {
-            logMessageReceived = null; logMessageReceivedThreaded = null; lowMemory = null; quitting = null; onBeforeRender = null;
+            logMessageReceived = null;
             targetFrameRate = -1; runInBackground = false; isFocused = true;
             s_InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
     }
-
-    public enum UserAuthorization { WebCam = 1, Microphone = 2 }
-    public enum StackTraceLogType { None = 0, ScriptOnly = 1, Full = 2 }
 }

@@ -1,5 +1,5 @@
-// Stand-in of Unity's yield instructions: YieldInstruction, WaitForSeconds(+Realtime), WaitForEndOfFrame,
-// WaitForFixedUpdate, WaitUntil/WaitWhile, CustomYieldInstruction, Coroutine and AsyncOperation.
+// Stand-in of Unity's yield instructions: YieldInstruction, WaitForSeconds, WaitForEndOfFrame,
+// WaitForFixedUpdate, CustomYieldInstruction, Coroutine and AsyncOperation.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,37 +23,6 @@ namespace UnityEngine
         public object Current => null;
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float m_WaitUntilTime = -1;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (m_WaitUntilTime < 0) m_WaitUntilTime = Time.realtimeSinceStartup + waitTime;
-                bool wait = Time.realtimeSinceStartup < m_WaitUntilTime;
-                if (!wait) m_WaitUntilTime = -1;
-                return wait;
-            }
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => !m_Predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => m_Predicate();
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -80,14 +49,7 @@ namespace UnityEngine
 
         public bool isDone => m_IsDone;
         public float progress => m_IsDone ? 1f : m_Progress;
-        public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed
-        {
-            add { if (m_IsDone) value?.Invoke(this); else m_Completed += value; }
-            remove { m_Completed -= value; }
-        }
 
         internal void SetProgress(float p) { if (!m_IsDone) m_Progress = p; }
         internal void SetDone()

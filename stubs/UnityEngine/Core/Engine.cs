@@ -358,18 +358,6 @@ namespace UnityEngine
             if (!SendTo(go, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        internal static void SendMessageUpwards(GameObject go, string methodName, object value, SendMessageOptions options)
-        {
-            bool found = false;
-            for (Transform t = go.m_Transform; t != null; t = t.m_Parent) found |= SendTo(t.m_GameObject, methodName, value);
-            if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        internal static void BroadcastMessage(GameObject go, string methodName, object value, SendMessageOptions options)
-        {
-            bool found = false;
-            foreach (var t in go.m_Transform.Walk(false).ToList()) found |= SendTo(t.m_GameObject, methodName, value);
-            if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
 
         // ---------------------------------------------------------------- coroutines
         internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string methodName)
@@ -465,11 +453,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour b, string methodName)
         {
             foreach (var e in s_Invokes) if (ReferenceEquals(e.owner, b) && (methodName == null || e.name == methodName)) e.done = true;
-        }
-        internal static bool IsInvoking(MonoBehaviour b, string methodName)
-        {
-            foreach (var e in s_Invokes) if (!e.done && ReferenceEquals(e.owner, b) && (methodName == null || e.name == methodName)) return true;
-            return false;
         }
         internal static void RunInvokes()
         {

@@ -51,16 +51,11 @@ namespace UnityEngine
                 return true;
             }
         }
-        [Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value || m_Destroyed) return;
             m_ActiveSelf = value;
             Engine.RefreshTree(this);
-        }
-        [Obsolete] public void SetActiveRecursively(bool state)
-        {
-            foreach (var t in m_Transform.Walk()) t.m_GameObject.SetActive(state);
         }
 
         internal bool IsAssetTree
@@ -162,18 +157,6 @@ namespace UnityEngine
             foreach (var t in m_Transform.Walk(includeInactive))
                 foreach (var c in t.m_GameObject.m_Components) if (!c.m_Destroyed && c is T r) results.Add(r);
         }
-
-        public Component GetComponentInParent(Type type) => GetComponentInParent(type, false);
-        public Component GetComponentInParent(Type type, bool includeInactive)
-        {
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-            {
-                if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
-                var c = t.m_GameObject.GetComponent(type);
-                if (c != null) return c;
-            }
-            return null;
-        }
         public T GetComponentInParent<T>() => GetComponentInParent<T>(false);
         public T GetComponentInParent<T>(bool includeInactive)
         {
@@ -184,61 +167,14 @@ namespace UnityEngine
             }
             return default(T);
         }
-        public Component[] GetComponentsInParent(Type type) => GetComponentsInParent(type, false);
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
-        {
-            var r = new List<Component>();
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-            {
-                if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
-                foreach (var c in t.m_GameObject.m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) r.Add(c);
-            }
-            return r.ToArray();
-        }
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var r = new List<T>();
-            GetComponentsInParent(includeInactive, r);
-            return r.ToArray();
-        }
-        public void GetComponentsInParent<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-            {
-                if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
-                foreach (var c in t.m_GameObject.m_Components) if (!c.m_Destroyed && c is T r) results.Add(r);
-            }
-        }
 
         // --- messages ---
         public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, SendMessageOptions options) => Engine.SendMessage(this, methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.SendMessage(this, methodName, value, options);
-        public void SendMessageUpwards(string methodName) => Engine.SendMessageUpwards(this, methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value) => Engine.SendMessageUpwards(this, methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) => Engine.SendMessageUpwards(this, methodName, null, options);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Engine.SendMessageUpwards(this, methodName, value, options);
-        public void BroadcastMessage(string methodName) => Engine.BroadcastMessage(this, methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => Engine.BroadcastMessage(this, methodName, parameter, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => Engine.BroadcastMessage(this, methodName, null, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => Engine.BroadcastMessage(this, methodName, parameter, options);
 
         // --- finding ---
         public static GameObject Find(string name) => Engine.Find(name);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in Engine.LiveGameObjects(false)) if (go.m_Tag == tag) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var r = new List<GameObject>();
-            foreach (var go in Engine.LiveGameObjects(false)) if (go.m_Tag == tag) r.Add(go);
-            return r.ToArray();
-        }
     }
 }

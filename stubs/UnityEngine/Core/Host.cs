@@ -108,7 +108,6 @@ namespace UnityEngine
                 {
                     s_QuitSent = true;
                     Engine.Broadcast("OnApplicationQuit", null);
-                    Application.CallQuitting();
                 }
                 Engine.Compact();
                 Input.EndFrame();
@@ -144,15 +143,9 @@ namespace UnityEngine
         public static void SecondFingerMove(Vector2 screen) => Input.OnSecondFinger(1, screen);
         public static void SecondFingerUp(Vector2 screen) => Input.OnSecondFinger(2, screen);
         public static void Scroll(float delta) => Input.OnScroll(delta);
-        public static void KeyDown(KeyCode key) => Input.OnKey(key, true);
-        public static void KeyUp(KeyCode key) => Input.OnKey(key, false);
         // a press on the immediate-mode GUI button with this label: its GUILayout.Button answers true
         // once, in the next frame's OnGUI
         public static void PressGUIButton(string label) => GUILayout.s_Pressed.Add(label);
-
-        // --- application messages ---
-        public static void ApplicationPause(bool paused) => Engine.Broadcast("OnApplicationPause", paused);
-        public static void ApplicationFocus(bool focused) { Application.isFocused = focused; Engine.Broadcast("OnApplicationFocus", focused); }
 
         // --- log ---
         internal static void Write(LogType type, string message, string stackTrace)
@@ -170,7 +163,6 @@ namespace UnityEngine
             s_InLogCallback = true;
             try
             {
-                try { Application.CallLogThreaded(message, stackTrace, type); } catch (Exception) { }
                 if (IsMainThread)
                 {
                     try { Application.CallLog(message, stackTrace, type); } catch (Exception) { }

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-    public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
-    public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, FaceUp = 5, FaceDown = 6 }
     public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
 
     public struct Touch
@@ -21,11 +19,6 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
         public float pressure { get; set; }
         public float maximumPossiblePressure { get; set; }
-        public TouchType type { get; set; }
-        public float radius { get; set; }
-        public float radiusVariance { get; set; }
-        public float altitudeAngle { get; set; }
-        public float azimuthAngle { get; set; }
     }
 
     public class Input
@@ -71,11 +64,6 @@ namespace UnityEngine
             s_Touch2Valid = true;
         }
         internal static void OnScroll(float d) { s_ScrollPending += d; }
-        internal static void OnKey(KeyCode k, bool down)
-        {
-            if (down) { if (s_Keys.Add(k)) s_KeyDownPending.Add(k); }
-            else if (s_Keys.Remove(k)) s_KeyUpPending.Add(k);
-        }
 
         static void UpdateTouch(TouchPhase phase)
         {
@@ -127,27 +115,10 @@ namespace UnityEngine
         internal static void EndFrame() { }
 
         public static Vector3 mousePosition => s_MousePos;
-        public static Vector2 mouseScrollDelta => new Vector2(0f, s_ScrollFrame + s_ScrollPending);
-        public static bool mousePresent => true;
-        public static bool touchSupported => true;
         public static bool multiTouchEnabled { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
-        public static bool stylusTouchSupported => false;
-        public static bool touchPressureSupported => false;
-        public static bool anyKey => s_Held || s_Keys.Count > 0;
-        public static bool anyKeyDown => s_DownFrame || s_DownPending || s_KeyDownFrame.Count > 0 || s_KeyDownPending.Count > 0;
-        public static string inputString => "";
         public static Vector3 acceleration => new Vector3(0f, 0f, -1f);
-        public static int accelerationEventCount => 0;
-        public static DeviceOrientation deviceOrientation => DeviceOrientation.Portrait;
         public static IMECompositionMode imeCompositionMode { get; set; }
         public static string compositionString { get; internal set; } = "";
-        public static bool imeIsSelected => false;
-        public static Vector2 compositionCursorPos { get; set; }
-        public static bool backButtonLeavesApp { get; set; }
-        public static Compass compass { get; } = new Compass();
-        public static Gyroscope gyro { get; } = new Gyroscope();
-        public static LocationService location { get; } = new LocationService();
 
         public static bool GetMouseButton(int button) => button == 0 && s_Held;
         public static bool GetMouseButtonDown(int button) => button == 0 && (s_DownFrame || s_DownPending);
@@ -172,32 +143,6 @@ namespace UnityEngine
         }
 
         public static bool GetKey(KeyCode key) => s_Keys.Contains(key) || (key == KeyCode.Mouse0 && s_Held);
-        public static bool GetKeyDown(KeyCode key) => s_KeyDownFrame.Contains(key) || s_KeyDownPending.Contains(key) || (key == KeyCode.Mouse0 && GetMouseButtonDown(0));
-        public static bool GetKeyUp(KeyCode key) => s_KeyUpFrame.Contains(key) || s_KeyUpPending.Contains(key) || (key == KeyCode.Mouse0 && GetMouseButtonUp(0));
-        public static bool GetKey(string name) => GetKey(KeyOf(name));
-        public static bool GetKeyDown(string name) => GetKeyDown(KeyOf(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(KeyOf(name));
-        static KeyCode KeyOf(string name)
-        {
-            if (string.IsNullOrEmpty(name)) return KeyCode.None;
-            switch (name.ToLowerInvariant())
-            {
-                case "escape": return KeyCode.Escape;
-                case "space": return KeyCode.Space;
-                case "return": case "enter": return KeyCode.Return;
-                case "backspace": return KeyCode.Backspace;
-                case "tab": return KeyCode.Tab;
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-            }
-            return Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
-        }
-
-        public static bool GetButton(string buttonName) => buttonName == "Fire1" ? GetMouseButton(0) : false;
-        public static bool GetButtonDown(string buttonName) => buttonName == "Fire1" ? GetMouseButtonDown(0) : buttonName == "Cancel" && GetKeyDown(KeyCode.Escape);
-        public static bool GetButtonUp(string buttonName) => buttonName == "Fire1" ? GetMouseButtonUp(0) : false;
         public static float GetAxis(string axisName)
         {
             switch (axisName)
@@ -210,55 +155,6 @@ namespace UnityEngine
                 default: return 0f;
             }
         }
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
-        public static void ResetInputAxes() { s_ScrollFrame = s_ScrollPending = 0f; s_MoveFrame = Vector2.zero; }
-        public static AccelerationEvent GetAccelerationEvent(int index) => new AccelerationEvent();
-        public static string[] GetJoystickNames() => new string[0];
-    }
-
-    public struct AccelerationEvent
-    {
-        public Vector3 acceleration => new Vector3(0f, 0f, -1f);
-        public float deltaTime => 0f;
-    }
-    public class Compass
-    {
-        public bool enabled { get; set; }
-        public float magneticHeading => 0f;
-        public float trueHeading => 0f;
-        public float headingAccuracy => 0f;
-        public Vector3 rawVector => Vector3.zero;
-        public double timestamp => 0;
-    }
-    public class Gyroscope
-    {
-        public bool enabled { get; set; }
-        public Vector3 rotationRate => Vector3.zero;
-        public Vector3 rotationRateUnbiased => Vector3.zero;
-        public Vector3 gravity => new Vector3(0f, 0f, -1f);
-        public Vector3 userAcceleration => Vector3.zero;
-        public Quaternion attitude => Quaternion.identity;
-        public float updateInterval { get; set; }
-    }
-    public enum LocationServiceStatus { Stopped = 0, Initializing = 1, Running = 2, Failed = 3 }
-    public struct LocationInfo
-    {
-        public float latitude => 0f;
-        public float longitude => 0f;
-        public float altitude => 0f;
-        public float horizontalAccuracy => 0f;
-        public float verticalAccuracy => 0f;
-        public double timestamp => 0;
-    }
-    public class LocationService
-    {
-        public bool isEnabledByUser => false;
-        public LocationServiceStatus status => LocationServiceStatus.Stopped;
-        public LocationInfo lastData => new LocationInfo();
-        public void Start() { }
-        public void Start(float desiredAccuracyInMeters) { }
-        public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { }
-        public void Stop() { }
     }
 
     public enum KeyCode

@@ -44,8 +44,6 @@ namespace UnityEngine
         }
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        internal bool IsAlive => !m_Destroyed;
-
         static bool CompareBaseObjects(Object lhs, Object rhs)
         {
             bool lhsNull = ReferenceEquals(lhs, null), rhsNull = ReferenceEquals(rhs, null);
@@ -85,10 +83,7 @@ namespace UnityEngine
         // --- Destroy ---
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
-        public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-        public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => Engine.DontDestroyOnLoad(target);
 
         // --- Find ---

@@ -9,7 +9,6 @@ namespace UnityEngine
         public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
         public enum Axis { Horizontal = 0, Vertical = 1 }
         public delegate void ReapplyDrivenProperties(RectTransform driven);
-        public static event ReapplyDrivenProperties reapplyDrivenProperties;
 
         Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
@@ -63,7 +62,7 @@ namespace UnityEngine
         }
 
         public Vector2 anchorMin { get => m_AnchorMin; set { m_AnchorMin = value; hasChanged = true; } }
-        public Vector2 anchorMax { get => m_AnchorMax; set { m_AnchorMax = value; hasChanged = true; } }
+        public Vector2 anchorMax { set { m_AnchorMax = value; hasChanged = true; } }
         public Vector2 anchoredPosition { get => m_AnchoredPosition; set { m_AnchoredPosition = value; hasChanged = true; } }
         public Vector3 anchoredPosition3D
         {
@@ -72,27 +71,6 @@ namespace UnityEngine
         }
         public Vector2 sizeDelta { get => m_SizeDelta; set { m_SizeDelta = value; hasChanged = true; } }
         public Vector2 pivot { get => m_Pivot; set { m_Pivot = value; hasChanged = true; } }
-
-        public Vector2 offsetMin
-        {
-            get => m_AnchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot);
-            set
-            {
-                Vector2 offset = value - offsetMin;
-                m_SizeDelta -= offset;
-                m_AnchoredPosition += Vector2.Scale(offset, Vector2.one - m_Pivot);
-            }
-        }
-        public Vector2 offsetMax
-        {
-            get => m_AnchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot);
-            set
-            {
-                Vector2 offset = value - offsetMax;
-                m_SizeDelta += offset;
-                m_AnchoredPosition += Vector2.Scale(offset, m_Pivot);
-            }
-        }
 
         public void GetLocalCorners(Vector3[] fourCornersArray)
         {
@@ -109,14 +87,6 @@ namespace UnityEngine
             GetLocalCorners(fourCornersArray);
             for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
         }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            int i = (int)axis;
-            Vector2 sd = m_SizeDelta;
-            sd[i] = size - ParentRect.size[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
-            sizeDelta = sd;
-        }
         public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
             int axis = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
@@ -129,7 +99,5 @@ namespace UnityEngine
             m_AnchorMin = amin; m_AnchorMax = amax; m_SizeDelta = sd; m_AnchoredPosition = ap;
             hasChanged = true;
         }
-        public void ForceUpdateRectTransforms() { }
-        internal static void RaiseReapply(RectTransform rt) => reapplyDrivenProperties?.Invoke(rt);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in of Unity's SystemInfo (+ DeviceType, OperatingSystemFamily): plain values of this machine.
+// Stand-in of Unity's SystemInfo (+ DeviceType): plain values of this machine.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -8,7 +8,6 @@ using System.Text;
 namespace UnityEngine
 {
     public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
-    public enum OperatingSystemFamily { Other = 0, MacOSX = 1, Windows = 2, Linux = 3 }
 
     public sealed class SystemInfo
     {
@@ -37,9 +36,7 @@ namespace UnityEngine
             }
         }
         public static string operatingSystem => RuntimeInformation.OSDescription;
-        public static OperatingSystemFamily operatingSystemFamily => OperatingSystemFamily.Linux;
         public static int processorCount => Environment.ProcessorCount;
-        public static int processorFrequency => 0;
         public static string processorType
         {
             get
@@ -58,24 +55,9 @@ namespace UnityEngine
         public static string graphicsDeviceName => "Null Device";
         public static string graphicsDeviceVendor => "None";
         public static int graphicsDeviceID => 0;
-        public static int graphicsDeviceVendorID => 0;
         public static string graphicsDeviceVersion => "NULL 1.0 [1.0]";
         public static int graphicsShaderLevel => 0;
-        public static bool graphicsMultiThreaded => false;
-        public static int maxTextureSize => 4096;
         public static NPOTSupport npotSupport => NPOTSupport.Full;
-        public static bool supportsImageEffects => false;
-        public static bool supportsRenderTextures => false;
-        public static bool supportsShadows => false;
-        public static bool supportsInstancing => false;
-        public static bool supportsAccelerometer => false;
-        public static bool supportsGyroscope => false;
-        public static bool supportsLocationService => false;
-        public static bool supportsVibration => false;
-        public static int supportedRenderTargetCount => 1;
-        public static bool SupportsTextureFormat(TextureFormat format) => true;
-        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) => false;
-        public static int batteryLevel => -1;
     }
 
     public enum NPOTSupport { None = 0, Restricted = 1, Full = 2 }

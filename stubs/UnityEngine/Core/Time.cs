@@ -25,22 +25,14 @@ namespace UnityEngine
         }
 
         public static float time => s_Time;
-        public static float timeSinceLevelLoad => s_Time - s_LevelLoadTime;
         public static float deltaTime => s_InFixed ? fixedDeltaTime : s_DeltaTime;
-        public static float fixedTime => s_FixedTime;
         public static float unscaledTime => s_UnscaledTime;
-        public static float fixedUnscaledTime => s_UnscaledTime;
         public static float unscaledDeltaTime => s_UnscaledDeltaTime;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
-        public static float smoothDeltaTime => s_DeltaTime;
-        public static float maximumParticleDeltaTime { get; set; } = 0.03f;
-        public static float timeScale { get => s_TimeScale; set => s_TimeScale = value < 0 ? 0 : value; }
+        public static float timeScale { get => s_TimeScale; }
         public static int frameCount => s_FrameCount;
-        public static int renderedFrameCount => s_FrameCount;
         public static float realtimeSinceStartup => s_Realtime;
         public static int captureFramerate { get; set; }
-        public static bool inFixedTimeStep => s_InFixed;
     }
 }

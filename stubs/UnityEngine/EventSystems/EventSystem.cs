@@ -23,24 +23,17 @@ namespace UnityEngine.EventSystems
                 }
                 return s_Default;
             }
-            set { s_Current = value; }
         }
 
-        [SerializeField] private GameObject m_FirstSelected;
-        [SerializeField] private bool m_sendNavigationEvents = true;
         [SerializeField] private int m_DragThreshold = 5;
 
         private GameObject m_CurrentSelected;
         private bool m_SelectionGuard;
 
         protected EventSystem() { }
-
-        public bool sendNavigationEvents { get { return m_sendNavigationEvents; } set { m_sendNavigationEvents = value; } }
-        public int pixelDragThreshold { get { return m_DragThreshold; } set { m_DragThreshold = value; } }
-        public GameObject firstSelectedGameObject { get { return m_FirstSelected; } set { m_FirstSelected = value; } }
+        public int pixelDragThreshold { get { return m_DragThreshold; } }
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
         public bool alreadySelecting { get { return m_SelectionGuard; } }
-        public bool isFocused { get { return true; } }
 
         protected override void OnEnable()
         {
@@ -87,8 +80,6 @@ namespace UnityEngine.EventSystems
         // Whether the pointer's last press, move or release from the host was over a UI object.
         public bool IsPointerOverGameObject() { return PointerInput.OverUI(this); }
         public bool IsPointerOverGameObject(int pointerId) { return PointerInput.OverUI(this); }
-
-        public void UpdateModules() { }
 
         public override string ToString()
         {

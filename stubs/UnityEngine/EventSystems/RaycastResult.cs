@@ -16,10 +16,6 @@ namespace UnityEngine.EventSystems
         public Vector3 worldNormal;
         public Vector2 screenPosition;
 
-        public bool isValid { get { return module != null && gameObject != null; } }
-
-        public void Clear() { this = default(RaycastResult); }
-
         public override string ToString()
         {
             return "Name: " + gameObject + "\nmodule: " + module + "\ndistance: " + distance + "\ndepth: " + depth + "\nsortingOrder: " + sortingOrder;

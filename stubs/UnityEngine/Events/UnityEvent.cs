@@ -19,19 +19,12 @@ namespace UnityEngine.Events
 
         // A copy, so that a listener may add or remove listeners while the event runs.
         protected Delegate[] Calls() { return m_Calls.ToArray(); }
-
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-
-        public int GetPersistentEventCount() { return 0; }
-
-        internal int listenerCount { get { return m_Calls.Count; } }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke() { foreach (Delegate d in Calls()) ((UnityAction)d)(); }
     }
 
@@ -46,24 +39,16 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEvent<T0, T1> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0, T1 arg1) { foreach (Delegate d in Calls()) ((UnityAction<T0, T1>)d)(arg0, arg1); }
     }
 
     [Serializable]
     public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
         public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (Delegate d in Calls()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2); }
     }
 
     [Serializable]
     public abstract class UnityEvent<T0, T1, T2, T3> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0, T1, T2, T3> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { foreach (Delegate d in Calls()) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3); }
     }
 }

@@ -32,23 +32,10 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
 
-        public bool enabled
-        {
-            get { return isRunning; }
-            set { if (value) Start(); else m_Playing = false; }
-        }
-
         /// <summary>Seconds into the clip, from game time since Play.</summary>
         public float time
         {
             get { return m_Playing ? (Time.time - m_StartTime) * speed : 0f; }
-            set { m_StartTime = Time.time - (speed != 0f ? value / speed : 0f); }
-        }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
         }
 
         internal void Start()
@@ -86,8 +73,6 @@ namespace UnityEngine
             }
         }
 
-        public AnimationState this[string name] { get { return State(name); } }
-
         public void AddClip(AnimationClip clip, string newName)
         {
             if (clip == null) return;
@@ -123,12 +108,6 @@ namespace UnityEngine
         {
             AnimationState s = State(name);
             if (s != null) s.m_Playing = false;
-        }
-
-        public bool IsPlaying(string name)
-        {
-            AnimationState s = State(name);
-            return s != null && s.isRunning;
         }
 
         public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
@@ -175,9 +154,6 @@ namespace UnityEngine
         internal float m_NormalizedTime;
         internal float m_Length;
 
-        public float normalizedTime { get { return m_NormalizedTime; } }
-        public float length { get { return m_Length; } }
-
         public bool IsName(string name)
         {
             int h = Animator.StringToHash(name);
@@ -186,8 +162,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Holds its parameters (set through SetFloat/SetInteger/SetBool/SetTrigger), the state last played
-    /// per layer with its normalized time, layer weights and speed. Update(dt) moves the played states
+    /// Holds the state last played per layer with its normalized time, layer weights and speed. Update(dt) moves the played states
     /// on (a state lasts one second here). Without a controller it has no layers.
     /// </summary>
     public class Animator : Behaviour
@@ -199,10 +174,6 @@ namespace UnityEngine
             public float normalizedTime;
         }
 
-        private Dictionary<string, AnimatorControllerParameter> m_Params = new Dictionary<string, AnimatorControllerParameter>();
-        private Dictionary<int, float> m_Floats = new Dictionary<int, float>();
-        private Dictionary<int, int> m_Ints = new Dictionary<int, int>();
-        private Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
         private Dictionary<int, Played> m_Layers = new Dictionary<int, Played>();
         private Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
 
@@ -221,11 +192,6 @@ namespace UnityEngine
             }
         }
 
-        public AnimatorControllerParameter[] parameters
-        {
-            get { return new List<AnimatorControllerParameter>(m_Params.Values).ToArray(); }
-        }
-
         /// <summary>A stable hash of the name (Unity's differs; only equality matters).</summary>
         public static int StringToHash(string name)
         {
@@ -240,22 +206,11 @@ namespace UnityEngine
 
         public void SetLayerWeight(int layerIndex, float weight) { m_LayerWeights[layerIndex] = weight; }
 
-        public void SetFloat(string name, float value) { Param(name, AnimatorControllerParameterType.Float); m_Floats[StringToHash(name)] = value; }
-        public float GetFloat(string name) { float v; return m_Floats.TryGetValue(StringToHash(name), out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { Param(name, AnimatorControllerParameterType.Int); m_Ints[StringToHash(name)] = value; }
-        public int GetInteger(string name) { int v; return m_Ints.TryGetValue(StringToHash(name), out v) ? v : 0; }
-        public void SetBool(string name, bool value) { Param(name, AnimatorControllerParameterType.Bool); m_Bools[StringToHash(name)] = value; }
-        public bool GetBool(string name) { bool v; return m_Bools.TryGetValue(StringToHash(name), out v) && v; }
-        public void SetTrigger(string name) { Param(name, AnimatorControllerParameterType.Trigger); m_Bools[StringToHash(name)] = true; }
-
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
         public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         public void Play(string stateName, int layer, float normalizedTime) { Play(StringToHash(stateName), stateName, layer, normalizedTime); }
         public void Play(int stateNameHash) { Play(stateNameHash, null, -1, float.NegativeInfinity); }
         public void Play(int stateNameHash, int layer, float normalizedTime) { Play(stateNameHash, null, layer, normalizedTime); }
-
-        public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, 0f); }
 
         /// <summary>Plays the state on the layer (-1: the base layer), from normalizedTime (-inf: from 0, or on where it already plays).</summary>
         private void Play(int hash, string name, int layer, float normalizedTime)
@@ -288,11 +243,6 @@ namespace UnityEngine
         public void Update(float deltaTime)
         {
             foreach (Played p in m_Layers.Values) p.normalizedTime += deltaTime * speed;
-        }
-
-        private void Param(string name, AnimatorControllerParameterType type)
-        {
-            if (!m_Params.ContainsKey(name)) m_Params[name] = new AnimatorControllerParameter { name = name, type = type };
         }
     }
 }

@@ -36,16 +36,6 @@ namespace UnityEngine
             if (keys != null) foreach (Keyframe k in keys) AddKey(k);
         }
 
-        public Keyframe[] keys
-        {
-            get { return m_Keys.ToArray(); }
-            set
-            {
-                m_Keys = new List<Keyframe>();
-                if (value != null) foreach (Keyframe k in value) AddKey(k);
-            }
-        }
-
         public int length { get { return m_Keys.Count; } }
 
         /// <summary>Adds a key in time order; a key at a time already held is refused (-1).</summary>

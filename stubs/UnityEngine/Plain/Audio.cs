@@ -11,9 +11,7 @@ namespace UnityEngine
         [NonSerialized] private float m_StartTime;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
 
         public bool isPlaying
@@ -33,11 +31,6 @@ namespace UnityEngine
         }
 
         public void Stop() { m_Playing = false; }
-
-        /// <summary>Plays a clip once beside the current one (nothing is heard).</summary>
-        public void PlayOneShot(AudioClip clip) { }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     public sealed class AudioListener : Behaviour { }

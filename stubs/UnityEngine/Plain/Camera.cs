@@ -1,6 +1,6 @@
 // Stand-in of Unity's Camera: holds its settings and renders nothing. The projection between world,
 // viewport and screen is real (perspective or orthographic, from the camera's transform, field of view
-// or size, aspect and rect, with Screen's size). Render() calls the onPostRender callback.
+// or size, aspect and rect, with Screen's size).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -98,12 +98,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Draws nothing; the post-render callback runs as after a real render.</summary>
-        public void Render()
-        {
-            if (onPostRender != null) onPostRender(this);
-        }
-
         // ---- projection ----
 
         /// <summary>Half height and half width of the view at distance 1 (perspective) or in all (ortho).</summary>
@@ -136,21 +130,11 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        internal Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            Rect p = pixelRect;
-            return new Vector3(p.x + position.x * p.width, p.y + position.y * p.height, position.z);
-        }
-
         internal Vector3 ScreenToViewportPoint(Vector3 position)
         {
             Rect p = pixelRect;
             return new Vector3(p.width != 0f ? (position.x - p.x) / p.width : 0f, p.height != 0f ? (position.y - p.y) / p.height : 0f, position.z);
         }
-
-        public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 
         internal Ray ViewportPointToRay(Vector3 position)
         {

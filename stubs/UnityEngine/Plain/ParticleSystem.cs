@@ -1,5 +1,5 @@
 // Stand-in of Unity's ParticleSystem: a value holder that emits nothing. Its modules (main, emission)
-// are views onto the system's own values, as in Unity. Play/Pause/Stop act on the children's systems
+// are views onto the system's own values, as in Unity. Play/Pause act on the children's systems
 // too unless told not to; a system that does not loop stops playing once duration and particle
 // lifetime have passed in game time.
 using System;
@@ -33,9 +33,6 @@ namespace UnityEngine
                 m_MinCount = minCount;
                 m_MaxCount = maxCount;
             }
-
-            public float time { get { return m_Time; } set { m_Time = value; } }
-            public short minCount { get { return m_MinCount; } set { m_MinCount = value; } }
             public short maxCount { get { return m_MaxCount; } set { m_MaxCount = value; } }
         }
 
@@ -43,15 +40,7 @@ namespace UnityEngine
         {
             private readonly ParticleSystem m_PS;
             internal MainModule(ParticleSystem ps) { m_PS = ps; }
-
-            public float duration { get { return m_PS.m_Duration; } set { m_PS.m_Duration = value; } }
-            public bool loop { get { return m_PS.m_Loop; } set { m_PS.m_Loop = value; } }
-            public MinMaxCurve startDelay { get { return m_PS.m_StartDelay; } set { m_PS.m_StartDelay = value; } }
-            public MinMaxCurve startLifetime { get { return m_PS.m_StartLifetime; } set { m_PS.m_StartLifetime = value; } }
-            public MinMaxCurve startSpeed { get { return m_PS.m_StartSpeed; } set { m_PS.m_StartSpeed = value; } }
-            public MinMaxCurve startSize { get { return m_PS.m_StartSize; } set { m_PS.m_StartSize = value; } }
-            public float simulationSpeed { get { return m_PS.m_SimulationSpeed; } set { m_PS.m_SimulationSpeed = value; } }
-            public bool playOnAwake { get { return m_PS.m_PlayOnAwake; } set { m_PS.m_PlayOnAwake = value; } }
+            public bool loop { set { m_PS.m_Loop = value; } }
             public int maxParticles { get { return m_PS.m_MaxParticles; } set { m_PS.m_MaxParticles = value; } }
         }
 
@@ -59,8 +48,6 @@ namespace UnityEngine
         {
             private readonly ParticleSystem m_PS;
             internal EmissionModule(ParticleSystem ps) { m_PS = ps; }
-
-            public bool enabled { get { return m_PS.m_EmissionEnabled; } set { m_PS.m_EmissionEnabled = value; } }
             public MinMaxCurve rateOverTime { get { return m_PS.m_RateOverTime; } set { m_PS.m_RateOverTime = value; } }
             public int burstCount { get { return m_PS.m_Bursts.Length; } }
 
@@ -89,9 +76,7 @@ namespace UnityEngine
         private MinMaxCurve m_StartSpeed = 5f;
         private MinMaxCurve m_StartSize = 1f;
         private float m_SimulationSpeed = 1f;
-        private bool m_PlayOnAwake = true;
         private int m_MaxParticles = 1000;
-        private bool m_EmissionEnabled = true;
         private MinMaxCurve m_RateOverTime = 10f;
         private Burst[] m_Bursts = new Burst[0];
 
@@ -122,12 +107,6 @@ namespace UnityEngine
                 if (!m_Playing) return m_SimulatedTime;
                 float t = m_Paused ? m_PausedTime : (Time.time - m_StartTime) * m_SimulationSpeed;
                 return m_SimulatedTime + t;
-            }
-            set
-            {
-                m_SimulatedTime = value;
-                m_StartTime = Time.time;
-                m_PausedTime = 0f;
             }
         }
 
@@ -161,39 +140,6 @@ namespace UnityEngine
                 if (!ps.m_Playing || ps.m_Paused) continue;
                 ps.m_PausedTime = (Time.time - ps.m_StartTime) * ps.m_SimulationSpeed;
                 ps.m_Paused = true;
-            }
-        }
-
-        public void Stop() { Stop(true); }
-
-        public void Stop(bool withChildren)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                ps.m_Playing = false;
-                ps.m_Paused = false;
-                ps.m_SimulatedTime = 0f;
-            }
-        }
-
-        public void Clear() { Clear(true); }
-
-        public void Clear(bool withChildren) { }
-
-        /// <summary>Moves the system on by t seconds (from the start if restart), leaving it paused.</summary>
-        public void Simulate(float t) { Simulate(t, true, true); }
-
-        public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
-
-        public void Simulate(float t, bool withChildren, bool restart)
-        {
-            foreach (ParticleSystem ps in Systems(withChildren))
-            {
-                float was = restart ? 0f : ps.time;
-                ps.m_Playing = true;
-                ps.m_Paused = true;
-                ps.m_SimulatedTime = 0f;
-                ps.m_PausedTime = was + t;
             }
         }
 

@@ -9,10 +9,7 @@ namespace UnityEngine
     {
         private Material[] m_Materials = new Material[0];
         [NonSerialized] private Renderer m_InstancedBy;   // the renderer whose own copies m_Materials holds
-
-        public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
 
         public Material sharedMaterial
         {
@@ -27,12 +24,6 @@ namespace UnityEngine
             }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); m_InstancedBy = null; }
-        }
-
         /// <summary>This renderer's own copy of its first material (made on first use; null without one).</summary>
         public Material material
         {
@@ -45,37 +36,6 @@ namespace UnityEngine
             {
                 sharedMaterial = value;
                 m_InstancedBy = this;
-            }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                Instance();
-                return (Material[])m_Materials.Clone();
-            }
-            set
-            {
-                sharedMaterials = value;
-                m_InstancedBy = this;
-            }
-        }
-
-        /// <summary>World bounds: the mesh's bounds moved to the object, or a point at its position.</summary>
-        public Bounds bounds
-        {
-            get
-            {
-                MeshFilter f = GetComponent<MeshFilter>();
-                Mesh mesh = f != null ? f.sharedMesh : null;
-                if (mesh == null) return new Bounds(transform.position, Vector3.zero);
-                Bounds local = mesh.bounds;
-                Bounds b = new Bounds(transform.TransformPoint(local.center), Vector3.zero);
-                Vector3 e = local.extents;
-                for (int i = 0; i < 8; i++)
-                    b.Encapsulate(transform.TransformPoint(local.center + new Vector3((i & 1) != 0 ? e.x : -e.x, (i & 2) != 0 ? e.y : -e.y, (i & 4) != 0 ? e.z : -e.z)));
-                return b;
             }
         }
 
@@ -108,7 +68,6 @@ namespace UnityEngine
 
     public sealed class MeshFilter : Component
     {
-        public Mesh sharedMesh { get; set; }
     }
 
     public sealed class Skybox : Behaviour { }

@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 
         protected Button() { }
 
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+        public ButtonClickedEvent onClick { get { return m_OnClick; } }
 
         private void Press()
         {

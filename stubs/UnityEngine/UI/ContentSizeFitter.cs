@@ -13,8 +13,8 @@ namespace UnityEngine.UI
 
         protected ContentSizeFitter() { }
 
-        public FitMode horizontalFit { get { return m_HorizontalFit; } set { m_HorizontalFit = value; } }
-        public FitMode verticalFit { get { return m_VerticalFit; } set { m_VerticalFit = value; } }
+        public FitMode horizontalFit { set { m_HorizontalFit = value; } }
+        public FitMode verticalFit { set { m_VerticalFit = value; } }
 
         public virtual void SetLayoutHorizontal() { }
         public virtual void SetLayoutVertical() { }

@@ -29,17 +29,14 @@ namespace UnityEngine.UI
         public class OptionDataList
         {
             [SerializeField] private List<OptionData> m_Options = new List<OptionData>();
-            public List<OptionData> options { get { return m_Options; } set { m_Options = value; } }
+            public List<OptionData> options { get { return m_Options; } }
         }
 
         [Serializable]
         public class DropdownEvent : UnityEvent<int> { }
 
-        [SerializeField] private RectTransform m_Template;
         [SerializeField] private Text m_CaptionText;
         [SerializeField] private Image m_CaptionImage;
-        [SerializeField] private Text m_ItemText;
-        [SerializeField] private Image m_ItemImage;
         [SerializeField] private int m_Value;
         [SerializeField] private OptionDataList m_Options = new OptionDataList();
         [SerializeField] private DropdownEvent m_OnValueChanged = new DropdownEvent();
@@ -47,14 +44,8 @@ namespace UnityEngine.UI
         private bool m_Shown;
 
         protected Dropdown() { }
-
-        public RectTransform template { get { return m_Template; } set { m_Template = value; } }
-        public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
-        public Image captionImage { get { return m_CaptionImage; } set { m_CaptionImage = value; RefreshShownValue(); } }
-        public Text itemText { get { return m_ItemText; } set { m_ItemText = value; } }
-        public Image itemImage { get { return m_ItemImage; } set { m_ItemImage = value; } }
-        public List<OptionData> options { get { return m_Options.options; } set { m_Options.options = value; RefreshShownValue(); } }
-        public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public List<OptionData> options { get { return m_Options.options; } }
+        public DropdownEvent onValueChanged { get { return m_OnValueChanged; } }
 
         public int value
         {
@@ -67,8 +58,6 @@ namespace UnityEngine.UI
                 m_OnValueChanged.Invoke(m_Value);
             }
         }
-
-        public bool IsExpanded { get { return m_Shown; } }
 
         protected override void Awake()
         {

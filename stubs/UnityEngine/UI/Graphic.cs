@@ -71,15 +71,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public float pixelsPerUnit
-        {
-            get
-            {
-                Canvas c = canvas;
-                return c != null ? c.scaleFactor : 1f;
-            }
-        }
-
         protected override void Awake()
         {
             base.Awake();

@@ -42,15 +42,11 @@ namespace UnityEngine.UI
 
         protected InputField() { }
 
-        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
-        public char asteriskChar { get { return m_AsteriskChar; } set { m_AsteriskChar = value; UpdateLabel(); } }
+        public Text textComponent { set { m_TextComponent = value; UpdateLabel(); } }
+        public Graphic placeholder { set { m_Placeholder = value; UpdateLabel(); } }
         public bool readOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; } }
-        public bool isFocused { get { return m_AllowInput; } }
-        public bool multiLine { get { return m_LineType != LineType.SingleLine; } }
-        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
-        public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public OnValidateInput onValidateInput { get { return m_OnValidateInput; } set { m_OnValidateInput = value; } }
+        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } }
+        public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } }
 
         public int characterLimit
         {
@@ -60,13 +56,10 @@ namespace UnityEngine.UI
 
         public ContentType contentType
         {
-            get { return m_ContentType; }
             set { m_ContentType = value; EnforceContentType(); }
         }
 
         public InputType inputType { get { return m_InputType; } set { if (m_InputType == value) return; m_InputType = value; SetToCustom(); UpdateLabel(); } }
-        public LineType lineType { get { return m_LineType; } set { if (m_LineType == value) return; m_LineType = value; SetToCustom(); } }
-        public CharacterValidation characterValidation { get { return m_CharacterValidation; } set { if (m_CharacterValidation == value) return; m_CharacterValidation = value; SetToCustom(); } }
 
         public string text
         {

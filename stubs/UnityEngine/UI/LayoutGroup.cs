@@ -8,10 +8,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
-        public TextAnchor childAlignment { get { return m_ChildAlignment; } set { m_ChildAlignment = value; } }
-
-        protected RectTransform rectTransform { get { return transform as RectTransform; } }
-
         public virtual void SetLayoutHorizontal() { }
         public virtual void SetLayoutVertical() { }
     }
@@ -30,11 +26,8 @@ namespace UnityEngine.UI
         [SerializeField] protected int m_ConstraintCount = 2;
 
         protected GridLayoutGroup() { }
-
-        public Corner startCorner { get { return m_StartCorner; } set { m_StartCorner = value; } }
-        public Axis startAxis { get { return m_StartAxis; } set { m_StartAxis = value; } }
-        public Vector2 cellSize { get { return m_CellSize; } set { m_CellSize = value; } }
-        public Vector2 spacing { get { return m_Spacing; } set { m_Spacing = value; } }
+        public Vector2 cellSize { get { return m_CellSize; } }
+        public Vector2 spacing { get { return m_Spacing; } }
         public Constraint constraint { get { return m_Constraint; } set { m_Constraint = value; } }
         public int constraintCount { get { return m_ConstraintCount; } set { m_ConstraintCount = Mathf.Max(1, value); } }
     }

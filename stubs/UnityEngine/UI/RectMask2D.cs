@@ -15,8 +15,6 @@ namespace UnityEngine.UI
             get { if (m_RectTransform == null) m_RectTransform = GetComponent<RectTransform>(); return m_RectTransform; }
         }
 
-        public Rect canvasRect { get { return rectTransform != null ? rectTransform.rect : new Rect(); } }
-
         public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
         {
             if (!isActiveAndEnabled) return true;

@@ -31,7 +31,6 @@ namespace UnityEngine.UI
         public Transition transition { get { return m_Transition; } set { if (m_Transition == value) return; m_Transition = value; OnSetProperty(); } }
         public ColorBlock colors { get { return m_Colors; } set { if (m_Colors == value) return; m_Colors = value; OnSetProperty(); } }
         public SpriteState spriteState { get { return m_SpriteState; } set { if (m_SpriteState.Equals(value)) return; m_SpriteState = value; OnSetProperty(); } }
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { if (m_TargetGraphic == value) return; m_TargetGraphic = value; OnSetProperty(); } }
 
         public bool interactable
         {
@@ -46,9 +45,7 @@ namespace UnityEngine.UI
             }
         }
 
-        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
-
-        protected SelectionState currentSelectionState { get { return m_CurrentSelectionState; } }
+        public Image image { get { return m_TargetGraphic as Image; } }
 
         protected override void Awake()
         {

@@ -16,7 +16,6 @@ namespace UnityEngine.UI
         public void Dispose() { Clear(); }
 
         public int currentVertCount { get { return m_Verts.Count; } }
-        public int currentIndexCount { get { return m_Indices.Count; } }
 
         public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Verts[i]; }
         public void SetUIVertex(UIVertex vertex, int i) { m_Verts[i] = vertex; }
@@ -57,21 +56,6 @@ namespace UnityEngine.UI
             for (int i = 0; i < 4; i++) m_Verts.Add(verts[i]);
             AddTriangle(start, start + 1, start + 2);
             AddTriangle(start + 2, start + 3, start);
-        }
-
-        public void AddUIVertexStream(List<UIVertex> verts, List<int> indices)
-        {
-            int start = m_Verts.Count;
-            if (verts != null) m_Verts.AddRange(verts);
-            if (indices != null) foreach (int i in indices) m_Indices.Add(start + i);
-        }
-
-        public void AddUIVertexTriangleStream(List<UIVertex> verts)
-        {
-            if (verts == null) return;
-            int start = m_Verts.Count;
-            m_Verts.AddRange(verts);
-            for (int i = 0; i < verts.Count; i++) m_Indices.Add(start + i);
         }
 
         // The mesh as a triangle list (three vertices per triangle).

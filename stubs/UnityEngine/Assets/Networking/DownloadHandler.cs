@@ -1,6 +1,5 @@
-// Stand-in of Unity's download handlers: DownloadHandler (data, text, isDone), DownloadHandlerBuffer,
-// DownloadHandlerTexture (a texture of the image received), DownloadHandlerAssetBundle (the bundle in
-// the data, see AssetBundle) and DownloadHandlerScript, which a script subclasses to get the data in
+// Stand-in of Unity's download handlers: DownloadHandler (data, text), DownloadHandlerBuffer,
+// DownloadHandlerTexture (a texture of the image received) and DownloadHandlerScript, which a script subclasses to get the data in
 // chunks as they come, on the main thread: ReceiveContentLength first when the length is known, then
 // ReceiveData per chunk (into the preallocated buffer when one was given; returning false stops the
 // transfer), then CompleteContent.
@@ -15,10 +14,6 @@ namespace UnityEngine.Networking
         internal bool m_IsDone;
 
         internal DownloadHandler() { }
-
-        public bool isDone { get { return m_IsDone; } }
-
-        public byte[] data { get { return GetData(); } }
 
         public string text { get { return GetText(); } }
 
@@ -83,36 +78,6 @@ namespace UnityEngine.Networking
             DownloadHandlerTexture h = www.downloadHandler as DownloadHandlerTexture;
             if (h == null) throw new InvalidOperationException("The UnityWebRequest has no DownloadHandlerTexture.");
             return h.texture;
-        }
-    }
-
-    public sealed class DownloadHandlerAssetBundle : DownloadHandler
-    {
-        private readonly string m_Url;
-        private AssetBundle m_Bundle;
-        private bool m_Made;
-
-        public DownloadHandlerAssetBundle(string url, uint crc) { m_Url = url; }
-
-        public AssetBundle assetBundle
-        {
-            get
-            {
-                if (!m_Made && isDone)
-                {
-                    m_Made = true;
-                    string local = WebPaths.LocalPath(m_Url);
-                    if (local != null && System.IO.Directory.Exists(local)) m_Bundle = AssetBundle.FromFolder(local);
-                    else if (GetData() != null) m_Bundle = AssetBundle.FromZip(GetData(), System.IO.Path.GetFileName(local ?? m_Url));
-                }
-                return m_Bundle;
-            }
-        }
-
-        public static AssetBundle GetContent(UnityWebRequest www)
-        {
-            DownloadHandlerAssetBundle h = www.downloadHandler as DownloadHandlerAssetBundle;
-            return h != null ? h.assetBundle : null;
         }
     }
 

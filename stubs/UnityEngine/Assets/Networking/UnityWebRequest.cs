@@ -2,8 +2,8 @@
 // a transfer on a background thread (see WebTransfer) handed over to the main thread once a frame,
 // where the download handler gets its data (a DownloadHandlerScript in chunks, through ReceiveData)
 // and the operation completes. isError/isNetworkError: the transfer failed (no connection, timeout,
-// abort, missing file); isHttpError: a status of 400 or more, for which error reads
-// "HTTP/1.1 404 Not Found". Local paths and file:// URLs read from disk.
+// abort, missing file); a status of 400 or more gives an error such as "HTTP/1.1 404 Not Found".
+// Local paths and file:// URLs read from disk.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -37,7 +37,6 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public int timeout { get; set; }
-        public bool chunkedTransfer { get; set; } = true;
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
 
         // ---- makers ----
@@ -50,16 +49,6 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Head(string uri)
         {
             return new UnityWebRequest(uri, "HEAD");
-        }
-
-        public static UnityWebRequest Put(string uri, byte[] bodyData)
-        {
-            return new UnityWebRequest(uri, "PUT", new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData));
-        }
-
-        public static UnityWebRequest Put(string uri, string bodyData)
-        {
-            return Put(uri, Encoding.UTF8.GetBytes(bodyData ?? ""));
         }
 
         /// <summary>The string is escaped as a whole (as Unity does) and sent as a form.</summary>
@@ -177,23 +166,10 @@ namespace UnityEngine.Networking
             return false;
         }
 
-        // ---- result ----
-
-        public bool isDone
-        {
-            get
-            {
-                if (!m_Done && m_Transfer != null && Host.IsMainThread) Pump();
-                return m_Done;
-            }
-        }
-
         [Obsolete("Use isNetworkError")]
         public bool isError { get { return isNetworkError; } }
 
         public bool isNetworkError { get { return m_Aborted || (m_Transfer != null && m_Transfer.Finished && m_Transfer.NetworkError); } }
-
-        public bool isHttpError { get { return responseCode >= 400; } }
 
         public string error
         {
@@ -227,19 +203,11 @@ namespace UnityEngine.Networking
             }
         }
 
-        public ulong downloadedBytes { get { return m_Transfer != null ? (ulong)m_Transfer.Received : 0UL; } }
-
         public string GetResponseHeader(string name)
         {
             if (m_Transfer == null) return null;
             string v;
             return m_Transfer.ResponseHeaders.TryGetValue(name, out v) ? v : null;
-        }
-
-        public Dictionary<string, string> GetResponseHeaders()
-        {
-            if (m_Transfer == null || !m_Transfer.Finished && m_Transfer.ResponseCode == 0) return null;
-            return new Dictionary<string, string>(m_Transfer.ResponseHeaders);
         }
 
         public void Abort()
