@@ -44,6 +44,7 @@ namespace LuaInterface
         readonly Dictionary<Type, Type> linkedBase = new Dictionary<Type, Type>();
         readonly Dictionary<Type, int> metaCache = new Dictionary<Type, int>();
         readonly Dictionary<Type, string> preloadTypes = new Dictionary<Type, string>();
+        internal readonly Dictionary<Tuple<IntPtr, Type>, Delegate> delegates = new Dictionary<Tuple<IntPtr, Type>, Delegate>();
 
         const string Boot = @"
 local rawget, rawset, rawequal, getmetatable, setmetatable, error, type, tostring =

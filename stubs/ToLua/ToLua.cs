@@ -7,7 +7,8 @@
 //   Rect, other structs -> userdata (boxed copy);  LayerMask -> integer;  enums -> userdata (boxed)
 //   byte[]          -> Lua string;  other arrays -> userdata (arr[i] 0-based, #arr, arr.Length)
 //   long/ulong/int  -> Lua 5.4 integers;  float/double -> numbers;  numbers read as object -> double
-//   delegates       -> userdata (callable);  Lua functions become delegates through DelegateFactory
+//   delegates       -> userdata (callable);  Lua functions become delegates through DelegateFactory,
+//                      the same delegate for the same function and delegate type
 //   ToObject        -> the C# object of a userdata; a Lua table as LuaTable; a Lua function as the
 //                      delegate of the type that the last type check of its slot matched (the binding
 //                      classes cast it to that type), else as LuaFunction
@@ -168,7 +169,7 @@ namespace LuaInterface
             if (lt == LuaTypes.LUA_TFUNCTION)
             {
                 Type dt;
-                if (checkedDelegates.TryGetValue(LuaDLL.lua_absindex(L, pos), out dt)) return DelegateFactory.CreateDelegate(dt, ToLuaFunction(L, pos));
+                if (checkedDelegates.TryGetValue(LuaDLL.lua_absindex(L, pos), out dt)) return ToDelegate(L, pos, dt);
                 return ToLuaFunction(L, pos);
             }
             int id = UserId(L, pos);
@@ -204,6 +205,16 @@ namespace LuaInterface
         {
             LuaDLL.lua_pushvalue(L, pos);
             return LuaDLL.luaL_ref(L, LuaIndexes.LUA_REGISTRYINDEX);
+        }
+
+        /// <summary>One delegate per Lua function and delegate type, so a listener added from Lua is found again by its function.</summary>
+        static Delegate ToDelegate(IntPtr L, int pos, Type t)
+        {
+            LuaState state = LuaState.Get(L);
+            var key = Tuple.Create(LuaDLL.S(L).ToPointer(pos), t);
+            Delegate d;
+            if (!state.delegates.TryGetValue(key, out d)) state.delegates[key] = d = DelegateFactory.CreateDelegate(t, ToLuaFunction(L, pos));
+            return d;
         }
 
         public static LuaFunction ToLuaFunction(IntPtr L, int pos)
@@ -396,7 +407,7 @@ namespace LuaInterface
                 if (t == typeof(LuaFunction) || t == typeof(LuaBaseRef)) { value = ToLuaFunction(L, pos); return true; }
                 if (typeof(Delegate).IsAssignableFrom(t) && t != typeof(Delegate) && t != typeof(MulticastDelegate))
                 {
-                    value = DelegateFactory.CreateDelegate(t, ToLuaFunction(L, pos));
+                    value = ToDelegate(L, pos, t);
                     return true;
                 }
                 return false;

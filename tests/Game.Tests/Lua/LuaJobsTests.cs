@@ -431,7 +431,11 @@ namespace Game.Tests.Lua
                 heard = 0
                 RalreLinMonoBehaviour.New():setTimeout(function() heard = heard + 1 end, 0.1, 'lua')
                 local c = RalreLinComponent.New()
-                c:addEventListener('ping', function(evt) heard = heard + 10 end)
+                local fn = function(evt) heard = heard + 10 end
+                c:addEventListener('ping', fn)
+                c:addEventListener('ping', fn)
+                c:dispatchEvent('ping')
+                c:removeEventListener('ping', fn)
                 c:dispatchEvent('ping')");
             Host.Run(10, 0.05f);
             Assert.Equal(11.0, L.DoString<double>("return heard"));
