@@ -8,7 +8,8 @@
 // UnityEngine, DOTween, ...); "Transform" is implied, "RectTransform" makes the object a UI object.
 // An optional rectangle [x,y,w,h] after the path places a UI object: anchoredPosition (x, y), its
 // centre from the middle of its parent (anchors and pivot stay in the middle), and sizeDelta (w, h);
-// without one it keeps the 100 x 100 at the middle that a new RectTransform has.
+// without one it keeps the 100 x 100 at the middle that a new RectTransform has. [x,y,w,h,px,py] also
+// sets the pivot (px, py), the point of the object that (x, y) places.
 // Blank lines and lines starting with '#' or "//" are skipped. No other field values: whatever a job
 // needs set is set by the code that loads the prefab.
 // The result is an asset GameObject (GameObject.CreateAsset): it gets no messages and is not found by
@@ -56,19 +57,20 @@ namespace UnityEngine
             return root;
         }
 
-        // "[x,y,w,h]": anchoredPosition and sizeDelta of the object's RectTransform.
+        // "[x,y,w,h]" or "[x,y,w,h,px,py]": anchoredPosition, sizeDelta (and pivot) of the object's RectTransform.
         static void Place(GameObject node, string rect, string name, int lineNo)
         {
             string[] v = rect.Trim('[', ']').Split(',');
-            float[] f = new float[4];
+            float[] f = new float[v.Length];
             RectTransform rt = node.GetComponent<RectTransform>();
-            bool ok = v.Length == 4 && rt != null;
-            for (int i = 0; ok && i < 4; i++) ok = float.TryParse(v[i], NumberStyles.Float, CultureInfo.InvariantCulture, out f[i]);
+            bool ok = (v.Length == 4 || v.Length == 6) && rt != null;
+            for (int i = 0; ok && i < v.Length; i++) ok = float.TryParse(v[i], NumberStyles.Float, CultureInfo.InvariantCulture, out f[i]);
             if (!ok)
             {
-                Debug.LogWarning("Prefab " + name + " line " + lineNo + ": '" + rect + "' is not a rectangle [x,y,w,h] of a RectTransform");
+                Debug.LogWarning("Prefab " + name + " line " + lineNo + ": '" + rect + "' is not a rectangle [x,y,w,h] or [x,y,w,h,px,py] of a RectTransform");
                 return;
             }
+            if (v.Length == 6) rt.pivot = new Vector2(f[4], f[5]);
             rt.anchoredPosition = new Vector2(f[0], f[1]);
             rt.sizeDelta = new Vector2(f[2], f[3]);
         }

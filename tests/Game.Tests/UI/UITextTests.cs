@@ -56,10 +56,12 @@ namespace Game.Tests.UI
             Assert.Equal(new[] { "hello", "world" }, labels.Select(t => t.text).ToArray());
             SandyMotion face = item.GetComponentInChildren<SandyMotion>();
             Assert.Equal("1_2_0", face.GetComponent<Image>().sprite.name);
-            float x0 = ((RectTransform)labels[0].transform).anchoredPosition.x;
-            float xf = ((RectTransform)face.transform).anchoredPosition.x;
+            Vector3[] c0 = new Vector3[4], cf = new Vector3[4], c1 = new Vector3[4];
+            ((RectTransform)labels[0].transform).GetWorldCorners(c0);
+            ((RectTransform)face.transform).GetWorldCorners(cf);
+            ((RectTransform)labels[1].transform).GetWorldCorners(c1);
+            Assert.True(c0[0].x + labels[0].preferredWidth <= cf[0].x && cf[2].x <= c1[0].x); // each piece starts right of the one before
             float x1 = ((RectTransform)labels[1].transform).anchoredPosition.x;
-            Assert.True(x0 < xf && xf < x1);
             Assert.Equal(x1 + labels[1].preferredWidth, item.width, 0); // one line: as wide as its text
             Assert.Equal(307.0, System.Convert.ToDouble(L["chatScrollManager.at"])); // Lua hears the size of message 7 of table 3
             Assert.Equal(item.width, System.Convert.ToDouble(L["chatScrollManager.w"]), 3);
@@ -80,7 +82,7 @@ namespace Game.Tests.UI
             UIScene.Main();
             UIScene.Core();
             ChatViews();
-            ChatLua("see <a href=shop>here</a>");
+            ChatLua("a chat line that runs on, then <a href=shop>here</a>");
             SandyChatTextItem item = Item();
             item.enabledTextLink = true;
             List<SandyEvent> links = UIScene.Hear(item, SandyEventEnum.onTextLinkEvent);
@@ -91,7 +93,7 @@ namespace Game.Tests.UI
             Vector3[] c = new Vector3[4];
             label.GetWorldCorners(c);
             int size = label.GetComponent<Text>().fontSize;
-            UIScene.Click(c[1].x + size * 3f, c[1].y - size / 2f); // on "here", after "see "
+            UIScene.Click(c[1].x + size * 16f, c[1].y - size / 2f); // on "here", 31 characters of half the size in
 
             Assert.Single(links);
             Assert.Equal("shop", links[0].data);
