@@ -36,6 +36,7 @@ public class SandyDOTweenRotation : SandyDOTweenBase
         // SetOptions is only called for local rotation, passing false.
         if (worldSpace == false)
             rotationTween.SetOptions(worldSpace);
+        rotationTween.SetLoops(loopNum).OnComplete(OnCompleteHandler);
         // Stored so play can run it and a queue can append it.
         tween = rotationTween;
       return tween;

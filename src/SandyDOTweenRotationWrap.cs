@@ -82,7 +82,7 @@ public class SandyDOTweenRotationWrap
         {
             ToLua.CheckArgsCount(L, 1);
             Tween result = Self(L).GetTween();
-            // Pushes nil to script code when play() has not yet built a tween.
+            // Builds a new tween from the current settings, as play() does, and pushes it.
             ToLua.PushObject(L, result);
             return 1;
         }

@@ -222,11 +222,16 @@ namespace Game.Tests.Motion
             var rot = new SandyDOTweenRotation(go, 1f);
             rot.toPos = new Vector3(0, 0, 90);
             rot.easeType = Ease.Linear;
+            int done = 0;
+            rot.OnCompleteHandler = () => done++;
             var q = new SandyDOTweenQueue(null, 1f);
             q.addChildTween(rot);
             q.play();
             Seconds(0.5f);
             Near(45f, go.transform.eulerAngles.z, 3f);
+            Assert.Equal(0, done);
+            Seconds(0.6f);
+            Assert.Equal(1, done);                 // the rotation hears its own end
         }
 
         [Fact]
