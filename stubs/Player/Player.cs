@@ -78,6 +78,9 @@ public static class Player
             }
         }
         Console.WriteLine("[Player] game server on " + server.HttpsUrl + " (http and https), game socket " + server.GamePort + ", chat socket " + server.ChatPort);
+        // Ctrl+C, SIGTERM and SIGHUP end the process without the finally below: they take the certificate back too.
+        PosixSignalRegistration[] onSignal = Array.ConvertAll(new[] { PosixSignal.SIGINT, PosixSignal.SIGTERM, PosixSignal.SIGHUP },
+            s => PosixSignalRegistration.Create(s, c => Untrust()));
         try
         {
             Setup(server, game, cache, screenW, screenH);
@@ -99,6 +102,7 @@ public static class Player
         }
         finally
         {
+            foreach (PosixSignalRegistration r in onSignal) r.Dispose();
             Untrust();
             server.Stop();
             if (tempCache)
