@@ -81,7 +81,7 @@ public class CameraCurve : ObjectCurve
                     for (int j = 0; j < _xjDataList[i]._curveDataList.Count; j++)
                     {
                         CurveDataStruct curveDataStruct = _xjDataList[i]._curveDataList[j];
-                        SetData(curveDataStruct.curveEnum, curveDataStruct.curveData, startTime, endTime);
+                        SetData(curveDataStruct.curveEnum, curveDataStruct.curveData, curXjData.getStartTime(), curXjData.getEndTime());
                     }
                     bsetData = true;
                 }
