@@ -156,7 +156,7 @@ public class ClassUtils
     {
         var IsProperty = t.GetProperty(name, BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance);
         if (IsProperty == null) return string.Empty;
-        return IsProperty.GetValue(null, null).ToString();
+        return IsProperty.GetValue(Activator.CreateInstance(t), null).ToString();
 
 
     }
