@@ -42,8 +42,8 @@ public class CompGroup : RalreLinMonoBehaviour {
 			return;
 		}
 		// Indices past the end are ignored; a click on a component not in the list gives -1, which
-		// is not rejected.
-		if(ls.Count <= ind){
+		// is ignored as well.
+		if(ind < 0 || ls.Count <= ind){
 			return;
 		}
 		_selectedIndex = ind;
