@@ -228,7 +228,10 @@ public class DortaviaTabbarBtn : SandyItemRender
             } else if (_button.transition == UnityEngine.UI.Selectable.Transition.SpriteSwap)
             {
                 // Kept so deselecting can put the normal sprite back.
-                _normalSpriteCopy = _button.image.sprite;
+                if (_normalSpriteCopy == null)
+                {
+                    _normalSpriteCopy = _button.image.sprite;
+                }
                 _button.image.sprite = _button.spriteState.pressedSprite;
             } else if (_button.transition == UnityEngine.UI.Selectable.Transition.Animation)
             {

@@ -671,7 +671,10 @@ public class SandyButton : SandyComponent
 			}
 			else if (_button.transition == Selectable.Transition.SpriteSwap)
 			{
-				_normalSpriteCopy = _button.image.sprite;
+				if (_normalSpriteCopy == null)
+				{
+					_normalSpriteCopy = _button.image.sprite;
+				}
 				_button.image.sprite = _button.spriteState.pressedSprite;
 			}
 			else if (_button.transition == Selectable.Transition.Animation)
