@@ -53,7 +53,10 @@ public class DownloadFile : ThreadBase
 	/// </summary>
 	public void push(ArrayList dd)
 	{
-		downs.Add(dd);
+		lock (downs)
+		{
+			downs.Add(dd);
+		}
 	}
 
 	/// <summary>
@@ -80,10 +83,13 @@ public class DownloadFile : ThreadBase
 	private void download()
 	{
 		ArrayList params1 = null;
-		if (downs.Count > 0)
+		lock (downs)
 		{
-			params1 = downs[0];
-			downs.RemoveAt(0);
+			if (downs.Count > 0)
+			{
+				params1 = downs[0];
+				downs.RemoveAt(0);
+			}
 		}
 
 
@@ -167,7 +173,7 @@ public class DownloadFile : ThreadBase
 			System.Net.ServicePointManager.ServerCertificateValidationCallback = CheckValidationResult;
 			downClient = new WebClient();
 			downClient.Headers.Add("Accept-Language", "zh-cn");
-			downClient.Headers.Add("Accept-Encoding", "gzip, deflate");
+			downClient.Headers.Add("Accept-Encoding", "identity");
 
 			downClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
 			chandle = new AsyncCompletedEventHandler(client_DownloadFileCompleted2);

@@ -109,7 +109,10 @@ public class DownloadFile2 : ThreadBase
 
     public void push(ArrayList dd)
     {
-        downs.Add(dd);
+        lock (downs)
+        {
+            downs.Add(dd);
+        }
     }
 
     /// <summary>
@@ -142,10 +145,13 @@ public class DownloadFile2 : ThreadBase
         // Resets counters, URLs and streams from the previous job before the next one is read.
         this.stop();
         ArrayList args = null;
-        if (downs.Count > 0)
+        lock (downs)
         {
-            args = downs[0];
-            downs.RemoveAt(0);
+            if (downs.Count > 0)
+            {
+                args = downs[0];
+                downs.RemoveAt(0);
+            }
         }
         
         if (args == null)
@@ -213,7 +219,7 @@ public class DownloadFile2 : ThreadBase
             myRequest.AllowAutoRedirect = false;
             myRequest.Accept = "*/*";
             myRequest.Headers.Add("Accept-Language", "zh-cn");
-            myRequest.Headers.Add("Accept-Encoding", "gzip, deflate");
+            myRequest.Headers.Add("Accept-Encoding", "identity");
             myRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.1.4322)";
             myRequest.KeepAlive = true;
             myRequest.Timeout = 300000;
@@ -226,7 +232,14 @@ public class DownloadFile2 : ThreadBase
                 this.myRequest.AddRange((int)sPosstion);
             }
             webResponse = (HttpWebResponse)myRequest.GetResponse();
+            if (sPosstion > 0 && webResponse.StatusCode != HttpStatusCode.PartialContent)
+            {
+                this.FStream.SetLength(0);
+                this.FStream.Seek(0, SeekOrigin.Begin);
+                sPosstion = 0;
+            }
             this.FileLength = webResponse.ContentLength;
+            bool lengthUnknown = FileLength == -1;
             // With no Content-Length the total is set to 1,000,000 bytes, so progress can be
             // wrong.
             if (FileLength == -1)
@@ -261,6 +274,10 @@ public class DownloadFile2 : ThreadBase
                 count += CompletedLength;
                 this.client_DownloadProgressChanged();
             }
+            if (lengthUnknown && !_stop)
+            {
+                FileLength = count;
+            }
 
 
         }
@@ -273,6 +290,8 @@ public class DownloadFile2 : ThreadBase
             // file is already whole, so it is treated as finished.
             if (exceptionMessage.IndexOf("Satisfiable")!=-1)
             {
+                FileLength = sPosstion;
+                count = sPosstion;
                 client_DownloadFileCompleted();
                 return;
             }
