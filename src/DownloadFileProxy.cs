@@ -90,15 +90,14 @@ public class DownloadFileProxy : RalreLinComponent
     }
 
     /// <summary>
-    /// Also cancels the worker job for the current resource, so resData must be set when this is
-    /// called.
+    /// Also cancels the worker job for the current resource, when one is set.
     /// </summary>
     public void stopFrame()
     {
         this.canUpdate = false;
         this.removeFrameListener(this.frameId);
         this.frameId = 0;
-        if (down != null)
+        if (down != null && this.resData != null)
             down.stopload(this.resData.url, this.resData.clientURL);
     }
 
