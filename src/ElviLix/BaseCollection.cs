@@ -30,10 +30,9 @@ namespace ElviLix
         }
 
         /// <summary>
-        /// Cached per instance, so each collection does its own first check, but only the first to
-        /// run sees true across a restart.
+        /// Shared by all collections, so every one sees the same first-launch result for this run.
         /// </summary>
-        private int sLaunchStatus = 0;//0:未初始化 1:第一次初始化 2:非第一次启动
+        private static int sLaunchStatus = 0;//0:未初始化 1:第一次初始化 2:非第一次启动
 
         //获取存储的配置项
         protected bool GetSwitchConf(bool defultValue)
