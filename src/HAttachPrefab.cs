@@ -116,11 +116,6 @@ public class HAttachPrefab : HEffectBase
 		ParticleSystem[] ps = GetComponentsInChildren<ParticleSystem>(true);
 		TrailRenderer[] tr = GetComponentsInChildren<TrailRenderer>(true);
 		Animator[] animator = GetComponentsInChildren<Animator>(true);
-		foreach (HEffectBase script in scripts)
-		{
-			script.Pause();
-		}
-
 		if (_trailRender2Time == null)
 		{
 			_trailRender2Time = new Dictionary<TrailRenderer, float>();
@@ -132,6 +127,11 @@ public class HAttachPrefab : HEffectBase
 			// Original times are saved, then set to MaxValue so existing trail segments do not
 			// fade while frozen.
 			r.time = float.MaxValue;
+		}
+
+		foreach (HEffectBase script in scripts)
+		{
+			script.Pause();
 		}
 
 		foreach (ParticleSystem p in ps)
@@ -170,8 +170,12 @@ public class HAttachPrefab : HEffectBase
 
 		foreach (TrailRenderer r in tr)
 		{
-			// Needs an entry saved by Pause. A trail added after pausing has none.
-			r.time = _trailRender2Time[r];
+			// Uses the entry saved by Pause. A trail added after pausing has none and is left as it is.
+			float savedTime;
+			if (_trailRender2Time != null && _trailRender2Time.TryGetValue(r, out savedTime))
+			{
+				r.time = savedTime;
+			}
 		}
 
 		foreach (ParticleSystem p in ps)
