@@ -76,7 +76,7 @@ public class HEffectCurveAnim : HEffectBase
 				{
 					// Rotation deltas are multiplied onto the current rotation rather than setting
 					// it.
-					trs.rotation *= Quaternion.Euler(GetNextValue(0, value), GetNextValue(1, value), GetNextValue(2, value));
+					trs.rotation = Quaternion.Euler(GetNextValue(0, value), GetNextValue(1, value), GetNextValue(2, value)) * trs.rotation;
 				}
 				else
 				{
