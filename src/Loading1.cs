@@ -207,6 +207,7 @@ public class Loading1 : RalreLinMonoBehaviour {
 			url = SandyCore.httpVersion.res_url + "/" + this.appVer + "/" + "Patches.xml";
 			this.loadPatches_data.url = url + "?" + UnityEngine.Random.Range (1, 10000);
 		} else {
+			url = SandyCore.httpVersion.res_url + "/" + this.appVer + "/" + "Patches.xml";
 			this.loadPatches_data.url = url + "?" + SandyCore.httpVersion.res_version;
 		}
 		if (SandyCore.isTest2) {
@@ -892,14 +893,14 @@ public class Loading1 : RalreLinMonoBehaviour {
 			}
 		}
 
-		if ((int)evt.data3 == 12) {
+		if (evt != null && (int)evt.data3 == 12) {
 			GameReport.gameReportData (ElviLix.StartupContants.download_fail_patches_1.ToString ());
 			SandyLuaIO.gameStartReport (ElviLix.StartupContants.download_fail_patches_1);
 			this.showErrorCon1233 ();
 			return;
 		}
 		
-		if ((int)evt.data3 > 0) {
+		if (evt == null || (int)evt.data3 > 0) {
 			string err = this.loaderPKG.getError();
 			trace("download pkg err",__downNewRes_total,err);
 			Loading1.cdn_index++;
@@ -1355,6 +1356,7 @@ public class Loading1 : RalreLinMonoBehaviour {
 		this.serverListLoader = new SandyLoader();
 		this.serverListLoader.removeAllEventListener();
 		this.serverListLoader.addEventListener(SandyEventEnum.onCompleteEvent, new SandyEvent.EventCallback(this.loadServerListEnd3), string.Empty);
+		this.serverListLoader.addEventListener(SandyEventEnum.onErrorEvent, new SandyEvent.EventCallback(this.qonLoadError3), string.Empty);
 		this.loadServerList_data = SandyUITools.createDeleteData();
 		this.loadServerList_data.type = U3dObjectEnum.TextAsset_t;
 		string cPath = SandyLuaUtil.getCachePath() + "/server_list.zip";
@@ -1380,6 +1382,7 @@ public class Loading1 : RalreLinMonoBehaviour {
 		this.serverListLoader = new SandyLoader();
 		this.serverListLoader.removeAllEventListener();
 		this.serverListLoader.addEventListener(SandyEventEnum.onCompleteEvent, new SandyEvent.EventCallback(this.loadServerListEnd4), string.Empty);
+		this.serverListLoader.addEventListener(SandyEventEnum.onErrorEvent, new SandyEvent.EventCallback(this.qonLoadError3), string.Empty);
 		this.loadServerList_data = SandyUITools.createDeleteData();
 		this.loadServerList_data.type = U3dObjectEnum.TextAsset_t;
 		this.loadServerList_data.url = cPath;
