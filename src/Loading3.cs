@@ -138,13 +138,14 @@ public class Loading3 : RalreLinMonoBehaviour
 	{
 		SandyLuaIO.gameFullBehaviourReport(GameCustomBehaviourEventContants.behEvt_enterGame, "Loading3.onLoaderComplete2", "", "");
 
-		// A parse exception wipes the cache and restarts, but a parser returning false just stops
-		// the chain silently.
+		// A parse exception or a parser returning false wipes the cache and restarts.
 		try{
 			trace("appConfig:",loader.getText());
 			SandyCore.clientVersion = new VersionListVO();
-			if(!SandyCore.clientVersion.parser(loader.getText()))
+			if(!SandyCore.clientVersion.parser(loader.getText())){
+				_restartGame();
 				return;
+			}
 		}catch(System.Exception){
 			_restartGame();
 			return;
@@ -204,8 +205,7 @@ public class Loading3 : RalreLinMonoBehaviour
 		}
 
 		// All mirrors are requested at once; if none answers with text within 15 seconds the
-		// network dialog opens. The timeout is cancelled by the first completion, even an empty
-		// one.
+		// network dialog opens. The timeout is cancelled by the first completion that has text.
 		_loadHttpVersion_n = setTimeout(_checkLoadComplete, 15, "Loading3");
 	}
 
@@ -353,11 +353,11 @@ public class Loading3 : RalreLinMonoBehaviour
 		SandyLuaIO.gameFullBehaviourReport(GameCustomBehaviourEventContants.behEvt_enterGame, "Loading3.onLoaderComplete", "", "");
 
 		SandyLoader loader = evt.target as SandyLoader;
-		clearSetTimeout (_loadHttpVersion_n);
-		// An empty body is ignored so another mirror can still win, but the shared timeout is
-		// already cancelled by this point.
+		// An empty body is ignored so another mirror can still win, and the shared timeout keeps
+		// running.
 		if(string.IsNullOrEmpty(loader.getText()))
 			return;
+		clearSetTimeout (_loadHttpVersion_n);
 		// Only the first non-empty response is processed; later mirrors return here.
 		if(onLoaderComplete_bool){//只响应第一个返回的
 			return;
@@ -418,6 +418,7 @@ public class Loading3 : RalreLinMonoBehaviour
 		// A settings file without app_version counts as a network failure and offers retry.
 		if (string.IsNullOrEmpty(SandyCore.httpVersion.app_version))
 		{
+			onLoaderComplete_bool = false;
 			enterGameCheckNet ();
 			return;
 		}
