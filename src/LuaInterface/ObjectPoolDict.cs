@@ -152,7 +152,19 @@ namespace LuaInterface
         {
             if (objects.ContainsKey(pos))
             {
+                object old = objects[pos];
+                int oldPos;
+                if (old != null && objectsBackMap.TryGetValue(old, out oldPos) && oldPos == pos)
+                {
+                    objectsBackMap.Remove(old);
+                }
+
                 objects[pos] = o;
+
+                if (o != null && !TypeChecker.IsValueType(o.GetType()))
+                {
+                    objectsBackMap[o] = pos;
+                }
                 return o;
             }
 
