@@ -40,7 +40,7 @@ public class ModelCurve : ObjectCurve
                     for (int j = 0; j < _ModelDataList[i]._curveDataList.Count; j++)
                     {
                         CurveDataStruct curveDataStruct = _ModelDataList[i]._curveDataList[j];
-                        SetData(curveDataStruct.curveEnum, curveDataStruct.curveData, startTime, endTime);
+                        SetData(curveDataStruct.curveEnum, curveDataStruct.curveData, curMd.getStartTime(), curMd.getEndTime());
                     }
                     bsetData = true;
                 }
