@@ -42,13 +42,13 @@ public class ObjectCurve : MonoBehaviour
     float ParseFloat(string str)
     {
         // The token "i" stands for infinity, giving e.g. stepped tangents; any other token goes
-        // through float.Parse, which uses the current culture and throws on bad text.
+        // through float.Parse, which uses the invariant culture and throws on bad text.
         if (str == "i")
         {
             return Mathf.Infinity;
         }
         
-        return float.Parse(str);
+        return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     void AddKeyValue(ref AnimationCurve aniCurve, string curveData)

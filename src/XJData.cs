@@ -30,9 +30,9 @@ public class XJData
     public void ParseXml(XmlNode xmlNode)
     {
         // Missing "start" or "end" attributes make the indexer return null and throw; values are
-        // parsed with the current culture.
-        _startTime = float.Parse(xmlNode.Attributes["start"].Value);
-        _endTime = float.Parse(xmlNode.Attributes["end"].Value);
+        // parsed with the invariant culture.
+        _startTime = float.Parse(xmlNode.Attributes["start"].Value, System.Globalization.CultureInfo.InvariantCulture);
+        _endTime = float.Parse(xmlNode.Attributes["end"].Value, System.Globalization.CultureInfo.InvariantCulture);
         XmlNodeList cNode = xmlNode.ChildNodes;
         // Every child node must carry "type" and "value" attributes; the type integer is cast to
         // CurveEnum unchecked.
