@@ -759,6 +759,7 @@ public class ResTempData
         haveMultRes = false;
         isCompress = false;
         isCommonAtlas = false;
+        _removed = false;
     }
     /// <summary>
     /// Uses url, or assetId when url is empty, and maps it through the key table built by
