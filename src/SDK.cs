@@ -323,9 +323,9 @@ public class SDK : SandyComponent , ISDK {
         json["callBackUrl"] = callBackUrl;
 
         payInfoJson = json.Serialize();
-        // The SDK takes the amount as a string from float.ToString(), which follows the current
-        // culture and may use a comma as the decimal separator.
-        SDKEventManager.Recharge(cash.ToString(), callBackInfo, callBackUrl, count.ToString(), gameOrderNo, productId, shopImageName, roleId, roleName, roleLevel, serverId, serverName);
+        // The SDK takes the amount as a string formatted with the invariant culture, so the
+        // decimal separator is always a dot.
+        SDKEventManager.Recharge(cash.ToString(System.Globalization.CultureInfo.InvariantCulture), callBackInfo, callBackUrl, count.ToString(), gameOrderNo, productId, shopImageName, roleId, roleName, roleLevel, serverId, serverName);
     }
 
     /// <summary>
