@@ -59,6 +59,7 @@ public class SandyAssetLoadQueue:RalreLinMonoBehaviour
     public void load()
     {
         loadIndex = 0;
+        endResls.Clear();
         if(url_a == null)
         {
             return;
