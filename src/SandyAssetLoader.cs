@@ -1339,11 +1339,11 @@ public class SandyAssetLoader : RalreLinComponent, IResManage, ISandyLoader
     {
       ResManager.assetloaderComplete(this.resData, this.getValue2());
     }
-    if (this.resData.parent != (UnityEngine.Transform)null && !this.isDispose && this.resData.type == U3dObjectEnum.Gameobject_t)
+    if (this.resData.parent != (UnityEngine.Transform)null && !this.isDispose && this.resData.type == U3dObjectEnum.Gameobject_t && this.data != (UnityEngine.Object)null)
     {
       SandyUITools.addChild(this.data as UnityEngine.GameObject, this.resData.parent.gameObject, true);
     }
-    if (this.resData.type == U3dObjectEnum.Gameobject_t)
+    if (this.resData.type == U3dObjectEnum.Gameobject_t && this.data != (UnityEngine.Object)null)
     {
       SandyComponent component = (this.data as UnityEngine.GameObject).GetComponent<SandyComponent>();
       if (component != (UnityEngine.Object)null)
