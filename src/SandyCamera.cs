@@ -170,10 +170,10 @@ public class SandyCamera : SandyMonoBehaviour
         cam.useOcclusionCulling = false;
         add(cam);
 
-        // The Skybox is found on this object only, not on its children. It is removed after the
-        // battle branch may already have stored it in SandyCore.skybox.
+        // The Skybox is found on this object only, not on its children. It is removed unless the
+        // battle branch stored it in SandyCore.skybox.
         Skybox componentInChildren = base.GetComponent<Skybox>();
-        if (componentInChildren != null)
+        if (componentInChildren != null && componentInChildren != SandyCore.skybox)
         {
             UnityEngine.Object.Destroy(componentInChildren);
         }
@@ -217,7 +217,10 @@ public class SandyCamera : SandyMonoBehaviour
         List<string> list = new List<string>();
         for (int i = 0; i < cams.Count; i++)
         {
-            list.Add("---- " + cams[i].name + "------");
+            if (cams[i] != null)
+            {
+                list.Add("---- " + cams[i].name + "------");
+            }
         }
         return list;
     }
@@ -229,7 +232,7 @@ public class SandyCamera : SandyMonoBehaviour
     {
         for (int i = 0; i < cams.Count; i++)
         {
-            if (cams[i].enabled && cams[i] != SandyCore.uiCamera && cams[i].gameObject.activeSelf)
+            if (cams[i] != null && cams[i].enabled && cams[i] != SandyCore.uiCamera && cams[i].gameObject.activeSelf)
             {
                 return true;
             }
