@@ -81,8 +81,11 @@ public class SandyDOTweenBase : RalreLinMonoBehaviour
         target = null;
         comp = null;
         mono = null;
-        // Needs doTween set; a wrapper made with a null target throws here.
-        doTween.enabled = false;
+        // A wrapper made with a null target has no doTween to disable.
+        if (doTween != null)
+        {
+            doTween.enabled = false;
+        }
     }
     /// <summary>
     ///动画播放完毕后需要重置下一次动画依赖的数据
