@@ -32,7 +32,7 @@ public class SandyDOTweenRotation : SandyDOTweenBase
     {
         // SetAs(tween) copies settings from the previously stored tween, before tween is replaced
         // below.
-        var rotationTween = go.transform.DORotate(endPosVector3, duration, optionalRotationMode).SetAs(tween).SetEase(optionalEase).SetLink(go, linkBehaviour).SetRelative(relative);
+        var rotationTween = (worldSpace ? go.transform.DORotate(endPosVector3, duration, optionalRotationMode) : go.transform.DOLocalRotate(endPosVector3, duration, optionalRotationMode)).SetAs(tween).SetEase(optionalEase).SetLink(go, linkBehaviour).SetRelative(relative);
         // SetOptions is only called for local rotation, passing false.
         if (worldSpace == false)
             rotationTween.SetOptions(worldSpace);
