@@ -84,7 +84,7 @@ public class SandyFadeoutText : SandyComponent
 		charIndex++;
 		// After the full text is shown the index wraps to 0, so the typing loops with an empty
 		// frame.
-		if( charIndex == textValue.Length + 1)
+		if( charIndex >= textValue.Length + 1)
 			charIndex = 0;
 
 		curValue = textValue.Substring(0,charIndex);
