@@ -146,6 +146,7 @@ public class SandyHttp : RalreLinMonoBehaviour
         if (string.IsNullOrEmpty(key))
             return;
         bodyMap = SandyMathUtils.DictionarySortByKey(bodyMap);
+        bodyMap.Remove("verifyKey");
         string str = string.Empty;
         foreach (var d in bodyMap)
         {

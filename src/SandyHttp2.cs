@@ -110,6 +110,7 @@ public class SandyHttp2 : RalreLinMonoBehaviour
         if (string.IsNullOrEmpty(key))
             return;
         bodyMap = SandyMathUtils.DictionarySortByKey(bodyMap);
+        bodyMap.Remove("verifyKey");
         string str = string.Empty;
         foreach (var d in bodyMap)
         {
@@ -198,9 +199,9 @@ public class SandyHttp2 : RalreLinMonoBehaviour
             evt.data = http.text;
             this.dispatchEvent(evt);
         }
-        // Only the form is cleared; header and bodyMap stay, so the next post() keeps the old
-        // fields, including "local" and "verifyKey".
+        // The form and bodyMap are cleared, so the next post() builds a new form with "local".
         form = null;
+        bodyMap = null;
         http.Dispose();
         http = null;
         task.Stop();
