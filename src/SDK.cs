@@ -552,11 +552,16 @@ public class SDK : SandyComponent , ISDK {
     }
 
     private byte[] getBytes(string path) {
-        // The whole file is read in one call and its length is cast to int, so files over 2 GB are
-        // not supported. An exception before Close leaves the stream open.
+        // The whole file is read into one buffer, so files over 2 GB are not supported. An
+        // exception before Close leaves the stream open.
         FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
         byte[] imageBytes = new byte[fileStream.Length];
-        fileStream.Read(imageBytes, 0, (int)fileStream.Length);
+        int readLen = 0;
+        while (readLen < imageBytes.Length) {
+            int n = fileStream.Read(imageBytes, readLen, imageBytes.Length - readLen);
+            if (n <= 0) break;
+            readLen += n;
+        }
         fileStream.Close();
         fileStream = null;
         return imageBytes;

@@ -46,7 +46,13 @@ public class SandyIO
         {
             byte[] pReadByte = new byte[pFileStream.Length];
             //不要相信官方文档，宝宝亲自验证，这个Read虽然会返回读了多少字节，但是不一定全部读完，会有意外
-            pFileStream.Read(pReadByte, 0, (int)pFileStream.Length);
+            int readLen = 0;
+            while (readLen < pReadByte.Length)
+            {
+                int n = pFileStream.Read(pReadByte, readLen, pReadByte.Length - readLen);
+                if (n <= 0) break;
+                readLen += n;
+            }
             return pReadByte;
         }
         catch
