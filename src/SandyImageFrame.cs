@@ -44,6 +44,7 @@ public class SandyImageFrame : SandyComponent {
 			unload();
 			return;
 		}
+		unload();
 		imgIndex = 0;
 		isPlaying = true;
 		// Shows frame 0 at once rather than waiting for the next Update.
