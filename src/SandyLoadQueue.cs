@@ -64,8 +64,12 @@ public class SandyLoadQueue : RalreLinMonoBehaviour
 			dispatchEvent(SandyEventEnum.onAllCompleteEvent);
 			return;
 		}
-		// unload clears url_a, so if the caller passes the same list it is emptied and
-		// a[loadIndex] throws.
+		// unload clears url_a in place, so a list that is already the queue is detached first
+		// to keep its entries.
+		if(a==url_a)
+		{
+			url_a = null;
+		}
 		unload();
 		url_a = a;
 		// loadIndex is zero here because unload reset it.
@@ -79,6 +83,7 @@ public class SandyLoadQueue : RalreLinMonoBehaviour
 	public void load()
 	{
 		loadIndex = 0;
+		endResls.Clear();
 		if(url_a==null)
 		{
 			return;
