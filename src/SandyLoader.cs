@@ -273,6 +273,7 @@ public class SandyLoader : RalreLinComponent, IResManage, ISandyLoader{
         this.ecrypt = false;
         this.needWriteCache = false;
         this.force_no_writeCache=false;
+        this.unziptoCached = false;
 
         this.loader = null;
         this.webRequest = null;
@@ -1705,7 +1706,7 @@ public class SandyLoader : RalreLinComponent, IResManage, ISandyLoader{
     /// <summary>
     /// Writes the loaded content to clientURL only for loads that asked for caching and did not
     /// come from that file. Text from Resources is written as a string, and any other request2 type
-    /// is only logged. Every other case writes the WWW bytes, so loader must not be null here.
+    /// is only logged. Every other case writes the WWW bytes when a WWW loader exists.
     /// </summary>
     private void writeCache()
     {
@@ -1727,7 +1728,7 @@ public class SandyLoader : RalreLinComponent, IResManage, ISandyLoader{
                      });
                 }
             }
-            else
+            else if (this.loader != null)
             {
                 SandyIO.CreateFileByByte(this.resData.clientURL, this.loader.bytes);
             }
@@ -1776,8 +1777,8 @@ public class SandyLoader : RalreLinComponent, IResManage, ISandyLoader{
 
         // Two-phase completion for unziptoCache. The first call keeps the bytes, frees the WWW and
         // starts unzipping. The unzip thread's complete message calls this again, and
-        // unziptoCached then stops it from repeating. unziptoCached is never reset in this class,
-        // so a reused loader skips this step.
+        // unziptoCached then stops it from repeating. unziptoCached is reset in load, so a reused
+        // loader runs this step again.
         if (this.resData.unziptoCache && unziptoCached==false) {
             unziptoCached = true;
             if (this.loader != null) {
