@@ -64,7 +64,10 @@ public class SandyLoaderPKG : RalreLinComponent, ElviLix.IUpdateListener
 		}
 	}
 	public bool isDownloading(){
-		// Assumes UpdateManager.instan exists; after stop or finish it may not.
+		// After stop or finish UpdateManager.instan may not exist; then nothing is downloading.
+		if (UpdateManager.instan == null) {
+			return false;
+		}
 		return UpdateManager.instan.isDownloading ();
 	}
 	
