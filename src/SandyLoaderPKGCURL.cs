@@ -93,7 +93,10 @@ public class SandyLoaderPKGCURL : RalreLinComponent, XCurlDownloader.IListener
 		return string.Empty;
 	}
 	public bool isDownloading(){
-		// Throws if the downloader has never been created.
+		// Returns false if the downloader has never been created.
+		if (downloader == null) {
+			return false;
+		}
 		return downloader.isDownloading();
 	}
 
