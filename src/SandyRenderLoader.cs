@@ -57,7 +57,11 @@ public class SandyRenderLoader
 		_startNext();
 	}
 	public void remove(ISandyRenderLoader rs){
+		int index = loaders.IndexOf(rs);
 		loaders.Remove(rs);
+		if(index != -1 && index <= currentIndex){
+			currentIndex--;
+		}
 		// Removing the running loader also pulls it from its queue, but the queue does not advance
 		// by itself.
 		if(current != null && current == rs){
