@@ -71,9 +71,11 @@ public class SandySceneRenderManager
 		System.Collections.Generic.List<float> list14 = new System.Collections.Generic.List<float>();
 		System.Collections.Generic.List<float> list15 = new System.Collections.Generic.List<float>();
 		System.Collections.Generic.List<float> list16 = new System.Collections.Generic.List<float>();
-		for (int i = 0; i < this.m_meshRenders.Length; i++)
+		System.Collections.Generic.List<Renderer> renderers = new System.Collections.Generic.List<Renderer>(this.m_meshRenders);
+		renderers.AddRange(this.m_skinnedMeshRenders);
+		for (int i = 0; i < renderers.Count; i++)
 		{
-			MeshRenderer meshRenderer = this.m_meshRenders[i];
+			Renderer meshRenderer = renderers[i];
 			// Only the first shared material of each mesh renderer is considered; edits to it
 			// affect every renderer sharing that material.
 			Material sharedMaterial = meshRenderer.sharedMaterial;
