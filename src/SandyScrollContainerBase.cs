@@ -203,7 +203,7 @@ public class SandyScrollContainerBase : SandyContainerComponent, IBeginDragHandl
 				{
 					// The skip offset applies only on the scrolling axis. It is cleared after each
 					// restore, so setFrontPosSkipNum affects one reload only.
-					x += m_frontSkipPos;
+					x -= m_frontSkipPos;
 				}
 			}
 			else
