@@ -26,7 +26,7 @@ public class SandyScrollContainerBaseH : SandyScrollContainerBase
 	}
 	
 	/// <summary>
-	/// Shrinks the list width to fit when fewer than viewportCol children are active; with none
+	/// Shrinks the list width to fit when active children fill fewer than viewportCol columns; with none
 	/// active it still keeps one item width.
 	/// </summary>
 	protected override void restResize()
@@ -48,7 +48,7 @@ public class SandyScrollContainerBaseH : SandyScrollContainerBase
 		int num2 = 1;
 		if (num > 0)
 		{
-			num2 = num;
+			num2 = (num + viewportRow - 1) / viewportRow;
 			if (num2 > viewportCol)
 			{
 				num2 = viewportCol;
