@@ -16,9 +16,9 @@ public class SandyScrollRectSimple : ScrollRect
 	
 	protected override void LateUpdate()
 	{
-		// Waits more than 10 frames after Awake, and never runs when Awake was recorded at frame
+		// Waits more than 10 frames after Awake, including when Awake was recorded at frame
 		// 0.
-		if(Time.frameCount - m_numLaterUpdate > 10 && m_numLaterUpdate > 0)
+		if(Time.frameCount - m_numLaterUpdate > 10 && m_numLaterUpdate >= 0)
 		{
 			base.LateUpdate();
 		}
