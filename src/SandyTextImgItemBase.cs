@@ -455,6 +455,7 @@ public class SandyTextImgItemBase : SandyComponent {
         // The space marker is shown as a real space.
         string showValue = value.Replace(space, " ");
 
+        s_add_s = string.Empty;
         textColorArray.Clear();
         delColor(showValue);
 
@@ -508,8 +509,8 @@ public class SandyTextImgItemBase : SandyComponent {
         firstStr = str1;
         overStr = str2;
 
-        // s_add_s and e_add_s come from the last calcTextByLength call. They reopen and close the
-        // tags that were open at the cut, so the label's rich text stays balanced.
+        // s_add_s reopens the tags that the previous line left open and e_add_s, from the last
+        // calcTextByLength call, closes those open at the cut, so the rich text stays balanced.
         label.text = s_add_s + firstStr + e_add_s;
         int height = cellHeight;
         if (isMultLine)
@@ -718,9 +719,18 @@ public class SandyTextImgItemBase : SandyComponent {
             int index1 = value.LastIndexOf(mc.Value, currMatchIndex);
             int index2 = value.IndexOf("</color>", index1);
 
+            int nextMatchIndex = currMatchIndex;
             currMatchIndex = index1;
 
             if (index2 != -1) {
+                if (i < mcColor.Count && nextMatchIndex > index2 + 8) {
+                    ColorTextStruct midctss;
+                    midctss.realText = str.Substring(index2 + 8, nextMatchIndex - index2 - 8);
+                    midctss.delColorText = midctss.realText;
+                    midctss.firstColor = string.Empty;
+                    midctss.endColor = string.Empty;
+                    textColorArray.Insert(0, midctss);
+                }
                 ColorTextStruct ctss;
                 ctss.realText = str.Substring(index1, index2 - index1 + 8);//原始文本，带有颜色标签
                 // 15 is the length of an opening tag <color=#xxxxxx> and 8 is the length of
@@ -828,7 +838,6 @@ public class SandyTextImgItemBase : SandyComponent {
     /// a, size. The string itself is returned unchanged.
     /// </summary>
     private string checkEnd(string str) {
-        s_add_s = string.Empty;
         e_add_s = string.Empty;
         string newStr = str;
         if (!string.IsNullOrEmpty(color_s)) {
@@ -852,9 +861,13 @@ public class SandyTextImgItemBase : SandyComponent {
 
     /// <summary>
     /// Turns the closers recorded by the last checkEnd into the matching opening tags, in reverse
-    /// order. It then clears e_add_s. The string itself is returned unchanged.
+    /// order. It then clears e_add_s; with none recorded it keeps s_add_s. The string itself is
+    /// returned unchanged.
     /// </summary>
     private string checkStart(string str) {
+        if (string.IsNullOrEmpty(e_add_s)) {
+            return str;
+        }
         s_add_s = string.Empty;
         string newStr = str;
 
