@@ -87,7 +87,7 @@ public class SendHttpThreadPool
     public static void sendEnd(SandyHttp sl)
     {
         int p = pools.IndexOf(sl);
-        if (p >= 0)
+        if (p >= 0 || pools.Count > 0)
         {
             startLoad();
         }
