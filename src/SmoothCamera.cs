@@ -45,8 +45,9 @@ public class SmoothCamera : MonoBehaviour
         {
             return;
         }
-        // Offset is in the target's local space: height up and distance along its forward axis.
+        // Offset is height up in the target's local space, with z set distance behind the target as in Update.
         Vector3 wantedPosition = target.TransformPoint(0f, this.height, this.distance);
+        wantedPosition.z = target.transform.position.z - this.distance;
         transform.position = wantedPosition;
         Vector3 lookPosition = target.TransformPoint(targetLookAtOffset);
         transform.rotation = Quaternion.LookRotation(lookPosition - transform.position, target.up);
