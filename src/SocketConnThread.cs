@@ -80,7 +80,7 @@ public class SocketConnThread : RalreLinMonoBehaviour,IRequestMessage
         trace("connect,",ipAddress,serverPort);
         ipEndpoint = new IPEndPoint(ipAddress, serverPort);
         try {
-            if (ipAddress.ToString().IndexOf("::") == -1) {
+            if (ipAddress.AddressFamily != AddressFamily.InterNetworkV6) {
                 clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             }
             else
