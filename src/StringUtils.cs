@@ -137,6 +137,7 @@ public class StringUtils
 			types.Add("png");
 			types.Add("swf");
 			types.Add("assetbundle");
+			types.Add("unity3d");
 			types.Add("mp3");
 			types.Add("mp4");
 			types.Add("ogg");
