@@ -95,7 +95,10 @@ public class TaskState
                 // 我们要使用CallWrapper()协程就需要监控当前协程的TaskState.Start()状态
                 // 当前协程TaskState.Start()方法没被调用过,就去got了CallWrapper协程
                 // 总之CallWrapper协程不能开启两个,脚本会抛出异常,脚本会停止向下执行
-                TaskManager.singleton.StopCoroutine(CallWrapper());
+                if (cor != null)
+                {
+                    TaskManager.singleton.StopCoroutine(cor);
+                }
             }
             catch (System.Exception e)
             {
