@@ -89,7 +89,7 @@ public class WriteChatLogThread : ThreadBase
             {
                 try
                 {
-                    FileStream fs = new FileStream(key.Key, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                    FileStream fs = new FileStream(key.Key, FileMode.Create, FileAccess.ReadWrite);
                     Unity.IO.Compression.GZipStream gf = new Unity.IO.Compression.GZipStream(fs, Unity.IO.Compression.CompressionMode.Compress);
                     StreamWriter sw = new StreamWriter(gf);
                     sw.Write(key.Value);
