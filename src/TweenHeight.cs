@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Tweens the height (sizeDelta.y) of a RectTransform; the counterpart of TweenWidth.
+/// Tweens the rendered height (rect.height) of a RectTransform; the counterpart of TweenWidth.
 /// </summary>
 [RequireComponent(typeof(RectTransform))]
 public class TweenHeight : UITweener
@@ -14,13 +14,12 @@ public class TweenHeight : UITweener
 
     public int value
     {
-        // Like TweenWidth, this reads the rendered rect height but writes sizeDelta.y.
+        // Like TweenWidth, this reads the rendered rect height and the setter writes the rendered
+        // height through the current anchors, so the two agree when the anchors stretch.
         get { return (int)cachedRectTransform.rect.size.y; }
         set
         {
-            Vector2 vec = cachedRectTransform.sizeDelta;
-            vec.y = value;
-            cachedRectTransform.sizeDelta = vec;
+            cachedRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, value);
         }
     }
 

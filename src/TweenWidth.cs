@@ -11,14 +11,12 @@ public class TweenWidth : UITweener
 
     public int value
     {
-        // This reads the rendered rect width, but the setter writes sizeDelta.x. The two differ
-        // when the anchors stretch.
+        // This reads the rendered rect width, and the setter writes the rendered width through the
+        // current anchors, so the two agree when the anchors stretch.
         get { return (int)cachedRectTransform.rect.size.x; }
         set
         {
-            Vector2 vec = cachedRectTransform.sizeDelta;
-            vec.x = value;
-            cachedRectTransform.sizeDelta = vec;
+            cachedRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, value);
         }
     }
 

@@ -87,6 +87,13 @@ namespace UnityEngine
             GetLocalCorners(fourCornersArray);
             for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
         }
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            int i = (int)axis;
+            Vector2 sd = m_SizeDelta;
+            sd[i] = size - ParentRect.size[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
+            sizeDelta = sd;
+        }
         public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
             int axis = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
