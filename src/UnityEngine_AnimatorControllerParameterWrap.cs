@@ -222,6 +222,7 @@ public class UnityEngine_AnimatorControllerParameterWrap
             o = LuaInterface.ToLua.ToObject(L, 1);
             UnityEngine.AnimatorControllerParameter obj = (UnityEngine.AnimatorControllerParameter)o;
             string arg0 = LuaInterface.ToLua.CheckString(L, 2);
+			obj.name = arg0;
 			// Setters push nothing, so they return 0 results.
 			return 0;
 		}
