@@ -56,9 +56,15 @@ public class UnzipToCacheNew : ThreadBase
                     {
                         if (data.Length < size)
                             data = new byte[size];
-                        // One Read call may return fewer than size bytes, in which case the rest
-                        // of the buffer would hold stale data.
-                        s.Read(data, 0, size);
+                        // One Read call may return fewer than size bytes, so reads repeat until
+                        // the entry is filled.
+                        int read = 0;
+                        while (read < size)
+                        {
+                            int got = s.Read(data, read, size - read);
+                            if (got <= 0) break;
+                            read += got;
+                        }
                         string[] nameArr = theEntry.Name.Split('.');
                         string name = nameArr[0].Replace('/', '.');
                         int n = compileLua.LuaGetTop();
