@@ -210,9 +210,9 @@ public class VersionListVO
         VersionControl.write(getXML());
     }
     /// <summary>
-    /// Rewrites the cached text with the current values. res_v, APPVERSION, res_version,
-    /// server_list_version and sound_version must exist as attributes or this throws; myv is
-    /// written only if present.
+    /// Rewrites the cached text with the current values. APPVERSION must exist as an attribute or
+    /// this throws; res_v, res_version, server_list_version and sound_version are added if
+    /// missing; myv is written only if present.
     /// </summary>
     private string getXML()
     {
@@ -222,11 +222,11 @@ public class VersionListVO
         // fail.
         doc.LoadXml(cachexml);
         XmlElement root = doc["AppConfig"];
-        root.Attributes["res_v"].Value = res_v + "";
+        root.SetAttribute("res_v", res_v + "");
         root.Attributes["APPVERSION"].Value = APPVERSION + "";
-        root.Attributes["res_version"].Value = res_version + "";
-        root.Attributes["server_list_version"].Value = server_list_version + "";
-        root.Attributes["sound_version"].Value = sound_version + "";
+        root.SetAttribute("res_version", res_version + "");
+        root.SetAttribute("server_list_version", server_list_version + "");
+        root.SetAttribute("sound_version", sound_version + "");
         if (root.Attributes["myv"] != null)
         {
             root.Attributes["myv"].Value = myv + "";
@@ -258,15 +258,20 @@ public class VersionListVO
     }
 
     /// <summary>
-    /// Both strings need at least three dot-separated integers; extra parts are ignored. Weights
-    /// 100/10/1 give "1.2.3" -&gt; 123, and "1.10.0" -&gt; 200 ties with "2.0.0".
+    /// Both strings need at least three dot-separated integers; extra parts are ignored. Parts are
+    /// compared in order as integers, so "1.10.0" is older than "2.0.0".
     /// </summary>
     private bool checkVer(string cl, string sl, bool sam = false)
     {
         string[] item1 = cl.Split('.');
         string[] item2 = sl.Split('.');
-        int intVer1 = int.Parse(item1[0]) * 100 + int.Parse(item1[1]) * 10 + int.Parse(item1[2]);
-        int intVer2 = int.Parse(item2[0]) * 100 + int.Parse(item2[1]) * 10 + int.Parse(item2[2]);
+        int intVer1 = 0;
+        int intVer2 = 0;
+        for (int i = 0; i < 3 && intVer1 == intVer2; i++)
+        {
+            intVer1 = int.Parse(item1[i]);
+            intVer2 = int.Parse(item2[i]);
+        }
         if (intVer2 > intVer1)
         {
             return true;
