@@ -85,7 +85,7 @@ public class XCurlDownloader : MonoBehaviour
         }
 
         XCurl.StartDownloadTask(taskId);
-        // isDownloading stays true while cor is set; only CancelDownload resets it.
+        // isDownloading stays true while cor is set; CancelDownload or a successful finish resets it.
         this.cor = StartCoroutine(this.UpdateDownloadState(taskId));
 
         return taskId;
@@ -177,6 +177,7 @@ public class XCurlDownloader : MonoBehaviour
                     yield break;
                 }
 
+                this.cor = null;
                 if (mListener != null)
                 {
                     SandyLuaIO.gameFullBehaviourReport(ElviLix.GameCustomBehaviourEventContants.behEvt_enterGame, "XCurlDownloader.m_UpdateListener", string.Empty, string.Empty);
