@@ -96,6 +96,7 @@ public class check : MonoBehaviour,IPointerDownHandler
     public void LoadFlower(string name)
     {
         removeList();
+        Array.Clear(mapCheck, 0, mapCheck.Length);
         name = name.Replace(".txt", string.Empty);
         string nname = "checkGroupConfig/" + name;
         TextAsset textAsset = Resources.Load(nname) as TextAsset;//加载文本，参数是相对于Resources的路径
@@ -112,6 +113,7 @@ public class check : MonoBehaviour,IPointerDownHandler
                 intList[cnt, i] = int.Parse(ff[cnt]);
                 if (intList[cnt, i] == 1)
                 {
+                    mapCheck[cnt, i] = 1;
                     buildFlower(cnt, i);
                 }
             }
