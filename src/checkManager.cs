@@ -4,7 +4,7 @@ using System.IO;
 public class checkManager : MonoBehaviour
 {
 	public Dropdown checkConfigList;
-	private int reNum;
+	private int reNum = -1;
 	private int count;
 	/// <summary>
 	//读取存起来的Config文件
