@@ -27,7 +27,7 @@ public class testPlay : MonoBehaviour
 		if (animator!=null) {
 			// Plays the current state of layer 0 from its start; either target may be left
 			// unassigned.
-			animator.Play (0);
+			animator.Play (0, 0, 0f);
 		}
 		if (effectObj!=null) {
 			effectObj.SetActive(true);
