@@ -90,6 +90,15 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
+        public void B5_AnEmptyAnswerDoesNotStopTheTimeoutSoTheRetryDialogOpens()
+        {
+            boot = new BootScene(www => File.WriteAllText(Path.Combine(www, "version/GAME/client/pc_standin/1/clientConf.json"), ""));
+            SandyPopupwin dialog = boot.WaitDialog(); // after 15 s without a usable answer
+            Assert.NotNull(dialog);
+            Assert.Equal(SandyLang.s1, BootScene.DialogText(dialog));
+        }
+
+        [Fact]
         public void B6_ANewerAppVersionWithUpdateType1AsksThenOpensTheDownloadPageAndQuits()
         {
             boot = new BootScene(www =>
@@ -104,6 +113,30 @@ namespace Game.Tests.Boot
             Assert.Equal(new[] { boot.Server.HttpsUrl + "/download/app" }, Host.OpenedUrls);
             Assert.True(Host.QuitRequested);
             Assert.Equal(0, boot.Requests("Patches.xml"));
+        }
+
+        [Fact]
+        public void B6_AVersionNewerInItsFirstPartAsksToUpdateThoughItsLaterPartsAreSmaller()
+        {
+            boot = new BootScene(www =>
+            {
+                BootScene.ClientConf(www, "app_version", "2.0.0");
+                BootScene.ClientConf(www, "update_type", "1");
+            });
+            string appConfig = Path.Combine(Host.ResourcesPath, "config", "AppConfig.xml");
+            File.WriteAllText(appConfig, File.ReadAllText(appConfig).Replace("APPVERSION=\"1.0.0\"", "APPVERSION=\"1.10.0\""));
+            SandyPopupwin dialog = boot.WaitDialog();
+            Assert.Equal(SandyLang.s11 + ",2.0.0", BootScene.DialogText(dialog));
+        }
+
+        [Fact]
+        public void B10_APackagedConfigWithoutRes_vBootsAndTheVersionFileRecordsThePatchVersion()
+        {
+            boot = new BootScene();
+            string appConfig = Path.Combine(Host.ResourcesPath, "config", "AppConfig.xml");
+            File.WriteAllText(appConfig, File.ReadAllText(appConfig).Replace(" res_v=\"0\"", ""));
+            Assert.True(boot.Run(() => BootScene.Logged("loadMainLua, Main"), 1500));
+            Assert.Contains("res_v=\"2\"", File.ReadAllText(VersionControl.getXMLPath()));
         }
 
         [Fact]
@@ -157,6 +190,7 @@ namespace Game.Tests.Boot
             Assert.True(boot.Run(() => BootScene.Logged("Loading1.onUnzipAllComplete"), 1200));
             Assert.True(SandyLoadPKGManager.userCURL);
             Assert.True(BootScene.Logged("Download task finished"));
+            Assert.False(SandyLoaderPKGCURL.downloader.isDownloading()); // the finished download is over
             Assert.Equal(0, boot.Requests("HEAD /patch")); // the UnityWebRequest downloader asks HEAD first; curl does not
             string pkg = Path.Combine(boot.Persistent, "update", "1.0.0", "0_2.pkg");
             Assert.Equal(boot.Server.Files.Crc("patch/1.0.0/0_2.pkg"), LoopbackServer.Crc32.Text(File.ReadAllBytes(pkg)));

@@ -144,6 +144,17 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
+        public void AServerListZipThatDoesNotOpenIsReadFromTheJsonListAfterTheRetries()
+        {
+            boot = new BootScene();
+            byte[] zip = boot.Server.Files.Get("version/GAME/client/group1/1/server_list.zip");
+            boot.Server.Files.Put("version/GAME/client/group1/1/server_list.zip", zip.Take(zip.Length / 2).ToArray());
+            Assert.True(boot.Run(() => SandyLuaIO.loadServerListError == 2, 900));
+            Assert.Contains("Stand-in server", SandyServices.serverListStr);
+            Assert.Equal(4, boot.Requests("server_list.zip")); // the first try and three retries
+        }
+
+        [Fact]
         public void APackageWhoseCrcIsNotTheManifestsIsNotKeptAndTheBootStopsAtARetryDialog()
         {
             boot = new BootScene(www => BootScene.Edit(www, "patch/1.0.0/Patches.xml", s => s.Replace("Crc=\"{CRC:0_2.pkg}\"", "Crc=\"0BADC0DE\"")));
@@ -152,6 +163,19 @@ namespace Game.Tests.Boot
             Assert.True(BootScene.Logged("crc error"));
             Assert.False(File.Exists(Path.Combine(boot.Persistent, "update", "1.0.0", "0_2.pkg")));
             Assert.Equal(0, SandyCore.clientVersion.res_v);
+            Assert.False(SandyEngConfig.luaInit);
+        }
+
+        [Fact]
+        public void APackageTooSmallToBeOneStopsTheBootAtARetryDialog()
+        {
+            boot = new BootScene(www =>
+            {
+                Directory.Delete(Path.Combine(www, "patch/1.0.0/0_2.pkg"), true);
+                File.WriteAllText(Path.Combine(www, "patch/1.0.0/0_2.pkg"), "abc"); // its CRC and size are the manifest's
+            });
+            SandyPopupwin dialog = boot.WaitDialog(1200);
+            Assert.Equal(SandyLang.s8, BootScene.DialogText(dialog));
             Assert.False(SandyEngConfig.luaInit);
         }
 
