@@ -41,6 +41,16 @@ namespace Game.Tests.Engine
             UITestScene.Click(170, 330); // on the marker now
             Host.Frame();
             Assert.Null(grid.Find("1_2"));
+
+            // a loaded layout replaces the markers placed before it and is saved as it was loaded
+            UITestScene.Click(10, 10);
+            Assert.NotNull(grid.Find("0_0"));
+            Host.ResourcesPath = null;   // Resources.Load reads <dir>/Resources
+            ck.LoadFlower("a.txt");
+            ck.WriteFlowerTxt("b");
+            rows = File.ReadAllText(Path.Combine(dir, "Resources", "checkGroupConfig", "b.txt")).Split(';');
+            Assert.Equal("0,0,0,0", rows[0].Trim());
+            Assert.Equal("0,1,0,0", rows[2].Trim());
             Directory.Delete(dir, true);
         }
 

@@ -57,5 +57,19 @@ namespace Game.Tests.Engine
             Host.Run(10);
             Assert.Equal(1, changes);
         }
+
+        [Fact]
+        public void SimpleAwokenOnTheFirstFrameScrollsTooAfterTenFrames()
+        {
+            Host.Reset();
+            RectTransform content;
+            SandyScrollRectSimple sr = Scroll<SandyScrollRectSimple>(out content);
+            int changes = 0;
+            sr.onValueChanged.AddListener(v => changes++);
+
+            sr.verticalNormalizedPosition = 0f;
+            Host.Run(15);
+            Assert.Equal(1, changes);
+        }
     }
 }
