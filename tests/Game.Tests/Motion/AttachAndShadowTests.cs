@@ -46,6 +46,32 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void HAttachPrefab_ResumeGivesTheTrailsOfANestedAttachTheirOwnTime()
+        {
+            Begin();
+            var fx = new GameObject("fx");
+            var attach = fx.AddComponent<HAttachPrefab>();
+            attach.delay = 10f;
+            var inner = new GameObject("inner");
+            inner.transform.SetParent(fx.transform, false);
+            inner.AddComponent<HAttachPrefab>().delay = 10f;
+            TrailRenderer trail = inner.AddComponent<TrailRenderer>();
+            trail.time = 2f;
+            Animator animator = inner.AddComponent<Animator>();
+
+            attach.Pause();
+            Assert.Equal(float.MaxValue, trail.time);
+            attach.Resume();
+            Assert.Equal(2f, trail.time);
+
+            attach.Pause();
+            fx.SetActive(false);                         // hidden while paused: the saved times go
+            fx.SetActive(true);
+            attach.Resume();
+            Assert.Equal(1f, animator.speed);
+        }
+
+        [Fact]
         public void SandyShadowComp_PicksTheShadowShaderOfTheRenderLevelAndFeedsTheLightCamera()
         {
             Begin();

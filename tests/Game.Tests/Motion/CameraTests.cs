@@ -34,6 +34,7 @@ namespace Game.Tests.Motion
             Camera battle = SceneCamera("battle", c => c.battle = true, inner.transform);
             new GameObject("old").transform.SetParent(battle.transform, false);
             new GameObject("air").transform.SetParent(battle.transform, false);
+            battle.gameObject.AddComponent<Skybox>();
             var trailObj = new GameObject("Trail");
             Camera trail = SceneCamera("trailCam", c => c.trail = true);
             Camera pop = SceneCamera("pop", c => c.popScene = true);
@@ -54,6 +55,7 @@ namespace Game.Tests.Motion
             Assert.Same(inner, SandyCore.battleCamContainer);
             Assert.Same(container, SandyCore.battleCamContainerBase);
             Assert.Equal("air", SandyCore.battleCamAir.name);
+            Assert.True(SandyCore.skybox != null && SandyCore.skybox == battle.GetComponent<Skybox>());
             Assert.Null(battle.transform.Find("old"));
             Assert.False(battle.GetComponent<CameraShake>().enabled);
             Assert.Same(trail, SandyCore.trailCam);
@@ -70,6 +72,11 @@ namespace Game.Tests.Motion
             Assert.True(SandyCamera.checkCamEnabled());
             SandyCamera.setAllRenderCam(false);
             Assert.False(r1.enabled);
+
+            SandyCamera.setAllRenderCam(true);
+            UnityEngine.Object.Destroy(r1.gameObject);         // its scene is gone, the list still holds it
+            Host.Run(1, Dt);
+            Assert.False(SandyCamera.checkCamEnabled());
         }
 
         [Fact]
@@ -352,6 +359,10 @@ namespace Game.Tests.Motion
             target.transform.position = new Vector3(50, 0, 0);
             Seconds(0.5f);
             Near(new Vector3(0, 2, -3), cam.transform.position, 0.01f);
+
+            smooth.setTarget(target.transform);
+            smooth.immUpdate();                                            // snaps to where Update eases to
+            Near(new Vector3(50, 2, -3), cam.transform.position, 0.01f);
         }
 
         [Fact]

@@ -129,5 +129,27 @@ namespace Game.Tests.Motion
             curve.play(3f);                    // outside every clip: left where it is
             Assert.Equal(new Vector3(5, 0, 0), go.transform.localPosition);
         }
+
+        [Fact]
+        public void KeysWithDecimalsReadTheSameOnAPhoneSetToACommaCulture()
+        {
+            Begin();
+            System.Globalization.CultureInfo saved = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var go = new GameObject("m");
+                var curve = go.AddComponent<ModelCurve>();
+                curve.setModelClipData(0f, 1f);
+                curve.setModelCurveData((int)CurveEnum.localPosX, "0,0,2.5,2.5,0;1,2.5,2.5,2.5,0");
+                float start = Time.time;
+                PlayTo(start, 0.5f, curve.play);
+                Near(1.25f, go.transform.localPosition.x, 0.05f);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = saved;
+            }
+        }
     }
 }

@@ -176,6 +176,22 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void Rotation_TurnsInItsParentsSpaceWhenNotWorldSpace()
+        {
+            Begin();
+            var parent = new GameObject("arm");
+            parent.transform.localRotation = Quaternion.Euler(0, 0, 30);
+            var go = new GameObject("hand");
+            go.transform.SetParent(parent.transform, false);
+            var rot = new SandyDOTweenRotation(go, 0.5f);
+            rot.toPos = new Vector3(0, 0, 90);
+
+            rot.play();
+            Seconds(0.6f);
+            Near(90f, go.transform.localEulerAngles.z, 0.01f);
+        }
+
+        [Fact]
         public void Queue_RunsAppendedWrappersAndIntervalsInOrderWithPause()
         {
             Begin();
@@ -232,6 +248,7 @@ namespace Game.Tests.Motion
             Assert.Equal(0, done);
             Seconds(0.6f);
             Assert.Equal(1, done);                 // the rotation hears its own end
+            q.Dispose();                           // a queue has no DOTweenAnimation of its own
         }
 
         [Fact]

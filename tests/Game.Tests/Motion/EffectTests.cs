@@ -45,6 +45,19 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void HEffectCurveAnim_TurnsAboutTheWorldAxesInWorldSpace()
+        {
+            Begin();
+            var go = new GameObject("fx");
+            go.transform.rotation = Quaternion.Euler(0, 0, 90);
+            var anim = go.AddComponent<HEffectCurveAnim>();
+            anim.infos.Add(new HEffectCurveAnim.Info { type = HEffectCurveAnim.Info.PROPERTY_TYPE.ROTATION, worldSpace = true, valueScale = new Vector3(0, 90, 0) });
+
+            Seconds(1.5f);                     // the whole curve: 90 degrees about the world's up
+            Near(new Vector3(1, 0, 0), go.transform.forward);
+        }
+
+        [Fact]
         public void HEffectGraphicColor_FadesTheEnabledChannelOnlyAndRestores()
         {
             Begin();

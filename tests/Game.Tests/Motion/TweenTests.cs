@@ -254,6 +254,24 @@ namespace Game.Tests.Motion
             Assert.Equal(80f, ((RectTransform)go.transform).sizeDelta.x);
         }
 
+        [Fact]
+        public void WidthAndHeight_ReachTheirSizeOnStretchedAnchors()
+        {
+            Begin();
+            var bar = new GameObject("bar", typeof(RectTransform));
+            ((RectTransform)bar.transform).sizeDelta = new Vector2(300, 40);
+            var go = new GameObject("fill", typeof(RectTransform));
+            RectTransform rt = (RectTransform)go.transform;
+            rt.SetParent(bar.transform, false);
+            rt.anchorMin = Vector2.zero;
+            rt.anchorMax = Vector2.one;        // stretched over the bar
+            rt.sizeDelta = Vector2.zero;
+
+            TweenWidth.Begin(go, 0f, 120);
+            TweenHeight.Begin(go, 0f, 30);
+            Assert.Equal(new Vector2(120, 30), rt.rect.size);
+        }
+
         // ---- rules the wrappers rest on
 
         [Fact]
