@@ -123,6 +123,26 @@ namespace Game.Tests.Network
         }
 
         [Fact]
+        public void SandyHttp2PostsItsNextFormWithLocalToo()
+        {
+            string dir = NetScene.Fresh();
+            using GameServer server = NetScene.Server(dir);
+            SandyHttp2 http = new SandyHttp2();
+            Events ev = new Events(http);
+
+            http.AddField("a", "1");
+            http.post(server.HttpUrl + "/first.do");
+            Assert.True(GameState.Until(() => ev.complete.Count + ev.error.Count > 0));
+            http.AddField("b", "2");
+            http.post(server.HttpUrl + "/second.do");
+            Assert.True(GameState.Until(() => server.Reports.Count == 2));
+
+            Report r = server.Reports[1];
+            Assert.Equal("2", r.Fields["b"]);
+            Assert.Equal(SandyVer.getSDKLanguage(), r.Fields["local"]);
+        }
+
+        [Fact]
         public void ReportPostsItsFormFromTheThread()
         {
             string dir = NetScene.Fresh();

@@ -174,6 +174,18 @@ namespace Game.Tests.Network
             Assert.False(t.Running);
         }
 
+        [Fact]
+        public void TaskStartedAgainStepsItsCoroutineOncePerFrame()
+        {
+            NetScene.Fresh();
+            List<int> once = new List<int>(), twice = new List<int>();
+            new Task(Count(once));
+            Task t = new Task(Count(twice));
+            t.Start();
+            Host.Run(5);
+            Assert.Equal(once, twice);
+        }
+
         static ResTempData Res(GameServer server, string dir, string name)
         {
             ResTempData d = new ResTempData();
@@ -202,6 +214,8 @@ namespace Game.Tests.Network
                 Assert.Null(done[before].data2);
                 Assert.Equal(server.Files.Get(name), File.ReadAllBytes(dir + "/down/" + name));
             }
+            p.unload();
+            p.unload(); // nothing left to stop: a second unload just stops the frame again
         }
 
         [Fact]
@@ -246,6 +260,29 @@ namespace Game.Tests.Network
             Assert.Equal(whole, File.ReadAllBytes(dir + "/down/big.bin"));
             Assert.Contains("GET /big.bin 206", server.Requests);
             Assert.Equal(24f, (float)progress.got[0], 1);
+        }
+
+        [Fact]
+        public void DownloadFile2KeepsAFileThatIsAlreadyWhole()
+        {
+            string dir = NetScene.Fresh();
+            using GameServer server = NetScene.Server(dir);
+            byte[] whole = Enumerable.Range(0, 5000).Select(i => (byte)(i * 7)).ToArray();
+            server.Files.Put("big.bin", whole);
+            Directory.CreateDirectory(dir + "/down");
+            File.WriteAllBytes(dir + "/down/big.bin", whole);
+            Drain complete = new Drain(), error = new Drain();
+            DownloadFile2 d = new DownloadFile2();
+            d.logCall = ThreadManager.Instance().logQueue;
+            d.thread = new Thread(d.HandleLog) { IsBackground = true };
+            d.thread.Start();
+
+            d.push(new ArrayList { server.HttpUrl + "/big.bin", dir + "/down/big.bin", null, complete.queue, error.queue, Crc32.Text(whole) });
+            Assert.True(GameState.Until(() => complete.got.Count + error.got.Count > 0));
+            d.killThread();
+            Assert.Single(complete.got);
+            Assert.Contains("GET /big.bin 416", server.Requests);
+            Assert.Equal(whole, File.ReadAllBytes(dir + "/down/big.bin"));
         }
     }
 }
