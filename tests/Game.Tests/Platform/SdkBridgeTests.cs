@@ -55,6 +55,23 @@ namespace Game.Tests.Platform
         }
 
         [Fact]
+        public void Payment_amount_goes_out_with_a_dot_on_a_phone_set_to_a_comma_culture()
+        {
+            PlatformScene.Fresh();
+            System.Globalization.CultureInfo saved = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                PlatformScene.Sdk().ProxyPay("order-8", 6.5f, "gem65", 1, "cb-info", "http://127.0.0.1/pay", "gem.png", "r1", "Role", "12", "s3", "Server 3");
+                Assert.Equal("6.5", PlatformScene.LastSent("doPay").GetString("cash"));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = saved;
+            }
+        }
+
+        [Fact]
         public void Share_requests_end_as_not_shared()
         {
             PlatformScene.Fresh();

@@ -23,6 +23,7 @@ namespace Game.Tests.Platform
             Assert.Equal("ui_main", StringUtils.getNameByURL(url));
             Assert.Equal("assetbundle", StringUtils.getTypeByURL(url));
             Assert.True(StringUtils.isAssetBundle(url));
+            Assert.True(StringUtils.isAssetBundle("http://h/res/scene/city.unity3d?v=3"));
             Assert.Equal("", StringUtils.getTypeByURL("http://h/a/readme.doc"));
             Assert.Equal("http://127.0.0.1/res/ui/ui_main.assetbundle?v=3", StringUtils.remove2Line(url));
             Assert.Equal("file:///tmp/a/b.png", StringUtils.remove2Line("file:////tmp//a/\nb.png"));
@@ -74,6 +75,7 @@ namespace Game.Tests.Platform
             Assert.Equal(string.Empty, ClassUtils.GetValue(role, "Missing"));
             Assert.Equal("5", ClassUtils.GetValueReStr(role, "Level"));
             Assert.Equal("role", ClassUtils.GetStaticVariableValue(typeof(Role), "Tag"));
+            Assert.Equal("0", ClassUtils.GetVariableValue(typeof(List<int>), "Count")); // an instance property, read off a new one
             Assert.Contains("<Name>a</Name>", ClassUtils.ObjectToXml(role));
 
             LuaScriptMgr.Instance.Init();
