@@ -61,6 +61,17 @@ namespace Game.Tests.Resources
         }
 
         [Fact]
+        public void APrefabLoadedWithoutACopyEndsInTheCompleteEvent()
+        {
+            Start();
+            Main();
+            Write("Resources/popwin/tip.prefab", "tip RectTransform");
+            ResTempData d = Res("popwin/tip", new GameObject("popwinContainer").transform);
+            d.notInstantiate = true;
+            Assert.Single(Run(SandyGameCache.createFromRes(d)).complete);
+        }
+
+        [Fact]
         public void EachViewOfOneBundleIsItsOwnAndANameItLacksIsAnError()
         {
             Start();

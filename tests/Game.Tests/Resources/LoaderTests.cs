@@ -55,6 +55,28 @@ namespace Game.Tests.Resources
             h = Load(new SandyLoader(), res);
             Assert.Equal("debug=1", ((ResTempData)h.complete[0].data).assetText);
             Assert.Equal("debug=1", File.ReadAllText(res.clientURL).TrimEnd());
+            res.async = false;                 // the same, loaded at once
+            res.scene = SandySceneEnum.scene60;
+            h = Load(new SandyLoader(), res);
+            Assert.Equal("debug=1", ((ResTempData)h.complete[0].data).assetText);
+        }
+
+        [Fact]
+        public void AReusedLoaderUnzipsEachZipIntoTheLuaCache()
+        {
+            Start();
+            Main();
+            SandyCore.forcePC = true;   // lua.zip is unzipped into the cache on the release paths
+            SandyLoader loader = new SandyLoader();
+            foreach (string name in new[] { "a", "b" })
+            {
+                ResTempData d = Data(Write("files/" + name + ".zip", Zip(Entry(name + ".lua", "return 1"))), U3dObjectEnum.TextAsset_t);
+                d.unziptoCache = true;
+                Heard h = Load(loader, d);
+                object cache = ((ResTempData)h.complete[0].data).data;
+                Assert.True(cache is System.Collections.Generic.Dictionary<string, byte[]>, "no cache for " + name);
+                Assert.True(((System.Collections.Generic.Dictionary<string, byte[]>)cache).ContainsKey(name));
+            }
         }
 
         [Fact]

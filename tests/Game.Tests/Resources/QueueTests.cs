@@ -53,6 +53,25 @@ namespace Game.Tests.Resources
         }
 
         [Fact]
+        public void LoadQueueRunsItsListAgain()
+        {
+            Start();
+            Main();
+            string shop = ShopBundle();
+            SandyLoadQueue q = new SandyLoadQueue();
+            Heard h = Listen(q);
+            List<SandyLoadQueueData> list = new List<SandyLoadQueueData> { Item(shop, U3dObjectEnum.Gameobject_t) };
+
+            q.load(list);
+            Assert.True(GameState.Until(() => h.allComplete.Count == 1, 600));
+            q.load(list);                      // the same list again
+            Assert.True(GameState.Until(() => h.allComplete.Count == 2, 600));
+            q.load();                          // and from its start
+            Assert.True(GameState.Until(() => h.allComplete.Count == 3, 600), "queue stalled after " + h.complete.Count);
+            Assert.Equal(3, h.complete.Count);
+        }
+
+        [Fact]
         public void AssetLoadQueueLoadsTwoAssetsOfOneBundle()
         {
             Start();
@@ -69,6 +88,10 @@ namespace Game.Tests.Resources
 
             Assert.True(GameState.Until(() => h.allComplete.Count > 0, 600), "queue stalled after " + h.complete.Count);
             Assert.Equal(new[] { "popwin/tip", "shopWin", "shopIcon" }, h.complete.ConvertAll(e => ((ResTempData)e.data).assetId));
+
+            q.load();                                   // the same list again
+            Assert.True(GameState.Until(() => h.allComplete.Count == 2, 600), "second round stalled after " + h.complete.Count);
+            Assert.Equal(6, h.complete.Count);
         }
 
         [Fact]
@@ -104,6 +127,41 @@ namespace Game.Tests.Resources
             Assert.True(GameState.Until(() => order.Count == 2, 100));
             Assert.Equal(new[] { "img0", "img1" }, order);
             Assert.Equal(5, imgs[1].getTexture().width);
+        }
+
+        [Fact]
+        public void RenderLoaderGoesOnWithTheNextWhenTheRunningOneIsRemoved()
+        {
+            Start();
+            Main();
+            RectTransform canvas = new GameObject("Canvas", typeof(RectTransform)).GetComponent<RectTransform>();
+            SandyRenderLoader group = new SandyRenderLoader();
+            List<string> order = new List<string>();
+            SandyImage[] imgs = new SandyImage[3];
+            for (int i = 0; i < 3; i++)
+            {
+                Write("Resources/res/img2/shop/p" + i + ".png", Png(3, 3));
+                GameObject go = new GameObject("img" + i, typeof(RectTransform), typeof(RawImage));
+                go.transform.SetParent(canvas, false);
+                imgs[i] = go.AddComponent<SandyImage>();
+                string n = go.name;
+                imgs[i].addEventListener(SandyEventEnum.onCompleteEvent, e => order.Add(n));
+                imgs[i].source = "res/img2/shop/p" + i + ".png";
+            }
+            Assert.True(GameState.Until(() => order.Count == 3, 100));
+            order.Clear();
+            foreach (SandyImage img in imgs)
+            {
+                img.loadGroup = "shop";
+                img.loadBindScene = SandySceneEnum.scene60;   // loaded anew, not shared from the first loads
+                group.add(img);
+            }
+
+            group.start();
+            group.remove(imgs[0]);             // the running one
+
+            Assert.True(GameState.Until(() => order.Count == 3, 100), string.Join(",", order));
+            Assert.Equal(new[] { "img0", "img1", "img2" }, order);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Game.Tests.Resources
             Start();
             Main();
             Write("StreamingAssets/res/bundle/scene/city.assetbundle/city.prefab",
-                "city SceneAssets SkyAssets PrefabLightmapData\nsc/ef/g\nsc/ef/z\nground MeshRenderer\nwall MeshRenderer\nhero MeshRenderer\ncam Camera AudioListener");
+                "city SceneAssets SkyAssets PrefabLightmapData\nsc/ef/g\nsc/ef/z\nground MeshRenderer\nwall MeshRenderer\nhero MeshRenderer\nboss SkinnedMeshRenderer\ncam Camera AudioListener");
             SandyCore.renderLevel = SandyRoleEffectEnum.RenderLevel_M;
             SandyLuaIO.registerScene(SceneEnum.scene2, false);
             Texture2D funcTex = new Texture2D(2, 2), lightmap2 = new Texture2D(4, 4);
@@ -39,6 +39,7 @@ namespace Game.Tests.Resources
                 city.transform.Find("ground").GetComponent<MeshRenderer>().sharedMaterial = Mat("sandy/SandySceneNormalShader", 1, funcTex);
                 city.transform.Find("wall").GetComponent<MeshRenderer>().sharedMaterial = Mat("sandy/SandySceneShader", 0);
                 city.transform.Find("hero").GetComponent<MeshRenderer>().sharedMaterial = Mat("sandy/SandyRoleShader", 0);
+                city.transform.Find("boss").GetComponent<SkinnedMeshRenderer>().sharedMaterial = Mat("sandy/SandyRoleShader", 0);
                 city.GetComponent<PrefabLightmapData>().lightmapTexs2 = new[] { lightmap2 };
             };
             SandyGameCache.createFromRes(d);
@@ -50,6 +51,7 @@ namespace Game.Tests.Resources
             Assert.Equal("sandy/SandySceneNormalShader_m", ground.shader.name);
             Assert.Equal("sandy/SandySceneShader_m", wall.shader.name);
             Assert.Equal("sandy/SandyRoleShader_m", city.transform.Find("hero").GetComponent<MeshRenderer>().sharedMaterial.shader.name);
+            Assert.Equal("sandy/SandyRoleShader_m", city.transform.Find("boss").GetComponent<SkinnedMeshRenderer>().sharedMaterial.shader.name);
             Assert.False(city.transform.Find("sc/ef/g").gameObject.activeSelf);
             Assert.True(city.transform.Find("sc/ef/z").gameObject.activeSelf);
             Assert.False(city.GetComponentInChildren<AudioListener>().enabled);
