@@ -44,6 +44,26 @@ namespace Game.Tests.UI
         }
 
         [Fact]
+        public void ImageFrameShowsTheFramesOfANewSource()
+        {
+            UIScene.Start();
+            string dir = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Host.ResourcesPath, "frames")).FullName;
+            foreach (string f in new[] { "a0", "a1", "b0", "b1" })
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(dir, f + ".png"), new Texture2D(2, 2).EncodeToPNG());
+            RawImage img = UIScene.Rect("frame", UIScene.Canvas(), 0, 0, 32, 32, typeof(RawImage)).GetComponent<RawImage>();
+            SandyImageFrame frames = img.gameObject.AddComponent<SandyImageFrame>();
+            frames.totalImage = 2;
+
+            frames.source = "frames/a";
+            Host.Frame();
+            Assert.Equal("a1", img.texture.name);
+            frames.source = "frames/b";
+            Assert.Equal("b0", img.texture.name);
+            Host.Frame();
+            Assert.Equal("b1", img.texture.name);
+        }
+
+        [Fact]
         public void FlowersFallInEveryColumnOfTheScreenWaveAfterWave()
         {
             UIScene.Start();

@@ -105,6 +105,40 @@ namespace Game.Tests.UI
         }
 
         [Fact]
+        public void HorizontalListKeepsItsPlaceWhenColumnsAreAddedInFront()
+        {
+            RectTransform content;
+            DortaviaHBoxScroll list = List<DortaviaHBoxScroll>(300, 100, out content);
+            list.itemWidth = 100;
+            list.itemHeight = 100;
+            list.viewportCol = 3;
+            list.setDataProviderLua(10);
+            Host.Run(3);
+            UIScene.Drag(new Vector2(350, 150), new Vector2(150, 150));
+            Assert.Equal(-200f, content.anchoredPosition.x, 1);
+
+            list.setFrontPosSkipNum(2); // Lua put two columns before the shown ones
+            list.setDataProviderLua(12);
+            Host.Run(3);
+            Assert.Equal(-400f, content.anchoredPosition.x, 1);
+        }
+
+        [Fact]
+        public void HorizontalGridOfTwoRowsShrinksToItsColumns()
+        {
+            RectTransform content;
+            DortaviaGridHScroll list = List<DortaviaGridHScroll>(300, 200, out content);
+            list.itemWidth = 100;
+            list.itemHeight = 100;
+            list.viewportRow = 2;
+            list.viewportCol = 3;
+            list.autoResize = true;
+            list.setDataProviderLua(3);
+            Host.Run(3);
+            Assert.Equal(200f, list.rectTransform.sizeDelta.x);
+        }
+
+        [Fact]
         public void SelectingARowFromCodeScrollsItIntoView()
         {
             RectTransform content;

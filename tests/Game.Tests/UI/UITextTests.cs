@@ -76,6 +76,34 @@ namespace Game.Tests.UI
         }
 
         [Fact]
+        public void ChatTextKeepsTheTextBetweenColoursAndBalancesTagsOnEveryLine()
+        {
+            UIScene.Start();
+            UIScene.Main();
+            UIScene.Core();
+            ChatViews();
+            SandyChatTextItem item = Item();
+            Host.Frame();
+            item.maxLine = 0;
+            string w = new string('w', 60), x = new string('x', 60);
+
+            item.setMsg("<color=#ff0000>red</color> and <color=#00ff00>green</color>");
+            Assert.Equal(new[] { "<color=#ff0000>red</color> and <color=#00ff00>green</color>" }, Lines(item));
+            item.setMsg("<b>" + w + w + "</b> tail"); // bold over three lines
+            Assert.All(Lines(item), l => Assert.StartsWith("<b>", l));
+            item.setMsg("<b>" + w + "</b> <color=#00ff00>" + x + "</color>"); // two runs on line 2
+            Assert.StartsWith("<b>www</b> <color", Lines(item)[1]);
+            item.setMsg("<b>" + w + "</b>" + x + x); // bold closed on line 2
+            Assert.DoesNotContain("<b>", Lines(item)[2]);
+        }
+
+        // The shown labels of a chat item, top line first.
+        static string[] Lines(SandyChatTextItem item)
+        {
+            return item.GetComponentsInChildren<Text>().Where(t => t.gameObject.activeSelf).OrderBy(t => -t.rectTransform.anchoredPosition.y).Select(t => t.text).ToArray();
+        }
+
+        [Fact]
         public void ALinkClickedInChatTextIsReportedByTheItem()
         {
             UIScene.Start();
@@ -123,6 +151,27 @@ namespace Game.Tests.UI
             Assert.Equal(text.text, area.getText());
             Assert.Equal("<color=#ff0000>a</color>", seen[0]); // one character a step
             Assert.Equal(4, seen.Count);
+        }
+
+        [Fact]
+        public void FadeoutTextTypesAShorterTextSetWhileALongerOneWasTyping()
+        {
+            UIScene.Start();
+            UIScene.Main();
+            Text text = UIScene.Rect("tip", UIScene.Canvas(), 0, 0, 300, 40, typeof(Text)).GetComponent<Text>();
+            SandyFadeoutText fade = text.gameObject.AddComponent<SandyFadeoutText>();
+            fade.offsetTimer = 0.1f;
+            fade.text = "Hello World";
+            Assert.True(Host.RunUntil(() => text.text == "Hello", 60)); // typed up to "Hello"
+
+            fade.text = "Hi";
+            List<string> seen = new List<string>();
+            for (int i = 0; i < 15; i++)
+            {
+                Host.Frame();
+                seen.Add(text.text);
+            }
+            Assert.Contains("H", seen); // typed again from its first character
         }
     }
 }
