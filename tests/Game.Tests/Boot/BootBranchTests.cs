@@ -29,7 +29,7 @@ namespace Game.Tests.Boot
         static bool Shown(Transform pop, string child) { return pop.Find(child).gameObject.activeSelf; }
 
         [Fact]
-        public void B2_DataPackProgressFillsThePopupShowsTheButtonsOfEachStatusAndStartsTheBootAt100()
+        public void DataPackProgressFillsThePopupShowsTheButtonsOfEachStatusAndStartsTheBootAt100()
         {
             boot = new BootScene(settings: () => SandyVer.checkOBB = 2);
             Transform pop = GameObject.Find("UI Root").transform.Find("obbdownloadPopWin");
@@ -66,7 +66,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B5_MirrorsThatFailOpenTheRetryDialogAndARetryTakesTheMirrorThatAnswers()
+        public void MirrorsThatFailOpenTheRetryDialogAndARetryTakesTheMirrorThatAnswers()
         {
             int dead = BootScene.DeadPort();
             boot = new BootScene();
@@ -90,7 +90,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B5_AnEmptyAnswerDoesNotStopTheTimeoutSoTheRetryDialogOpens()
+        public void AnEmptyAnswerDoesNotStopTheTimeoutSoTheRetryDialogOpens()
         {
             boot = new BootScene(www => File.WriteAllText(Path.Combine(www, "version/GAME/client/pc_standin/1/clientConf.json"), ""));
             SandyPopupwin dialog = boot.WaitDialog(); // after 15 s without a usable answer
@@ -99,7 +99,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B6_ANewerAppVersionWithUpdateType1AsksThenOpensTheDownloadPageAndQuits()
+        public void ANewerAppVersionWithUpdateType1AsksThenOpensTheDownloadPageAndQuits()
         {
             boot = new BootScene(www =>
             {
@@ -116,7 +116,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B6_AVersionNewerInItsFirstPartAsksToUpdateThoughItsLaterPartsAreSmaller()
+        public void AVersionNewerInItsFirstPartAsksToUpdateThoughItsLaterPartsAreSmaller()
         {
             boot = new BootScene(www =>
             {
@@ -130,7 +130,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B10_APackagedConfigWithoutRes_vBootsAndTheVersionFileRecordsThePatchVersion()
+        public void APackagedConfigWithoutRes_vBootsAndTheVersionFileRecordsThePatchVersion()
         {
             boot = new BootScene();
             string appConfig = Path.Combine(Host.ResourcesPath, "config", "AppConfig.xml");
@@ -140,7 +140,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B8_TheExpansionPackageIsDownloadedCrcCheckedAndParsedThenTheKeptOneIsTakenByItsCrc()
+        public void TheExpansionPackageIsDownloadedCrcCheckedAndParsedThenTheKeptOneIsTakenByItsCrc()
         {
             boot = new BootScene();
             Assert.True(boot.Run(() => BootScene.Logged("loadMainLua, Main"), 1500));
@@ -165,7 +165,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B10_OnACarrierNetworkAFirstStartAsksBeforeALargeDownloadAndItsOkDownloads()
+        public void OnACarrierNetworkAFirstStartAsksBeforeALargeDownloadAndItsOkDownloads()
         {
             byte[] big = new byte[11 * 1024 * 1024]; // random, so the package stays over the 10 MB the code asks about
             new System.Random(1).NextBytes(big);
@@ -184,7 +184,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B11_WithFeature84ThePatchComesThroughTheCurlDownloader()
+        public void WithFeature84ThePatchComesThroughTheCurlDownloader()
         {
             boot = new BootScene(www => BootScene.ClientConf(www, "func_open", "84")); // over https
             Assert.True(boot.Run(() => BootScene.Logged("Loading1.onUnzipAllComplete"), 1200));
@@ -197,7 +197,7 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
-        public void B13_APlayerWhoseLineFailsPicksAnotherOnTheLoadingScreenAndTheDownloadGoesOnThere()
+        public void APlayerWhoseLineFailsPicksAnotherOnTheLoadingScreenAndTheDownloadGoesOnThere()
         {
             int dead = BootScene.DeadPort();
             boot = new BootScene(www => BootScene.ClientConf(www, "cdn_list",

@@ -24,7 +24,7 @@ namespace Game.Tests.Boot
         {
             boot = new BootScene();
 
-            // B1: the boot scene laid out around 640x1136 (a 1080x2160 screen: bars above and below),
+            // the boot scene laid out around 640x1136 (a 1080x2160 screen: bars above and below),
             // the sdk and shake objects, the base bundles, then scene "main"
             Assert.True(boot.Run(() => GameLoading.instance.m_rootRT != null, 30));
             RectTransform bootRoot = GameLoading.instance.m_rootRT;
@@ -39,7 +39,7 @@ namespace Game.Tests.Boot
             Assert.True(boot.Run(() => BootScene.Logged("loadMainLua, Main"), 1500));
             Assert.Equal("main", SceneManager.GetActiveScene().name);
 
-            // B3: main scene: core, UI root letterbox and containers, loading screen, loading chain
+            // main scene: core, UI root letterbox and containers, loading screen, loading chain
             Assert.True(SandyCore.inited);
             RectTransform root = (RectTransform)SandyUIRoot.root.transform;
             Assert.Equal(1280f, root.rect.height);
@@ -52,44 +52,44 @@ namespace Game.Tests.Boot
             Assert.Same(root, SandyUIRoot.root.getUILoading().transform.parent);
             Assert.NotNull(Loading.Instance().ld1);
 
-            // B4: packaged AppConfig read; the first install wiped the cache and wrote the version file
+            // packaged AppConfig read; the first install wiped the cache and wrote the version file
             Assert.Equal("1.0.0", SandyCore.packclientVersion.APPVERSION);
             Assert.Equal("1.0.0", SandyCore.clientVersion.APPVERSION);
             Assert.True(Loading.isFirstInstall);
             Assert.True(BootScene.Logged("removeAllCache"));
             Assert.Contains("APPVERSION=\"1.0.0\"", File.ReadAllText(VersionControl.getXMLPath()));
 
-            // B5: clientConf.json from the mirror over HTTPS
+            // clientConf.json from the mirror over HTTPS
             Assert.Equal(boot.Server.HttpsUrl, SandyServices.clientConfURL);
             Assert.Equal("1.0.0", SandyCore.httpVersion.app_version);
             Assert.Equal(1, boot.Requests("/version/GAME/client/pc_standin/1/clientConf.json"));
 
-            // B7: SDK init through the stand-in of the native SDK, answered to the game
+            // SDK init through the stand-in of the native SDK, answered to the game
             Assert.True(BootScene.Logged("\"eventName\":\"setLanguage\""));
             Assert.True(BootScene.Logged("\"eventName\":\"doInit\""));
             Assert.True(BootScene.Logged("=== proxyToGame === | eventName : sdk_init"));
             Assert.True(BootScene.Logged("Loading1.init"));
 
-            // B9: server list downloaded as a zip, unzipped into the cache and read
+            // server list downloaded as a zip, unzipped into the cache and read
             Assert.Equal(1, boot.Requests("/version/GAME/client/group1/1/server_list.zip"));
             Assert.Contains("Stand-in server", SandyServices.serverListStr);
             Assert.Equal(2, SandyLuaIO.loadServerListError);
             Assert.True(File.Exists(Path.Combine(boot.Persistent, "server_list.json")));
 
-            // B10: Patches.xml read, the base package of version 2 downloaded and CRC-checked
+            // Patches.xml read, the base package of version 2 downloaded and CRC-checked
             Assert.Equal(1, boot.Requests("/patch/1.0.0/Patches.xml"));
             Assert.Equal(2, SandyCore.patches.MaxVersion);
             string pkg = Path.Combine(boot.Persistent, "update", "1.0.0", "0_2.pkg");
             Assert.Equal(boot.Server.Files.Crc("patch/1.0.0/0_2.pkg"), Crc32.Text(File.ReadAllBytes(pkg)));
             Assert.Equal(0, boot.Requests("/patch/1.0.0/2.pkg"));
 
-            // B12: the package and lua.zip (with its password) in the Lua caches, the main module run
+            // the package and lua.zip (with its password) in the Lua caches, the main module run
             Assert.Contains(UpdateVerControl.lst_path.Keys, k => k.Contains("patchinfo"));
             Assert.True(SandyEngConfig.luaInit);
             Assert.NotNull(BootScene.Lua.GetFunction("Main", false)); // defined by the main module of lua.zip as it ran
             Assert.Equal("0_2", BootScene.Lua.DoString<string>("return require('PatchInfo').package"));
 
-            // B14: telemetry to the SDK and the report form POSTs received by the server
+            // telemetry to the SDK and the report form POSTs received by the server
             Assert.True(BootScene.Logged("\"eventName\":\"collectGameStart\""));
             Assert.Contains(boot.Server.Reports, r => r.Path == "/collect/game/mobileConfig.do" && r.Fields["state"] == "10");
             Assert.Contains(boot.Server.Reports, r => r.Fields.ContainsKey("state") && r.Fields["state"] == "170");

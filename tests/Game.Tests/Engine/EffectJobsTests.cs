@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests.Engine
 {
-    // Timed effect scripts of the first commit (Delay, testPlay, HEffect*, ScrollUV) under the host's frame loop.
+    // Timed effect scripts (Delay, testPlay, HEffect*, ScrollUV) under the host's frame loop.
     public class EffectJobsTests
     {
         [Fact]

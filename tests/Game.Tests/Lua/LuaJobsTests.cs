@@ -13,7 +13,7 @@ using Xunit;
 namespace Game.Tests.Lua
 {
     /// <summary>
-    /// Jobs L1-L4: the Lua state that LuaScriptMgr owns, the require that SandyLuaInit installs over
+    /// The Lua state that LuaScriptMgr owns, the require that SandyLuaInit installs over
     /// the in-memory caches, C# calling Lua (SandyCallLuaTool, LuaScriptMgr) and Lua calling C#
     /// through the present binding classes, and chunks compiled on worker threads.
     /// </summary>
@@ -64,10 +64,10 @@ namespace Game.Tests.Lua
             return Host.Log.Exists(l => l.Contains(text));
         }
 
-        // ------------------------------------------------------------------ L1: require from the caches
+        // ------------------------------------------------------------------ require from the caches
 
         [Fact]
-        public void L1_RequireServesModulesFromLuacacheOnceAndKeepsTheirResult()
+        public void RequireServesModulesFromLuacacheOnceAndKeepsTheirResult()
         {
             SandyLuaInit.addLuaByte("game.bag.lua", Src("bagRuns = (bagRuns or 0) + 1\nreturn {name = 'bag'}"));
             SandyLuaInit.addLuaByte("sandy.toLua.game.util.lua", Src("return {twice = function(n) return n * 2 end}"));
@@ -91,7 +91,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L1_NewLoaderRequireRunsTheCompiledChunksOfLuacacheNew()
+        public void NewLoaderRequireRunsTheCompiledChunksOfLuacacheNew()
         {
             SandyCore.httpVersion.new_lua_loader = true;
             LuaState L = State;                            // compiled into before the state starts
@@ -116,7 +116,7 @@ namespace Game.Tests.Lua
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void L1_RequireInsideACoroutineServesTheModuleToo(bool newLoader)
+        public void RequireInsideACoroutineServesTheModuleToo(bool newLoader)
         {
             SandyCore.httpVersion.new_lua_loader = newLoader;
             string bag = "return {name = 'bag'}";
@@ -133,7 +133,7 @@ namespace Game.Tests.Lua
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void L1_AModuleThatIsNotThereGivesTrue(bool newLoader)
+        public void AModuleThatIsNotThereGivesTrue(bool newLoader)
         {
             SandyCore.httpVersion.new_lua_loader = newLoader;
             SandyLuaInit.Instance.RegisterFunc();
@@ -143,7 +143,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L1_AModuleThatFailsToCompileIsLoggedAndRequireGoesOn()
+        public void AModuleThatFailsToCompileIsLoggedAndRequireGoesOn()
         {
             SandyLuaInit.addLuaByte("game.broken.lua", Src("local x = = 1"));
             SandyLuaInit.Instance.RegisterFunc();
@@ -153,7 +153,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L1_AnErrorRaisedByAModuleReachesTheRequirer()
+        public void AnErrorRaisedByAModuleReachesTheRequirer()
         {
             SandyLuaInit.addLuaByte("game.bad.lua", Src("error('bad module')"));
             SandyLuaInit.Instance.RegisterFunc();
@@ -164,7 +164,7 @@ namespace Game.Tests.Lua
             Assert.Contains("bad module", ex.Message);     // not marked loaded: the next require runs it again
         }
 
-        // ------------------------------------------------------------------ L2: C# calls Lua
+        // ------------------------------------------------------------------ C# calls Lua
 
         const string Proxy = @"
             events = {}
@@ -192,7 +192,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L2_TypedCallsReachLuaFunctionsByDottedNameOnceLuaRuns()
+        public void TypedCallsReachLuaFunctionsByDottedNameOnceLuaRuns()
         {
             SandyLuaInit.addLuaByte("Main.lua", Src(Proxy));
             AllNeutral();                                   // before Lua runs: nothing is called
@@ -218,7 +218,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L2_ALuaErrorInACalledFunctionReachesTheCallerAndLuaGoesOn()
+        public void ALuaErrorInACalledFunctionReachesTheCallerAndLuaGoesOn()
         {
             SandyLuaInit.Instance.RegisterFunc();
             State.DoString("Boom = {click = function(n) if n < 0 then error('negative ' .. n) end return n + 1 end}");
@@ -230,7 +230,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L2_CallLuaFunctionPassesItsArgumentsAndGivesTheResults()
+        public void CallLuaFunctionPassesItsArgumentsAndGivesTheResults()
         {
             SandyLuaInit.Instance.RegisterFunc();
             State.DoString(@"chatScrollManager = {
@@ -251,7 +251,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L2_CallLuaFunctionLogsALuaErrorAndGivesNull()
+        public void CallLuaFunctionLogsALuaErrorAndGivesNull()
         {
             SandyLuaInit.Instance.RegisterFunc();
             State.DoString("SandyCStoLua = {saveVideoEnd = function(r) error('no video ' .. r) end}");
@@ -263,7 +263,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L2_DisposeByDomainLetsGoOfTheFunctionsHeldForThatDomainOnly()
+        public void DisposeByDomainLetsGoOfTheFunctionsHeldForThatDomainOnly()
         {
             Assert.Null(LuaScriptMgr.Instance.GetLuaFunction("bag.onOpen"));   // no Lua yet
             SandyLuaInit.Instance.RegisterFunc();
@@ -298,7 +298,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L2_LuaGCCollectsAndLetsGoOfObjectsDisposedLongEnoughAgo()
+        public void LuaGCCollectsAndLetsGoOfObjectsDisposedLongEnoughAgo()
         {
             SandyLuaInit.Instance.RegisterFunc();
             State.DoString("setmetatable({}, {__gc = function() collected = true end})");
@@ -315,7 +315,7 @@ namespace Game.Tests.Lua
             Assert.False(disposed.IsAlive);
         }
 
-        // ------------------------------------------------------------------ L3: Lua calls C#
+        // ------------------------------------------------------------------ Lua calls C#
 
         static readonly string[] Bindings =
         {
@@ -373,7 +373,7 @@ namespace Game.Tests.Lua
             return r";
 
         [Fact]
-        public void L3_LuaUsesThePresentBindingClassesThatLuaScriptMgrRegisters()
+        public void LuaUsesThePresentBindingClassesThatLuaScriptMgrRegisters()
         {
             SandyLuaInit.addLuaByte("Main.lua", Src(Proxy));
             SandyLuaInit.addLuaByte("game.tools.lua", Src(UsesBindings));
@@ -422,7 +422,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L3_LuaFunctionsAreTheCallbacksOfTimersAndListeners()
+        public void LuaFunctionsAreTheCallbacksOfTimersAndListeners()
         {
             new GameObject("GameMain").AddComponent<GameMain>();   // runs the timers
             SandyLuaInit.Instance.RegisterFunc();
@@ -442,7 +442,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L3_AWrongArgumentGivesTheBindingsError()
+        public void AWrongArgumentGivesTheBindingsError()
         {
             SandyLuaInit.Instance.RegisterFunc();
             LuaState L = State;
@@ -457,7 +457,7 @@ namespace Game.Tests.Lua
             Assert.Equal(0, L.LuaGetTop());
         }
 
-        // ------------------------------------------------------------------ L4: chunks compiled off the main thread
+        // ------------------------------------------------------------------ chunks compiled off the main thread
 
         static byte[] LuaZip(string password, params string[] nameAndSource)
         {
@@ -515,7 +515,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L4_UnzipToCacheNewCompilesOnAWorkerThreadAndRequireRunsTheChunks()
+        public void UnzipToCacheNewCompilesOnAWorkerThreadAndRequireRunsTheChunks()
         {
             byte[] zip = LuaZip("zip-secret",
                 "sandy/toLua/Main.lua", "local bag = require('game.bag') opened = bag.open(3)",
@@ -556,7 +556,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L4_UnBytesThreadCompilesPatchedModulesOnAWorkerThreadOverTheZipOnes()
+        public void UnBytesThreadCompilesPatchedModulesOnAWorkerThreadOverTheZipOnes()
         {
             SandyCore.httpVersion.new_lua_loader = true;
             SandyLuaInit.addLuaCacheNew("game.bag", Compile(State, "game.bag", "return {version = 1}"));
@@ -573,7 +573,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L4_AChunkThatFailsToCompileIsLeftOutAndLogged()
+        public void AChunkThatFailsToCompileIsLeftOutAndLogged()
         {
             byte[] zip = LuaZip(null,
                 "game/good.lua", "return 1",
@@ -588,7 +588,7 @@ namespace Game.Tests.Lua
         }
 
         [Fact]
-        public void L4_AZipThatCannotBeReadGoesToErrorCall()
+        public void AZipThatCannotBeReadGoesToErrorCall()
         {
             byte[] zip = LuaZip("zip-secret", "Main.lua", "return 1");
             bool failed;

@@ -5,7 +5,7 @@ using static Game.Tests.Motion.MotionScene;
 
 namespace Game.Tests.Motion
 {
-    // M7: animation events to Lua, the model's animator and shadow/dynamic-bone switches.
+    // Animation events to Lua, the model's animator and shadow/dynamic-bone switches.
     public class AnimTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using static Game.Tests.Motion.MotionScene;
 
 namespace Game.Tests.Motion
 {
-    // M3 (knot part): HAttachPrefab spawning and SandyShadowComp's shadow material.
+    // HAttachPrefab spawning and SandyShadowComp's shadow material.
     public class AttachAndShadowTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using static Game.Tests.Motion.MotionScene;
 
 namespace Game.Tests.Motion
 {
-    // M5: SandyCamera on the scene cameras, the pointer-driven camera scripts under host input, and the
+    // SandyCamera on the scene cameras, the pointer-driven camera scripts under host input, and the
     // followers.
     public class CameraTests
     {

@@ -6,7 +6,7 @@ using static Game.Tests.Motion.MotionScene;
 
 namespace Game.Tests.Motion
 {
-    // M6: cutscene curves. Lua gives the clip and its keys ("t,v,in,out,mode;...") through the setters, or
+    // Cutscene curves. Lua gives the clip and its keys ("t,v,in,out,mode;...") through the setters, or
     // XJData reads them from XML, and calls play(time) every frame.
     public class CurveTests
     {

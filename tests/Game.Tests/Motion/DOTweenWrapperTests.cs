@@ -7,7 +7,7 @@ using static Game.Tests.Motion.MotionScene;
 
 namespace Game.Tests.Motion
 {
-    // M2: the SandyDOTween* wrappers as Lua and TestDOTween use them, over the DOTweenAnimation they add to
+    // The SandyDOTween* wrappers as Lua and TestDOTween use them, over the DOTweenAnimation they add to
     // their target and the DOTween stand-in, measured on the target frame by frame.
     public class DOTweenWrapperTests
     {

@@ -5,7 +5,7 @@ using static Game.Tests.Motion.MotionScene;
 
 namespace Game.Tests.Motion
 {
-    // M4: EffectInfoEditor on an effect prefab: particle cuts and child hiding by SandyCore.renderLevel,
+    // EffectInfoEditor on an effect prefab: particle cuts and child hiding by SandyCore.renderLevel,
     // its delayed sounds, auto hide, pre-cache frames, orphan removal and the draw order it packs.
     public class EffectInfoEditorTests
     {

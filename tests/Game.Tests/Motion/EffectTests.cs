@@ -5,7 +5,7 @@ using static Game.Tests.Motion.MotionScene;
 
 namespace Game.Tests.Motion
 {
-    // M3: the effect components of an effect prefab, run by the host's frames (HEffectRotation, ScrollUV and
+    // The effect components of an effect prefab, run by the host's frames (HEffectRotation, ScrollUV and
     // Delay are in Engine/EffectJobsTests).
     public class EffectTests
     {

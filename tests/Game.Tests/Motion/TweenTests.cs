@@ -5,7 +5,7 @@ using static Game.Tests.Motion.MotionScene;
 
 namespace Game.Tests.Motion
 {
-    // M1: the SandyTween* wrappers that Lua and the components drive, over the UITweener components they
+    // The SandyTween* wrappers that Lua and the components drive, over the UITweener components they
     // put on their target, measured on the target frame by frame.
     public class TweenTests
     {

@@ -11,8 +11,8 @@ using Xunit;
 namespace Game.Tests.Network
 {
     /// <summary>
-    /// N2: form POSTs with progress, complete and error events (SandyHttp over UnityWebRequest,
-    /// SandyHttp2 over WWW). N3: the fire-and-forget posts (ThreadManager's SendHttpThread fed by
+    /// Form POSTs with progress, complete and error events (SandyHttp over UnityWebRequest,
+    /// SandyHttp2 over WWW), and the fire-and-forget posts (ThreadManager's SendHttpThread fed by
     /// SandyLuaIO.report, and SandyHttp.sendPostByThread through SendHttpThreadPool).
     /// </summary>
     public class HttpTests : NetTest

@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests.Network
 {
     /// <summary>
-    /// N1: the game and chat sockets as Lua drives them through SandyLuaIO (GameSocket, ChatSocket,
+    /// The game and chat sockets as Lua drives them through SandyLuaIO (GameSocket, ChatSocket,
     /// SandySocketManager and its three socket threads) against the loopback server; received
     /// messages parsed through ServerCodeCollection and routed by ReceiveSocketDataMediator and
     /// SandyCommand to a registered command. Then the framing and error paths.

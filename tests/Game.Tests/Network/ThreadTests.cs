@@ -12,8 +12,8 @@ using Xunit;
 namespace Game.Tests.Network
 {
     /// <summary>
-    /// N4: the worker jobs of ThreadManager hand their result back on the main thread. N5: the debug
-    /// log files and the gzip chat and text logs. N6: Task over TaskManager. N8: file downloads.
+    /// The worker jobs of ThreadManager hand their result back on the main thread; the debug
+    /// log files and the gzip chat and text logs; Task over TaskManager; file downloads.
     /// </summary>
     public class ThreadTests : NetTest
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests.Network
 {
     /// <summary>
-    /// N7: a data object over a Lua table (CSUserProxy), as the game subclasses it: reads, writes
+    /// A data object over a Lua table (CSUserProxy), as the game subclasses it: reads, writes
     /// and calls go to the Lua LuaDataProxy functions with the table's proxy id.
     /// </summary>
     public class UserProxyTests : IDisposable

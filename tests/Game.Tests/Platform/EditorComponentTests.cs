@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests.Platform
 {
-    // P5: the editor and test components, each on a scene built as their own scene holds them.
+    // The editor and test components, each on a scene built as their own scene holds them.
     // (check/checkManager, testPlay and the AVPro demos have their tests in Engine/ and Plugins/.)
     public class EditorComponentTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests.Platform
 {
-    // P1: the SDK calls go out through SDKEventManager and SDKProxyManager as the code builds them; the SDK
+    // The SDK calls go out through SDKEventManager and SDKProxyManager as the code builds them; the SDK
     // stand-in (SimpleSDK) answers the next frame through SDK.proxyToGame, and the game raises its own
     // events: sign-in refused, payment unpaid, real name unverified, data pack failed, media requests failed.
     public class SdkBridgeTests

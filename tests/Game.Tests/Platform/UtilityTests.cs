@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Game.Tests.Platform
 {
-    // P4: the utilities, each through the calls its users make.
+    // The utilities, each through the calls its users make.
     public class UtilityTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests.Platform
 {
-    // P3: GameVideoPlayer's prefab ("bg" and a "video" child with SandyVideo on the AVPro MediaPlayer): the
+    // GameVideoPlayer's prefab ("bg" and a "video" child with SandyVideo on the AVPro MediaPlayer): the
     // background is hidden while the video shows and comes back when it goes.
     public class VideoTests
     {

@@ -5,7 +5,7 @@ using static Game.Tests.Resources.ResScene;
 
 namespace Game.Tests.Resources
 {
-    // R2: SandyAssetLoader through SandyGameCache, as the popups and Lua create views, materials and sounds.
+    // SandyAssetLoader through SandyGameCache, as the popups and Lua create views, materials and sounds.
     public class AssetLoaderTests : ResTest
     {
         static Heard Run(SandyAssetLoader loader)

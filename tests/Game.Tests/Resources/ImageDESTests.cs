@@ -7,7 +7,7 @@ using static Game.Tests.Resources.ResScene;
 
 namespace Game.Tests.Resources
 {
-    // R7: ".im" images - [int32 width][int32 height][png or jpg] under DES-CBC with the code's own key
+    // ".im" images - [int32 width][int32 height][png or jpg] under DES-CBC with the code's own key
     // and IV - loaded and decrypted by ImageDESManager, as TestLoadImg does.
     public class ImageDESTests : ResTest
     {

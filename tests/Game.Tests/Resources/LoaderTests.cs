@@ -5,7 +5,7 @@ using static Game.Tests.Resources.ResScene;
 
 namespace Game.Tests.Resources
 {
-    // R1: SandyLoader, as Loading1-4, SandyImage and the popups use it.
+    // SandyLoader, as Loading1-4, SandyImage and the popups use it.
     public class LoaderTests : ResTest
     {
         static Heard Load(SandyLoader loader, ResTempData d)

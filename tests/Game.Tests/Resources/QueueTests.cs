@@ -7,7 +7,7 @@ using static Game.Tests.Resources.ResScene;
 
 namespace Game.Tests.Resources
 {
-    // R4: the load queues over a list - SandyLoadQueue (SandyLoader), SandyAssetLoadQueue
+    // The load queues over a list - SandyLoadQueue (SandyLoader), SandyAssetLoadQueue
     // (SandyAssetLoader), SandyRenderLoader (components loading in turn).
     public class QueueTests : ResTest
     {

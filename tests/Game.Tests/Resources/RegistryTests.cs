@@ -4,7 +4,7 @@ using static Game.Tests.Resources.ResScene;
 
 namespace Game.Tests.Resources
 {
-    // R3: ResManager's per-scene registry (ResLoadScene, ResLoadAssetBundle, ResLoadQueue) under the loaders.
+    // ResManager's per-scene registry (ResLoadScene, ResLoadAssetBundle, ResLoadQueue) under the loaders.
     public class RegistryTests : ResTest
     {
         static string Png(string name)

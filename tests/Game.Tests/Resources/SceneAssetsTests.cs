@@ -5,7 +5,7 @@ using static Game.Tests.Resources.ResScene;
 
 namespace Game.Tests.Resources
 {
-    // R8: the behaviour of scene prefabs - SceneAssets with SandySceneRenderManager, SkyAssets,
+    // The behaviour of scene prefabs - SceneAssets with SandySceneRenderManager, SkyAssets,
     // SharedAssets, ConfigCache.
     public class SceneAssetsTests : ResTest
     {

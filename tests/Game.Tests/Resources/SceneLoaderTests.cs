@@ -5,7 +5,7 @@ using static Game.Tests.Resources.ResScene;
 
 namespace Game.Tests.Resources
 {
-    // R5: SandySceneLoader, as Lua loads the battle and city scenes by name.
+    // SandySceneLoader, as Lua loads the battle and city scenes by name.
     public class SceneLoaderTests : ResTest
     {
         [Fact]

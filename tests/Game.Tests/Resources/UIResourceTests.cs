@@ -6,7 +6,7 @@ using static Game.Tests.Resources.ResScene;
 
 namespace Game.Tests.Resources
 {
-    // R6: the shared UI materials, the atlases and their statistics, and the UI work that GameMain
+    // The shared UI materials, the atlases and their statistics, and the UI work that GameMain
     // spreads over frames.
     public class UIResourceTests : ResTest
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U11: a sprite animation playing its frames, and the falling flowers; U12: a model turned by
+    // A sprite animation playing its frames, and the falling flowers; a model turned by
     // dragging across its view.
     public class UIAnimationTests
     {

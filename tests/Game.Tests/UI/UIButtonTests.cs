@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U2: SandyButton - sprites from an atlas, state sprites, press scale, repeat while held, grey
+    // SandyButton - sprites from an atlas, state sprites, press scale, repeat while held, grey
     // when disabled.
     public class UIButtonTests
     {

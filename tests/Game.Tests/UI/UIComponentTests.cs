@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U1: the component base. Pointer events from the host reach a SandyComponent's listeners;
+    // The component base. Pointer events from the host reach a SandyComponent's listeners;
     // show/hide; its timers; and the gates every pointer event passes.
     public class UIComponentTests
     {

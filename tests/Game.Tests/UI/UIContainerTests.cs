@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U5: recycling containers over a data provider larger than their view: a pool of item
+    // Recycling containers over a data provider larger than their view: a pool of item
     // renders rebound as the list is dragged, load-more, the scroll position kept across reloads,
     // page snapping.
     public class UIContainerTests

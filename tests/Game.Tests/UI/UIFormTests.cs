@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U4: each form control's value and change event, driven through the pointer where the
+    // Each form control's value and change event, driven through the pointer where the
     // control is clicked.
     public class UIFormTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U3: SandyImage - an atlas sprite, a downloaded texture kept in its cache file, a texture from
+    // SandyImage - an atlas sprite, a downloaded texture kept in its cache file, a texture from
     // bytes, a QR code, a fill tween; and the retries of a failing download.
     public class UIImageTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U8: popups opened through SandyPopupwinManager from their views, sorted above each other
+    // Popups opened through SandyPopupwinManager from their views, sorted above each other
     // with the dim layer under the top modal one, closed; confirm dialogs answering ok and no.
     public class UIPopupTests
     {

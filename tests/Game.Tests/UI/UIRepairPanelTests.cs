@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U10: the repair panel (GameuiPanel) of scene "main" as the Player makes it, through its buttons
+    // The repair panel (GameuiPanel) of scene "main" as the Player makes it, through its buttons
     // where its view lays them out: the repair dialog and its net check, the confirm window, the log
     // upload and the quit after its countdown.
     public class UIRepairPanelTests : IDisposable

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U9: the UI root pads the screen around its 640 x 1136 design area with bars, at two screen
+    // The UI root pads the screen around its 640 x 1136 design area with bars, at two screen
     // shapes: wider than the design (bars left and right) and taller (it turns to matching the
     // width, and the bars go above and below).
     public class UIRootTests

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U7: chat text laid out with faces from Lua's message, a link click in it, the typewriter.
+    // Chat text laid out with faces from Lua's message, a link click in it, the typewriter.
     public class UITextTests
     {
         // The chat views the code loads by name; off the editor it takes them from the UI bundles

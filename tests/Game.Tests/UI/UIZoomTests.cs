@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests.UI
 {
-    // U6: a two-finger pinch on a SandyScrollView over a SandyScrollRect sends the app's zoom events;
+    // A two-finger pinch on a SandyScrollView over a SandyScrollRect sends the app's zoom events;
     // one finger drags the view as usual.
     public class UIZoomTests
     {
