@@ -6,7 +6,7 @@ using static Game.Tests.Motion.MotionScene;
 namespace Game.Tests.Motion
 {
     // The effect components of an effect prefab, run by the host's frames (HEffectRotation, ScrollUV and
-    // Delay are in Engine/EffectJobsTests).
+    // Delay are in Engine/TimedEffectTests).
     public class EffectTests
     {
         static Material MaterialWith(string colorName, Color c)

@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests.Engine
 {
     // Timed effect scripts (Delay, testPlay, HEffect*, ScrollUV) under the host's frame loop.
-    public class EffectJobsTests
+    public class TimedEffectTests
     {
         [Fact]
         public void Delay_ShowsItsObjectAgainAfterDelayTime()

@@ -17,13 +17,13 @@ namespace Game.Tests.Lua
     /// the in-memory caches, C# calling Lua (SandyCallLuaTool, LuaScriptMgr) and Lua calling C#
     /// through the present binding classes, and chunks compiled on worker threads.
     /// </summary>
-    public class LuaJobsTests : IDisposable
+    public class LuaTests : IDisposable
     {
         readonly string root;
 
-        public LuaJobsTests()
+        public LuaTests()
         {
-            root = Path.Combine(Path.GetTempPath(), "luajobs-" + Guid.NewGuid().ToString("N"));
+            root = Path.Combine(Path.GetTempPath(), "lua-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(root);
             Host.Reset();
             Host.SetPaths(root + "/data", root + "/streaming", root + "/persistent", root + "/cache");
