@@ -23,7 +23,7 @@ public class SandyChatTextAreaBase : SandyTextImgAreaBase
 
     protected ScrollRect scrollRect
     {
-        get { return kqv; }
+        get { return m_scrollRect; }
     }
 
     protected override void myAwake()
@@ -33,10 +33,10 @@ public class SandyChatTextAreaBase : SandyTextImgAreaBase
 
         base.myAwake();
 
-        kqv = this.GetComponent<ScrollRect>();
-        if (kqv != null)
+        m_scrollRect = this.GetComponent<ScrollRect>();
+        if (m_scrollRect != null)
         {
-            kqv.onValueChanged.AddListener((v) =>
+            m_scrollRect.onValueChanged.AddListener((v) =>
             {
                 onScroll();
             });

@@ -11,19 +11,19 @@ using UnityEngine.UI;
 public class SandyTextImgAreaBase : SandyComponent {
 
     //scrollRect组件
-    protected ScrollRect kqv;
+    protected ScrollRect m_scrollRect;
     //滚动容器 content RectTransform
-    protected RectTransform kqw;
+    protected RectTransform m_scrollContent;
 
     /// <summary>
     /// Finds the scroll content transform once and caches it. Returns null while the scroll rect or
     /// its content is unset, and tries again on the next call.
     /// </summary>
     protected RectTransform getScrollRectTran() {
-        if (kqw == null && kqv != null && kqv.content != null) {
-            kqw = kqv.content.GetComponent<RectTransform>();
+        if (m_scrollContent == null && m_scrollRect != null && m_scrollRect.content != null) {
+            m_scrollContent = m_scrollRect.content.GetComponent<RectTransform>();
         }
-        return kqw;
+        return m_scrollContent;
     }
 
     protected List<SandyItemRender> items = new List<SandyItemRender>();
