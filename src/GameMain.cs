@@ -189,7 +189,7 @@ public class GameMain : SandyMonoBehaviour
             SandyDebug.LogError("loading view not find", loadingViewName);
             return;
         }
-        GameObject go = Instantiate(prefab) as GameObject;
+        GameObject go = Instantiate(prefab);
         go.name = loadingViewName + "(Clone)";
         SandyUITools.addChild(go, SandyUIRoot.Instance().gameObject);
         m_sceneGO = go;

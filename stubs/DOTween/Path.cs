@@ -143,8 +143,7 @@ namespace DG.Tweening.Plugins.Core.PathCore
             if (points == null || points.Length < 2 || length <= 0) return 0;
             if (perc >= 1) return SegmentCount;
             if (perc <= 0) return 0;
-            float k;
-            int hi = SampleAt(perc, out k);
+            int hi = SampleAt(perc, out _);
             return sampleSegments[hi];
         }
     }

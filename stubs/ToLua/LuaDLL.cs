@@ -138,7 +138,7 @@ namespace LuaInterface
             if (t == LuaType.Number) return Encoding.UTF8.GetBytes(lua_tostring(L, idx));
             return null;
         }
-        public static int lua_rawlen(IntPtr L, int idx) { return (int)S(L).RawLen(idx); }
+        public static int lua_rawlen(IntPtr L, int idx) { return S(L).RawLen(idx); }
 
         // -------- tables --------
         public static void lua_createtable(IntPtr L, int narr, int nrec) { S(L).CreateTable(narr, nrec); }

@@ -200,8 +200,7 @@ return B
             if (lua == null) return;
             Lua l = lua;
             l.Close();             // runs the __gc of every userdata through the trampolines, still alive here
-            LuaState dummy;
-            states.TryRemove(L, out dummy);
+            states.TryRemove(L, out _);
             if (mainState == this) mainState = null;
             if (lastState == this) lastState = null;
             lua = null;

@@ -16,12 +16,12 @@ namespace UnityEngine
         private bool m_BundleMade;
         private bool m_Disposed;
 
-        public WWW(string url) : this(url, null, (Dictionary<string, string>)null) { }
+        public WWW(string url) : this(url, null, null) { }
 
         public WWW(string url, WWWForm form)
             : this(url, form == null ? null : form.data, form == null ? null : form.headers) { }
 
-        public WWW(string url, byte[] postData) : this(url, postData, (Dictionary<string, string>)null) { }
+        public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {

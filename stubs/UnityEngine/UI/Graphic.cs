@@ -74,7 +74,7 @@ namespace UnityEngine.UI
         protected override void Awake()
         {
             base.Awake();
-            CanvasRenderer cr = canvasRenderer;
+            _ = canvasRenderer;
         }
 
         protected override void OnEnable()

@@ -11,7 +11,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] protected string m_Text = string.Empty;
         [SerializeField] private Font m_Font;
-        [SerializeField] private int m_FontSize = 14;
+        [SerializeField] private int m_FontSize = TextMetric.DefaultSize;
         [SerializeField] private FontStyle m_FontStyle = FontStyle.Normal;
         [SerializeField] private bool m_BestFit;
         [SerializeField] private int m_MinSize = 10;

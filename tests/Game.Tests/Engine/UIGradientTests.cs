@@ -29,7 +29,7 @@ namespace Game.Tests.Engine
             vh.PopulateUIVertex(ref v, 2);
             Assert.Equal(new Color32(255, 0, 0, 255), v.color);
             vh.PopulateUIVertex(ref v, 1);
-            Assert.InRange((int)v.color.r, 126, 129);
+            Assert.InRange(v.color.r, 126, 129);
         }
     }
 }

@@ -159,7 +159,7 @@ namespace Game.Tests.Platform
             root.SetActive(false);
             Text label = UITestScene.Rect("Text", root.transform, 0, 0, 200, 100).gameObject.AddComponent<Text>();
             label.font = new Font();
-            var pre = root.AddComponent<SandyuguiPre>();
+            root.AddComponent<SandyuguiPre>();
             root.SetActive(true);
             Host.Frame();
 

@@ -126,8 +126,7 @@ namespace Game.Tests.UI
         [Fact]
         public void HorizontalGridOfTwoRowsShrinksToItsColumns()
         {
-            RectTransform content;
-            DortaviaGridHScroll list = List<DortaviaGridHScroll>(300, 200, out content);
+            DortaviaGridHScroll list = List<DortaviaGridHScroll>(300, 200, out _);
             list.itemWidth = 100;
             list.itemHeight = 100;
             list.viewportRow = 2;
