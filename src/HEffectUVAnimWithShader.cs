@@ -14,7 +14,7 @@ public class HEffectUVAnimWithShader : MonoBehaviour
 	/// </summary>
 	void Start () 
 	{
-		Renderer renderer = this.GetComponent<Renderer>()as Renderer;
+		Renderer renderer = this.GetComponent<Renderer>();
 
 		// Base vectors are read from the shared material so z and w keep their asset values; only
 		// x and y are replaced.

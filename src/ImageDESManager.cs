@@ -67,7 +67,7 @@ private  const int INT_SIZE = 4;
 		}
         // 提取宽信息和高信息
 		byte[] newbyteArrayData = new byte[lessLength];
-		BinaryReader  readstream = new BinaryReader((Stream)new MemoryStream(bytes));  
+		BinaryReader  readstream = new BinaryReader(new MemoryStream(bytes));  
         int width = readstream.ReadInt32();
         int height = readstream.ReadInt32();
         newbyteArrayData = readstream.ReadBytes(lessLength);

@@ -304,7 +304,7 @@ public class Loading1 : RalreLinMonoBehaviour {
 		GameReport.gameReportData (ElviLix.StartupContants.load_succ_patches_xml.ToString ());
 		SandyLuaIO.gameStartReport (ElviLix.StartupContants.load_succ_patches_xml);
 		clearSetTimeout(this.patches_time_n);
-		if (!checkPatchError((string)this.loader.getText ())) {
+		if (!checkPatchError(this.loader.getText ())) {
 			SandyDebug.Log("onLoaderComplete22 error1");
 
 			string type_id = ElviLix.PatchCollectionContants.patches_xml_type_id;
@@ -317,7 +317,7 @@ public class Loading1 : RalreLinMonoBehaviour {
 
 		GameMain.Instance ().setUILoadingProgress (0.5f, true, 0.5f);
 		SandyCore.clientVersion.writeToCacheAfterUpdate2 ();
-		onLoaderComplete23 ((string)this.loader.getText ());
+		onLoaderComplete23 (this.loader.getText ());
 	}
 
 	private bool checkPatchError(string evt) {

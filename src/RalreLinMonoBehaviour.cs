@@ -283,7 +283,7 @@ public class RalreLinMonoBehaviour : IRequestMessageQueue, IMouseOrbit, ISandyPo
 
     public void addChildInRoot(UnityEngine.GameObject ob)
     {
-        SandyUITools.addChild(ob, ((UnityEngine.Component)SandyCore.uiRoot).gameObject, true);
+        SandyUITools.addChild(ob, SandyCore.uiRoot.gameObject, true);
     }
 
     public void addChild(UnityEngine.GameObject child, UnityEngine.GameObject par, bool inited = true)

@@ -420,7 +420,7 @@ public class SandyTextImgItemBase : SandyComponent {
 
         } else {
             SandyLoader sandyLoader = new SandyLoader();
-            GameObject go = (GameObject)sandyLoader.getGameObjectFromAssetBundle(chatLabel);
+            GameObject go = sandyLoader.getGameObjectFromAssetBundle(chatLabel);
 
             go.transform.SetParent(this.gameObject.transform);
 
@@ -580,7 +580,7 @@ public class SandyTextImgItemBase : SandyComponent {
             rect.anchoredPosition = Vector2.zero;
         } else {
             SandyLoader sandyLoader = new SandyLoader();
-            obj = (GameObject)sandyLoader.getGameObjectFromAssetBundle(chatFace);
+            obj = sandyLoader.getGameObjectFromAssetBundle(chatFace);
             obj.transform.SetParent(this.gameObject.transform);
             obj.transform.localScale = Vector3.one;
 

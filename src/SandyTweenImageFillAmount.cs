@@ -30,8 +30,8 @@ public class SandyTweenImageFillAmount : SandyTweenBase {
 		resetTweenMethod(posTween);
 		addTween (this);
 		addFinish(posTween);
-		posTween.from = (float)fromPos.x;
-		posTween.to = (float)toPos.x;
+		posTween.from = fromPos.x;
+		posTween.to = toPos.x;
 		posTween.duration = duration;
 		posTween.delay = delay;
 		posTween.ResetToBeginning ();

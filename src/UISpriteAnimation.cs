@@ -196,7 +196,7 @@ public class UISpriteAnimation : SandyComponent
 			// Unscaled time keeps the animation running while the game is paused through
 			// timeScale.
 			this.mDelta += Time.unscaledDeltaTime;
-			float num2 = 1f / (float)this.mFPS;
+			float num2 = 1f / this.mFPS;
 			if (num2 < this.mDelta)
 			{
 				// Index 0 is treated as the start of a pass, so startIndex takes effect on the
