@@ -207,16 +207,11 @@ public class DortaviaTabbarBtn : SandyItemRender
     }
 
     /// <summary>
-    /// With Transition.None this returns before base.setSelected, so the selection is not recorded.
+    /// With Transition.None only the Button's look is left as it is; the label and the selection still follow.
     /// </summary>
     public override void setSelected(bool b)
     {
         myAwake();
-
-        if (_button.transition == UnityEngine.UI.Selectable.Transition.None)
-        {
-            return;
-        }
 
 
         if (b)

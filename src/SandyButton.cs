@@ -659,10 +659,6 @@ public class SandyButton : SandyComponent
 		{
 			return;
 		}
-		if (_button.transition == Selectable.Transition.None)
-		{
-			return;
-		}
 		if (b)
 		{
 			if (_button.transition == Selectable.Transition.ColorTint)

@@ -39,6 +39,13 @@ namespace Game.Tests.UI
             Assert.Equal("btn_p", img.sprite.name);
             btn.setSelected(false);
             Assert.Equal("btn_n", img.sprite.name);
+
+            // Without a transition the sprite stays, but the selection is still sent.
+            btn.setTransition(0);
+            List<SandyEvent> selected = UIScene.Hear(btn, SandyEventEnum.selectedEvent);
+            btn.setSelected(true);
+            Assert.Equal("btn_n", img.sprite.name);
+            Assert.Single(selected);
         }
 
         [Fact]

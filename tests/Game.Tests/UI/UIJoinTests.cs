@@ -101,6 +101,35 @@ namespace Game.Tests.UI
         }
 
         [Fact]
+        public void TabsWithoutATransitionShowTheSelectedTabInTheSelectColour()
+        {
+            UIScene.Start();
+            UIScene.Main();
+            Lua();
+            RectTransform canvas = UIScene.Canvas();
+            RectTransform bar = UIScene.Rect("bar", canvas, 0, 0, 400, 60, typeof(GridLayoutGroup));
+            for (int i = 0; i < 2; i++)
+            {
+                RectTransform tab = UIScene.Rect("tab" + i, bar, i * 200, 0, 200, 60, typeof(Image), typeof(Button));
+                tab.GetComponent<Button>().transition = Selectable.Transition.None;
+                UIScene.Rect("Label", tab, 0, 0, 200, 60, typeof(Text));
+            }
+            DortaviaHTabbar tabbar = bar.gameObject.AddComponent<DortaviaHTabbar>();
+            tabbar.setDataProviderLua(2);
+            DortaviaTabbarBtn t1 = bar.Find("tab1").GetComponent<DortaviaTabbarBtn>();
+            t1.forceInit();
+            tabbar.selectColor = new Color(1, 0, 0);
+            tabbar.normalColor = new Color(1, 1, 1);
+            Host.Frame();
+
+            UIScene.Click(300, 30);
+
+            Assert.True(t1.selected);
+            Assert.Equal(new Color(1, 0, 0), bar.Find("tab1/Label").GetComponent<Text>().color);
+            Assert.False(t1.GetComponent<Button>().enabled);
+        }
+
+        [Fact]
         public void MenuItemsMadeForLuaDataAreFilledThroughTheBindHook()
         {
             UIScene.Start();
