@@ -409,11 +409,11 @@ public class MouseOrbit : SandyMonoBehaviour
 
                 if (tag == "build")
                 {
-                    tempV = hits[i].point;
 
                     float tempDist = Vector3.Distance(hits[i].point, targetPos);
                     if (tempDist < dist)
                     {
+                        tempV = hits[i].point;
                         setCamPosition(hits[i].point);
                         return;
                     }

@@ -213,6 +213,36 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void MouseOrbit_LockedCameraStopsAtAWallBetweenButNotAtOneBeyondIt()
+        {
+            Begin();
+            UIRoot();
+            try
+            {
+                var cam = new GameObject("cam");
+                var hero = new GameObject("hero");
+                var orbit = cam.AddComponent<MouseOrbit>();
+                orbit.setTarget(hero.transform);
+                orbit.rotateCameraBool = false;                             // held at zoomMax straight behind
+                var wall = new GameObject("wall");
+                wall.tag = "build";
+                wall.AddComponent<SphereCollider>().radius = 1f;
+
+                wall.transform.position = new Vector3(0, 0, -15);           // beyond the camera's place
+                Host.Run(1, Dt);
+                Near(new Vector3(0, 0, -10), cam.transform.position);
+
+                wall.transform.position = new Vector3(0, 0, -6);            // between the camera and the hero
+                Host.Run(1, Dt);
+                Near(new Vector3(0, 0, -5), cam.transform.position);
+            }
+            finally
+            {
+                Host.ResourcesPath = null;   // the next tests read their own Resources
+            }
+        }
+
+        [Fact]
         public void MouseMapMove_DragPansTheCamerasInsideItsBounds()
         {
             Begin();
