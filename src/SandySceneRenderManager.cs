@@ -20,6 +20,9 @@ public class SandySceneRenderManager
 	private Texture2D[] m_texNormalFirsts;
 	private Texture2D[] m_texNormals;
 	private Texture2D[] m_texNormalAlphaBlends;
+	private Texture[] m_texFirsts;
+	private Texture[] m_texs;
+	private Texture[] m_texAlphaBlends;
 	public Material[] m_materialFirsts;
 	public Material[] m_materials;
 	public Material[] m_materialAlphaBlends;
@@ -71,6 +74,9 @@ public class SandySceneRenderManager
 		System.Collections.Generic.List<float> list14 = new System.Collections.Generic.List<float>();
 		System.Collections.Generic.List<float> list15 = new System.Collections.Generic.List<float>();
 		System.Collections.Generic.List<float> list16 = new System.Collections.Generic.List<float>();
+		System.Collections.Generic.List<Texture> list17 = new System.Collections.Generic.List<Texture>();
+		System.Collections.Generic.List<Texture> list18 = new System.Collections.Generic.List<Texture>();
+		System.Collections.Generic.List<Texture> list19 = new System.Collections.Generic.List<Texture>();
 		System.Collections.Generic.List<Renderer> renderers = new System.Collections.Generic.List<Renderer>(this.m_meshRenders);
 		renderers.AddRange(this.m_skinnedMeshRenders);
 		for (int i = 0; i < renderers.Count; i++)
@@ -109,16 +115,19 @@ public class SandySceneRenderManager
 			else if (sharedMaterial.shader.name == "sandy/SandySceneShaderFirst")
 			{
 				list7.Add(sharedMaterial);
+				list17.Add(sharedMaterial.GetTexture("_FuncTex"));
 				list14.Add(sharedMaterial.GetFloat("_FunctionID"));
 			}
 			else if (sharedMaterial.shader.name == "sandy/SandySceneShader")
 			{
 				list8.Add(sharedMaterial);
+				list18.Add(sharedMaterial.GetTexture("_FuncTex"));
 				list15.Add(sharedMaterial.GetFloat("_FunctionID"));
 			}
 			else if (sharedMaterial.shader.name == "sandy/SandySceneShaderAlphaBlend")
 			{
 				list9.Add(sharedMaterial);
+				list19.Add(sharedMaterial.GetTexture("_FuncTex"));
 				list16.Add(sharedMaterial.GetFloat("_FunctionID"));
 			}
 			else if (sharedMaterial.shader.name == "sandy/SandyRoleShader")
@@ -144,6 +153,9 @@ public class SandySceneRenderManager
 		this.m_funIDFirsts = list14.ToArray();
 		this.m_funIDs = list15.ToArray();
 		this.m_funIDAlphaBlends = list16.ToArray();
+		this.m_texFirsts = list17.ToArray();
+		this.m_texs = list18.ToArray();
+		this.m_texAlphaBlends = list19.ToArray();
 	}
 	/// <summary>
 	/// Swaps every cached material to the shader variant for the current SandyCore.renderLevel; any
@@ -344,8 +356,8 @@ public class SandySceneRenderManager
 				if (num4 > 0.5f)
 				{
 					Material material4 = this.m_materialFirsts[l];
-					// Non-Normal scene materials also receive _FuncTex here, yet resetNormalMap
-					// restores only their _FunctionID, not their texture.
+					// Non-Normal scene materials also receive _FuncTex here; resetNormalMap
+					// restores their texture and _FunctionID too.
 					material4.SetTexture("_FuncTex", texture2D);
 					material4.SetFloat("_FunctionID", 2f);
 				}
@@ -416,6 +428,7 @@ public class SandySceneRenderManager
 			for (int l = 0; l < this.m_materialFirsts.Length; l++)
 			{
 				Material material4 = this.m_materialFirsts[l];
+				material4.SetTexture("_FuncTex", this.m_texFirsts[l]);
 				material4.SetFloat("_FunctionID", this.m_funIDFirsts[l]);
 			}
 		}
@@ -424,6 +437,7 @@ public class SandySceneRenderManager
 			for (int m = 0; m < this.m_materials.Length; m++)
 			{
 				Material material5 = this.m_materials[m];
+				material5.SetTexture("_FuncTex", this.m_texs[m]);
 				material5.SetFloat("_FunctionID", this.m_funIDs[m]);
 			}
 		}
@@ -432,6 +446,7 @@ public class SandySceneRenderManager
 			for (int n = 0; n < this.m_materialAlphaBlends.Length; n++)
 			{
 				Material material6 = this.m_materialAlphaBlends[n];
+				material6.SetTexture("_FuncTex", this.m_texAlphaBlends[n]);
 				material6.SetFloat("_FunctionID", this.m_funIDAlphaBlends[n]);
 			}
 		}

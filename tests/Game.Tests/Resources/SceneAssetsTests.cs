@@ -73,6 +73,29 @@ namespace Game.Tests.Resources
             Assert.Equal(1f, ground.GetFloat("_FunctionID"));
         }
 
+        [Fact]
+        public void LightmapFadeGivesSceneMaterialsWithAFunctionTheirOwnTextureBackAtItsEnd()
+        {
+            Start();
+            GameObject scene = new GameObject("forest");
+            Texture2D funcTex = new Texture2D(2, 2), lightmap = new Texture2D(4, 4);
+            scene.AddComponent<PrefabLightmapData>().lightmapTexs = new[] { lightmap };
+            GameObject tree = new GameObject("tree");
+            tree.transform.SetParent(scene.transform, false);
+            Material leaves = Mat("sandy/SandySceneShader", 1, funcTex);
+            tree.AddComponent<MeshRenderer>().sharedMaterial = leaves;
+            SceneAssets sa = scene.AddComponent<SceneAssets>();
+            Host.Frame();
+
+            sa.setFuncTexLightMap(0);
+            Assert.Same(lightmap, leaves.GetTexture("_FuncTex"));
+            Assert.Equal(2f, leaves.GetFloat("_FunctionID"));
+            sa.setFuncLerpValue(0f, 1f, 1f);
+            Host.Run(40);                                       // past the fade's end
+            Assert.Same(funcTex, leaves.GetTexture("_FuncTex"));
+            Assert.Equal(1f, leaves.GetFloat("_FunctionID"));
+        }
+
         static ParticleSystem Ps(Transform parent, string name, Vector3 at, int max, float rate, params short[] bursts)
         {
             GameObject go = new GameObject(name);
