@@ -54,7 +54,7 @@ public class HEffectSpriteAnim : HEffectBase
 		case PLAYMODE.PINGPONG:
 			i = index % (this._frameCount*2);
 			if(i >= _frameCount){
-				i = this._frameCount - (i % _frameCount);
+				i = this._frameCount - 1 - (i % _frameCount);
 			}
 			break;
 		}

@@ -137,6 +137,21 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void HEffectSpriteAnim_PingPongTurnsBackOnTheSheetsLastTile()
+        {
+            Begin();
+            var (_, m) = Sheet(HEffectSpriteAnim.PLAYMODE.PINGPONG);
+            Seconds(0.75f);                                              // 0.8 s: tile 3, bottom right
+            Assert.Equal(new Vector2(0.5f, 0f), m.mainTextureOffset);
+            Seconds(0.25f);                                              // 1.05 s: on the way back, tile 3 again
+            Assert.Equal(new Vector2(0.5f, 0f), m.mainTextureOffset);
+            Seconds(0.25f);                                              // 1.3 s: tile 2
+            Assert.Equal(new Vector2(0f, 0f), m.mainTextureOffset);
+            Seconds(0.75f);                                              // 2.05 s: back at tile 0, top left
+            Assert.Equal(new Vector2(0f, 0.5f), m.mainTextureOffset);
+        }
+
+        [Fact]
         public void HEffectUVAnim_ScrollsAndWrapsThenRestoresItsOffset()
         {
             Begin();
