@@ -489,7 +489,7 @@ public class SandyIO
     }
 
     /// <summary>
-    /// Off Windows the command is passed to /bin/sh as its argument; on Windows cmd /k keeps the
+    /// Off Windows the command is run by /bin/sh -c; on Windows cmd /k keeps the
     /// shell open after running it. The wait is capped at 3000 ms and a still-running process is
     /// returned.
     /// </summary>
@@ -498,7 +498,7 @@ public class SandyIO
         ProcessStartInfo ps = null;
         if(!ToolUtils.isWinPlayer())
         {
-            ps = new ProcessStartInfo("/bin/sh",cmd);
+            ps = new ProcessStartInfo("/bin/sh",new string[] { "-c", cmd });
         }
         else
         {

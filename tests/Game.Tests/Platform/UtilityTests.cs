@@ -144,7 +144,7 @@ namespace Game.Tests.Platform
         {
             string dir = PlatformScene.Fresh();
             string outFile = Path.Combine(dir, "out.txt");
-            var p = SandyIO.runCmd("-c \"echo made > '" + outFile + "'\"");
+            var p = SandyIO.runCmd("echo made > '" + outFile + "'");
             Assert.True(p.WaitForExit(10000));
             Assert.Equal("made", File.ReadAllText(outFile).Trim());
 
