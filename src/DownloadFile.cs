@@ -85,7 +85,8 @@ public class DownloadFile : ThreadBase
 		ArrayList params1 = null;
 		lock (downs)
 		{
-			if (downs.Count > 0)
+			// The next request waits until the running download has been handled.
+			if (downs.Count > 0 && !startDownBool)
 			{
 				params1 = downs[0];
 				downs.RemoveAt(0);
@@ -205,8 +206,8 @@ public class DownloadFile : ThreadBase
 
 	private void client_DownloadFileCompleted2(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
 	{
-		// Runs before the result is handled, so the client and thread are released on success and
-		// on error alike.
+		// Runs before the result is handled, so the client, and the thread when no request waits,
+		// are released on success and on error alike.
 		unload();
 		if (e.Error != null)
 		{
@@ -246,6 +247,7 @@ public class DownloadFile : ThreadBase
 			}
 
 		}
+		startDownBool = false;
 	}
 
 	private string LoadFile(string path)
@@ -301,6 +303,7 @@ public class DownloadFile : ThreadBase
 				completeCall.push(new RequestMessage(this, content));
 			}
 		}
+		startDownBool = false;
 	}
 
 	/// <summary>
@@ -324,7 +327,9 @@ public class DownloadFile : ThreadBase
 			}
 		}
 		downClient = null;
-		killThread();
+		// The thread ends when no request waits; otherwise the loop starts the next one.
+		if (downs.Count == 0)
+			killThread();
 	}
 	public void stopload(string httpurl, string clienturl)
 	{
@@ -332,6 +337,7 @@ public class DownloadFile : ThreadBase
 		if (httpURL == httpurl && clientURL == clienturl)
 		{
 			unload();
+			startDownBool = false;
 		}
 	}
 

@@ -40,7 +40,7 @@ public class DownloadFileProxy : RalreLinComponent
 
     /// <summary>
     /// The queues must exist before the job is built, because the job holds them; a worker ends its
-    /// thread after its download, so each download gets a new one.
+    /// thread after its last queued download, so a later download gets a new one.
     /// </summary>
     public void downfile(ResTempData d)
     {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Threading;
 using LoopbackServer;
@@ -236,6 +237,58 @@ namespace Game.Tests.Network
                 Assert.True(GameState.Until(() => done.Count == before + 1));
             }
             Assert.Equal("new notice", File.ReadAllText(dir + "/down/n.txt"));
+        }
+
+        [Fact]
+        public void DownloadFileHandsARunningDownloadItsOwnFileBeforeTheNextQueued()
+        {
+            string dir = NetScene.Fresh();
+            // Each GET answered on a thread of its own with the text of its path, /slow.txt a second late.
+            HttpListener http = new HttpListener();
+            string root = "http://127.0.0.1:" + Game.Tests.UI.LoopbackHttp.FreePort() + "/";
+            http.Prefixes.Add(root);
+            http.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext c = http.GetContext();
+                        new Thread(() =>
+                        {
+                            string name = c.Request.Url.AbsolutePath.Trim('/');
+                            if (name == "slow.txt") Thread.Sleep(1000);
+                            byte[] b = Encoding.UTF8.GetBytes("text of " + name);
+                            c.Response.OutputStream.Write(b, 0, b.Length);
+                            c.Response.Close();
+                        }) { IsBackground = true }.Start();
+                    }
+                }
+                catch (System.Exception) { }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                Drain slow = new Drain(), fast = new Drain(), error = new Drain();
+                DownloadFile d = new DownloadFile();
+                d.logCall = ThreadManager.Instance().logQueue;
+                d.thread = new Thread(d.HandleLog) { IsBackground = true };
+                d.thread.Start();
+
+                d.push(new ArrayList { root + "slow.txt", dir + "/down/slow.txt", null, slow.queue, error.queue, "" });
+                d.push(new ArrayList { root + "fast.txt", dir + "/down/fast.txt", null, fast.queue, error.queue, "" });
+                Assert.True(GameState.Until(() => slow.got.Count + fast.got.Count + error.got.Count >= 2));
+                Host.Run(5);
+                Assert.Empty(error.got);
+                Assert.Equal("text of slow.txt", Assert.Single(slow.got));
+                Assert.Equal("text of fast.txt", Assert.Single(fast.got));
+                Assert.Equal("text of slow.txt", File.ReadAllText(dir + "/down/slow.txt"));
+                Assert.Equal("text of fast.txt", File.ReadAllText(dir + "/down/fast.txt"));
+            }
+            finally
+            {
+                http.Close();
+            }
         }
 
         [Fact]
