@@ -22,12 +22,14 @@ public class SocketReceiveThread : RalreLinMonoBehaviour
     }
     private void dispatchMsg(ByteArray buf)
     {
-        buf_cache.Add(decrypt(buf));
+        lock (buf_cache)
+            buf_cache.Add(decrypt(buf));
     }
 
     public ByteArray checkHaveCeche()
     {
         ByteArray buf = null;
+        lock (buf_cache)
         if (buf_cache.Count > 0)
         {
             buf = buf_cache[0] as ByteArray;

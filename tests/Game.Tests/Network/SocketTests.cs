@@ -225,6 +225,22 @@ namespace Game.Tests.Network
         }
 
         [Fact]
+        public void ManyFramesArrivingWhileTheGameReadsThemAreEachRoutedOnceInOrder()
+        {
+            string dir = NetScene.Fresh();
+            using GameServer server = NetScene.Server(dir);
+            Cmd cmd = Join();
+            Login(server, cmd);
+            const int n = 20000;
+
+            // The socket's thread keeps taking frames in while the frames read them out.
+            server.Push(false, 0, Enumerable.Range(0, n).Select(i => ((short)2001, (short)0, BitConverter.GetBytes(i))).ToArray());
+            GameState.Until(() => cmd.news.Count >= n);
+            Host.Run(5);
+            Assert.Equal(Enumerable.Range(0, n), cmd.news.Select(m => BitConverter.ToInt32((byte[])m[3], 0)));
+        }
+
+        [Fact]
         public void WrongKeyGarblesBothWays()
         {
             string dir = NetScene.Fresh();
