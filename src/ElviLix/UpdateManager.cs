@@ -289,6 +289,7 @@ namespace ElviLix
             if (startBytes < contentLength) yield break;
             try
             {
+                System.IO.File.Delete(m_LocalPath);
                 System.IO.File.Move(outpath, m_LocalPath);
             }
             catch (Exception)

@@ -133,6 +133,34 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
+        public void ASecondStartWithAnOlderCopyOfTheIncrementalPackageInTheCacheKeepsTheFreshDownload()
+        {
+            string cache = Path.Combine(Path.GetTempPath(), "boot-tests-cache-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                boot = new BootScene(www => File.Copy(Path.Combine(www, "patch/1.0.0/Patches.1.xml"), Path.Combine(www, "patch/1.0.0/Patches.xml"), true), cache: cache);
+                Assert.True(boot.Run(() => BootScene.Logged("loadMainLua, Main"), 1500));
+                boot.Dispose();
+
+                // an earlier download left a 2.pkg that the server has since replaced
+                boot = new BootScene(cache: cache);
+                string pkg = Path.Combine(boot.Persistent, "update", "1.0.0", "2.pkg");
+                File.WriteAllBytes(pkg, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
+                Assert.True(boot.Run(() => BootScene.Logged("loadMainLua, Main"), 1500));
+
+                Assert.False(BootScene.Logged("crc error"));
+                Assert.Equal(boot.Server.Files.Get("patch/1.0.0/2.pkg"), File.ReadAllBytes(pkg));
+                Assert.Equal(2, SandyCore.clientVersion.res_v);
+            }
+            finally
+            {
+                boot.Dispose();
+                boot = null;
+                try { Directory.Delete(cache, true); } catch (Exception) { }
+            }
+        }
+
+        [Fact]
         public void AServerListZipThatCannotBeHadIsReadFromTheJsonListAfterTheRetries()
         {
             boot = new BootScene();
