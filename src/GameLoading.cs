@@ -638,7 +638,7 @@ public class GameLoading : MonoBehaviour
 	}
 
 	public void showPicRound(){
-		if (pic_total == 0) {
+		if (pic_total == 0 || IsInvoking("drawImage")) {
 			return;
 		}
 		if (bgImage == null) bgImage = this.transform.Find("bg").GetComponent<RawImage>();

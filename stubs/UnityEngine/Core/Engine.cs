@@ -454,6 +454,10 @@ namespace UnityEngine
         {
             foreach (var e in s_Invokes) if (ReferenceEquals(e.owner, b) && (methodName == null || e.name == methodName)) e.done = true;
         }
+        internal static bool IsInvoking(MonoBehaviour b, string methodName)
+        {
+            return s_Invokes.Exists(e => !e.done && ReferenceEquals(e.owner, b) && e.name == methodName);
+        }
         internal static void RunInvokes()
         {
             foreach (var e in s_Invokes.ToArray())

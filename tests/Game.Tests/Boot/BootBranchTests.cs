@@ -66,6 +66,18 @@ namespace Game.Tests.Boot
         }
 
         [Fact]
+        public void DataPackProgressThatComesAgainLeavesTheWaitingPictureToItsTimer()
+        {
+            boot = new BootScene(settings: () => SandyVer.checkOBB = 2);
+            RawImage bg = GameLoading.instance.transform.Find("bg").GetComponent<RawImage>();
+
+            SDK.instance.proxyToGame(Obb("10", "checking"));
+            SDK.instance.proxyToGame(Obb("20", "checking"));
+            SDK.instance.proxyToGame(Obb("30", "checking"));
+            Assert.Same(GameLoading.pic_caches["1"], bg.texture); // the first picture, until pic_time has passed
+        }
+
+        [Fact]
         public void MirrorsThatFailOpenTheRetryDialogAndARetryTakesTheMirrorThatAnswers()
         {
             int dead = BootScene.DeadPort();
