@@ -235,9 +235,9 @@ namespace ElviLix
                 request.SetRequestHeader("Accept-Encoding", string.Empty);
 
                 m_CurrentDownload = request;
-                try
+                downloadHandler.ReceiveDataAction = (data, dataLength) =>
                 {
-                    downloadHandler.ReceiveDataAction = (data, dataLength) =>
+                    try
                     {
                         bw.Write(data, 0, dataLength);
                         startBytes += dataLength;
@@ -255,22 +255,21 @@ namespace ElviLix
 
                             m_UpdateListener.OnDownloadProgress(m_FileName, startBytes, contentLength, speed);
                         }
-                    };
-                }
-                catch (Exception eer)
-                {
-                    SandyDebug.Log("Disk full" + eer);
-                    if (eer.ToString().IndexOf("Disk full") != -1)
-                    {
-                        SandyDebug.Log("ReceiveDataAction error3");
-                        ForceStop();
-                        if (m_UpdateListener != null)
-                        {
-                            m_UpdateListener.OnDownloadError(12);
-                        }
-                        break;
                     }
-                }
+                    catch (Exception eer)
+                    {
+                        SandyDebug.Log("Disk full" + eer);
+                        if (eer.ToString().IndexOf("Disk full") != -1)
+                        {
+                            SandyDebug.Log("ReceiveDataAction error3");
+                            ForceStop();
+                            if (m_UpdateListener != null)
+                            {
+                                m_UpdateListener.OnDownloadError(12);
+                            }
+                        }
+                    }
+                };
 
                 yield return request.Send();
 
