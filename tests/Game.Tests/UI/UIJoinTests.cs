@@ -105,7 +105,6 @@ namespace Game.Tests.UI
         {
             UIScene.Start();
             UIScene.Main();
-            Lua();
             RectTransform canvas = UIScene.Canvas();
             RectTransform bar = UIScene.Rect("bar", canvas, 0, 0, 400, 60, typeof(GridLayoutGroup));
             for (int i = 0; i < 2; i++)
