@@ -46,6 +46,7 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
     private EventTrigger.Entry entryBeginDrag = null;
     private EventTrigger.Entry entryEndDrag = null;
     private EventTrigger.Entry entryDrag = null;
+    private EventTrigger.Entry entryMove = null;
     protected float c_sensitivity = 10f; //敏感度，此范围内拖拽不会出发拖拽
     private int keepMouseDownStartTime_n = -1; //定时器ID
 
@@ -489,6 +490,14 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
         return null;
     }
 
+    // The entry itself while the trigger still holds it, else null.
+    private EventTrigger.Entry findOwnEntry(EventTrigger.Entry own) {
+        if (this._eventTrigger == null || !this._eventTrigger.triggers.Contains(own)) {
+            return null;
+        }
+        return own;
+    }
+
     /// <summary>
     /// Does nothing when there is no trigger or no entry. Callers must call addEventTrigger first.
     /// </summary>
@@ -553,13 +562,13 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
 
     protected virtual void createMouseMoveHandle() {
         this.addEventTrigger();
-        // Shares the Drag trigger type with addDragEvent. Whichever of the two runs first owns the
-        // Drag entry, and the other is skipped.
-        EventTrigger.Entry entry = this.findEventEntry(EventTriggerType.Drag);
+        // Has its own Drag entry beside addDragEvent's, since the trigger calls every entry of a type.
+        EventTrigger.Entry entry = this.findOwnEntry(this.entryMove);
         if (entry == null) {
             entry = new EventTrigger.Entry();
             UnityEngine.Events.UnityAction<BaseEventData> func = this.onMouseMoveHandle;
             this._addCallback(entry, EventTriggerType.Drag, func);
+            this.entryMove = entry;
         }
     }
 
@@ -978,7 +987,7 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
             this._addCallback(entry2, EventTriggerType.EndDrag, func);
             this.entryEndDrag = entry2;
         }
-        EventTrigger.Entry entry3 = this.findEventEntry(EventTriggerType.Drag);
+        EventTrigger.Entry entry3 = this.findOwnEntry(this.entryDrag);
         if (entry3 == null) {
             entry3 = new EventTrigger.Entry();
 

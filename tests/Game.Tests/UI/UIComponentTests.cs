@@ -46,6 +46,21 @@ namespace Game.Tests.UI
         }
 
         [Fact]
+        public void TouchMoveAndDragMoveBothHearADragWhicheverIsAddedFirst()
+        {
+            foreach (string[] order in new[] {
+                new[] { SandyEventEnum.touchMoveEvent, SandyEventEnum.onDragDropMove },
+                new[] { SandyEventEnum.onDragDropMove, SandyEventEnum.touchMoveEvent } })
+            {
+                List<string> heard;
+                Comp(out heard, order);
+                UIScene.Drag(new Vector2(150, 150), new Vector2(190, 150), 2);
+                Assert.Contains("touchMoveEvent", heard);
+                Assert.Contains("onDragDropMove", heard);
+            }
+        }
+
+        [Fact]
         public void LongPressFiresAfterItsTimeOnlyWhileHeld()
         {
             List<string> heard;
