@@ -260,7 +260,8 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
 
     /// <summary>
     /// This sets sizeDelta, so the result equals the rect size only when the anchors do not
-    /// stretch. With stretched anchors, height and width read the rect size but write a delta.
+    /// stretch. With stretched anchors, height and width read the rect size but write a delta; each
+    /// keeps the other axis's delta.
     /// </summary>
     public void setSize(Vector2 v) {
         SandyDebug.Assert(this.rectTransform != null, "RectTransform is null !!!");
@@ -276,6 +277,7 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
         set {
             Vector2 ns = this.getSize();
             ns.y = value;
+            if (this.rectTransform != null) ns.x = this.rectTransform.sizeDelta.x;
             this.setSize(ns);
         }
     }
@@ -287,6 +289,7 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
         set {
             Vector2 ns = this.getSize();
             ns.x = value;
+            if (this.rectTransform != null) ns.y = this.rectTransform.sizeDelta.y;
             this.setSize(ns);
         }
     }

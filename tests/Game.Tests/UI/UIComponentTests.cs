@@ -61,6 +61,23 @@ namespace Game.Tests.UI
         }
 
         [Fact]
+        public void WidthAndHeightOnStretchedAnchorsLeaveTheOtherSideAsItWas()
+        {
+            List<string> heard;
+            SandyComponent comp = Comp(out heard);
+            RectTransform rt = comp.rectTransform;
+            rt.anchorMax = new Vector2(0, 1);  // stretched over the canvas's 1136 height, less 100
+            rt.sizeDelta = new Vector2(200, -100);
+            comp.width = 300;
+            Assert.Equal(new Vector2(300, 1036), comp.getSize());
+
+            rt.anchorMax = new Vector2(1, 0);  // stretched over the canvas's 640 width, less 100
+            rt.sizeDelta = new Vector2(-100, 100);
+            comp.height = 50;
+            Assert.Equal(new Vector2(540, 50), comp.getSize());
+        }
+
+        [Fact]
         public void LongPressFiresAfterItsTimeOnlyWhileHeld()
         {
             List<string> heard;
