@@ -177,7 +177,9 @@ public class HEffectCurveAnim : HEffectBase
 		{
 			infos[i].Restore();
 		}
-		// Snaps back to the local pose captured in Start.
+		// Snaps back to the local pose captured in Start. Before Awake (a child never active yet)
+		// nothing was captured, and its Start will take the pose it has.
+		if (_transCache == null) return;
 		transform.localPosition = _originPosition;
 		transform.localRotation = _originRotation;
 		transform.localScale = _originScale;

@@ -39,6 +39,6 @@ public class HEffectGraphicColor : HEffectBase
 	{
 		base.Restore();
 
-		_graphic.color = _originValue;
+		if (_graphic != null) _graphic.color = _originValue;
 	}
 }

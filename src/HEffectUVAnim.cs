@@ -36,6 +36,7 @@ public class HEffectUVAnim : HEffectBase
 	public override void Restore ()
 	{
 		base.Restore();
-		this._material.mainTextureOffset = this._originValue;
+		// A child that has not started yet has no material of its own; its Start reads the offset.
+		if (this._material != null) this._material.mainTextureOffset = this._originValue;
 	}
 }

@@ -216,6 +216,42 @@ namespace Game.Tests.Motion
         }
 
         [Fact]
+        public void HEffectReseter_ShowsChildrenHiddenFromTheStartWithTheirOwnLookOnItsNextShow()
+        {
+            Begin();
+            var root = new GameObject("effect");
+            root.AddComponent<HEffectReseter>();
+            var uvGo = new GameObject("uv");
+            uvGo.SetActive(false);             // hidden in the prefab, as the two below
+            uvGo.transform.SetParent(root.transform, false);
+            MeshRenderer r = uvGo.AddComponent<MeshRenderer>();
+            r.sharedMaterial = new Material(Shader.Find("sandy/Effect"));
+            uvGo.AddComponent<HEffectUVAnim>().speed = new Vector2(0.2f, 0f);
+            var glowGo = new GameObject("glow", typeof(RectTransform));
+            glowGo.SetActive(false);
+            glowGo.transform.SetParent(root.transform, false);
+            Image img = glowGo.AddComponent<Image>();
+            img.color = new Color(1f, 0.5f, 0.5f, 1f);
+            glowGo.AddComponent<HEffectGraphicColor>();
+            var poseGo = new GameObject("pose");
+            poseGo.SetActive(false);
+            poseGo.transform.SetParent(root.transform, false);
+            poseGo.transform.localPosition = new Vector3(1, 2, 3);
+            poseGo.transform.localScale = new Vector3(2, 2, 2);
+            poseGo.AddComponent<HEffectCurveAnim>();
+            Seconds(0.1f);
+
+            root.SetActive(false);
+            root.SetActive(true);              // the reseter shows its children, never started before
+            Assert.True(uvGo.activeSelf && glowGo.activeSelf && poseGo.activeSelf);
+            Seconds(0.5f);
+            Near(0.1f, r.material.mainTextureOffset.x);
+            Assert.Equal(new Color(1f, 0.5f, 0.5f, 1f), img.color);
+            Assert.Equal(new Vector3(1, 2, 3), poseGo.transform.localPosition);
+            Assert.Equal(new Vector3(2, 2, 2), poseGo.transform.localScale);
+        }
+
+        [Fact]
         public void HEffectReseter_DestroyEndsTheObject()
         {
             Begin();
