@@ -101,8 +101,8 @@ public class SandyHttp : RalreLinMonoBehaviour
 
     public string GetField(string key)
     {
-        // Throws if no field was added yet, because bodyMap is only created by AddField.
-        if (bodyMap.ContainsKey(key))
+        // bodyMap is only created by AddField, so before any field it holds nothing.
+        if (bodyMap != null && bodyMap.ContainsKey(key))
         {
             return bodyMap[key];
         }

@@ -59,6 +59,7 @@ namespace Game.Tests.Network
             File.WriteAllBytes(dir + "/up.png", file);
             SandyHttp http = new SandyHttp();
             Events ev = new Events(http);
+            Assert.Equal(string.Empty, http.GetField("a")); // no field yet
 
             http.AddField("a", "1 2&3");
             http.AddHeader("X-Token", "tok");
