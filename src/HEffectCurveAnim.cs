@@ -177,8 +177,8 @@ public class HEffectCurveAnim : HEffectBase
 		{
 			infos[i].Restore();
 		}
-		// Snaps back to the local pose captured in Start. Before Awake (a child never active yet)
-		// nothing was captured, and its Start will take the pose it has.
+		// Snaps back to the local pose captured in Start.
+		// Before Awake (a child never active yet) nothing was captured; its Start takes its pose.
 		if (_transCache == null) return;
 		transform.localPosition = _originPosition;
 		transform.localRotation = _originRotation;

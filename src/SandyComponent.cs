@@ -260,8 +260,8 @@ public class SandyComponent : SandyMonoBehaviour, ISandyRenderLoader, ISandyLoad
 
     /// <summary>
     /// This sets sizeDelta, so the result equals the rect size only when the anchors do not
-    /// stretch. With stretched anchors, height and width read the rect size but write a delta; each
-    /// keeps the other axis's delta.
+    /// stretch. With stretched anchors, height and width read the rect size but write a delta.
+    /// Each of them keeps the other axis's delta.
     /// </summary>
     public void setSize(Vector2 v) {
         SandyDebug.Assert(this.rectTransform != null, "RectTransform is null !!!");
